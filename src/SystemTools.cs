@@ -1,0 +1,26 @@
+using System.Linq;
+using UnityEngine;
+
+public class SystemTools : MonoBehaviour
+{
+
+
+    /// <summary>
+    /// Returns the largest of the three values. For example, 3, 9 and 4 gives 9.
+    /// </summary>
+    public int BiggestNumber(int a, int b, int c)
+    {
+        int result;
+        result = System.Math.Max(System.Math.Max(a, b), c);
+        return result;
+    }
+
+
+    public int[] SortArray(int[] pole)
+    {
+        // Sorts the array the caller passed in, in place, and returns that same array.
+        System.Array.Sort(pole);
+
+        return pole;
+    }
+}
