@@ -41,4 +41,12 @@ public class OptionsManager : MonoBehaviour
             gpgsiOn.SetActive(false);
         }
     }
+
+    // Flips one setting ("MusicOn", "SoundsOn", "Tutorial" or "GPGSLog") between 0 and 1 and shows the marks again.
+    public void SwitchOption(string key)
+    {
+        SoundsFX.Instance.Play("confirm01");
+        PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) == 1 ? 0 : 1);
+        Start();
+    }
 }

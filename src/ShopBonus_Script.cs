@@ -29,6 +29,7 @@ public class ShopBonus_Script : MonoBehaviour
         sig.transform.SetParent(transform);
 
         Destroy(bonusButton);
+        StartCoroutine(GemsUpEffects(howmuch));
     }
 
     /// <summary>

@@ -1,0 +1,491 @@
+// The Game scene: the dungeon room, the hand of cards, the map, the fighters and the run's UI, with
+// the objects the game scripts Find by name and the prefabs whose copies they read.
+using System;
+using System.Linq;
+using System.Reflection;
+using Spine.Unity;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+public partial class Scenes
+{
+	// One-shot cards outside the collection (cardID 666): field, name, printed price (coins, red, green, blue, yellow).
+	static readonly object[,] extraCards = {
+		{ "cardRedDown", "REDDOWN", 0, 1, 0, 0, 0 }, { "cardGreenDown", "GREENDOWN", 0, 0, 1, 0, 0 },
+		{ "cardBlueDown", "BLUEDOWN", 0, 0, 0, 1, 0 }, { "cardYellowDown", "YELLOWDOWN", 0, 0, 0, 0, 1 },
+		{ "card10CoinsDown", "10COINSDOWN", 10, 0, 0, 0, 0 }, { "cardRedUp", "REDUP", 0, 0, 0, 0, 0 },
+		{ "cardGreenUp", "GREENUP", 0, 0, 0, 0, 0 }, { "cardBlueUp", "BLUEUP", 0, 0, 0, 0, 0 },
+		{ "cardYellowUp", "YELLOWUP", 0, 0, 0, 0, 0 }, { "card5CoinsUp", "5COINSUP", 0, 0, 0, 0, 0 },
+		{ "cardTest", "TEST", 0, 0, 0, 0, 0 },
+	};
+
+	// Item icons: Items_Manager's field, then the name whose substring ShowInfoAbout matches.
+	static readonly string[,] itemTable = {
+		{ "bossIcon", "BossIco" }, { "doorIcon", "Door Icon" }, { "chestIcon", "Chest" }, { "trap01Icon", "Trap01" },
+		{ "minion01Icon", "Nest 01" }, { "shield01Icon", "Shield01" }, { "sword01Icon", "Sword01" },
+		{ "potionH01Button", "Potion Health" }, { "heartIco", "Heart" }, { "poison01Icon", "Poison01" },
+		{ "magnet01Icon", "Magnet01" }, { "bomb01Icon", "Bomb01" }, { "cardIcon", "Card Icon" }, { "webIcon", "Web" },
+		{ "purseIcon", "Purse" }, { "coconIcon", "Cocon" }, { "steroidsIcon", "Steroids" }, { "holeIcon", "Rainbow Hole" },
+		{ "thiefIcon", "Thief" }, { "moonstoneIcon", "Moonstone" }, { "woodooIcon", "Woodoo Doll" },
+		{ "rootIcon", "Root of Lost" }, { "loteryIcon", "Lotery" }, { "wireIcon", "Barbed Wire" }, { "hornIcon", "War Horn" },
+		{ "idolIcon", "Evil Idol" }, { "mirrorIcon", "Magic Mirror" }, { "fireIcon", "Magic Fire" },
+		{ "switchIcon", "Reflect Switch" }, { "xCardIcon", "X Card" },
+	};
+
+	// Flying icons of SFX_Manager that carry Effect_Plus.
+	static readonly string[] effectIcons = { "healthIco", "attackIco", "deffenseIco", "redTPIco", "greenTPIco", "blueTPIco", "yellowTPIco", "coinIco", "gemIco" };
+
+	// Counters and icons of the top bar and the fighters' stat boxes, found by name; each shows a Text.
+	static readonly string[] gameUiNames = {
+		"CoinIco", "GemsIco", "RedTPIco", "GreenTPIco", "BlueTPIco", "YellowTPIco", "Coins Text", "Gems Text",
+		"Teeth Counter", "Player Ico", "Life", "Attack", "Deffense", "Boss Ico", "BossLife", "Attack Boss",
+		"Deffense Boss", "Boss Statuses", "SkillCounter",
+	};
+
+	public const int RoomTiles = 20;
+	public const int MapWindows = 50;
+
+	public static void BuildGame ()
+	{
+		BuildGameScene ();
+	}
+
+	// The whole Game scene; the Tutorial scene can build it and add its own parts.
+	public static Game_Controller BuildGameScene ()
+	{
+		SoundsFXObject ();
+		MusicObject ();
+		SceneLoader ();
+		GameObject gcObj = Obj ("Game Controller");
+		Game_Controller gc = Add<Game_Controller> (gcObj);
+		Add<CameraShake> (gcObj);
+		Tilepowers_manager tpm = Add<Tilepowers_manager> (gcObj);
+		SystemTools tools = Add<SystemTools> (gcObj);
+		gc.tilesManager = tpm;
+		gc.systemTools = tools;
+
+		GameObject ui = Obj ("Game UI");
+		Add<Canvas> (ui);
+		foreach (string n in gameUiNames)
+			Add<Text> (Obj (n, ui));
+		foreach (string n in new[] { "Cards Show Position", "Hide Card Place", "Cards Hideout", "Cards Mid Hideout", "Show Card Place",
+			"Zero Position", "AttackSpellPosition", "Drop Card Position", "Added Card Position" })
+			Obj (n);
+
+		// Fighters: the hero, the boss (hidden until its tile), the minion and mercenary slots.
+		GameObject hero = Obj ("Player Guy", null, "hero");
+		Add<SkeletonAnimation> (hero);
+		Add<HeroAnimScript> (hero);
+		GameObject boss = Obj ("Boss", null, "boss");
+		Add<SkeletonAnimation> (boss);
+		Add<BossAnimScript> (boss);
+		GameObject minionSlot = Obj ("Minion");
+		Minion_Script ms = Add<Minion_Script> (minionSlot);
+		ms.minion01 = Fighter ("Minion01", "minion");
+		ms.minion02 = Fighter ("Minion02", "minion");
+		ms.minion03 = Fighter ("Minion03", "minion");
+		ms.minion04 = Fighter ("Minion04", "minion");
+		ms.minion05 = Fighter ("Minion05", "minion");
+		for (int i = 1; i <= 15; i++)
+			SetField (ms, "finalminion" + i.ToString ("00"), Fighter ("Final Minion" + i.ToString ("00"), "minion"));
+		ms.minionValues = Obj ("Minion Values", ui);
+		ms.minionValues.SetActive (false);
+		GameObject merc = Obj ("Mercenary");
+
+		gc.playerChar = hero;
+		gc.playerIco = GameObject.Find ("Player Ico");
+		gc.monsterIco = GameObject.Find ("Boss Ico");
+		gc.pAttack = GameObject.Find ("Attack");
+		gc.pDeff = GameObject.Find ("Deffense");
+		gc.bAttack = GameObject.Find ("Attack Boss");
+		gc.bDeff = GameObject.Find ("Deffense Boss");
+		gc.minionAttack = Counter ("Minion Attack", ms.minionValues);
+		gc.minionDeff = Counter ("Minion Deffense", ms.minionValues);
+		gc.merAttack = Counter ("Mercenary Attack", merc);
+		gc.merDeff = Counter ("Mercenary Deffense", merc);
+		gc.poisonCounter = Counter ("Poison Counter", ui, false);
+		gc.poisonCounterText = gc.poisonCounter.GetComponent<Text> ();
+		gc.paralyzedCounter = Counter ("Paralyzed Counter", ui, false);
+		gc.paralyzedCounterText = gc.paralyzedCounter.GetComponent<Text> ();
+		gc.bossPoisonCounter = Counter ("Boss Poison Counter", ui, false);
+		gc.bossPoisonCounterText = gc.bossPoisonCounter.GetComponent<Text> ();
+		gc.bossParalyzedCounter = Counter ("Boss Paralyzed Counter", ui, false);
+		gc.bossParalyzedCounterText = gc.bossParalyzedCounter.GetComponent<Text> ();
+		gc.minionSleepCounter = Counter ("Minion Sleep Counter", ui, false);
+		gc.minionSleepCounterText = gc.minionSleepCounter.GetComponent<Text> ();
+		gc.minionParalyzedCounter = Counter ("Minion Paralyzed Counter", ui, false);
+		gc.minionParalyzedCounterText = gc.minionParalyzedCounter.GetComponent<Text> ();
+		gc.minionPoisonCounter = Counter ("Minion Poison Counter", ui, false);
+		gc.minionPoisonCounterText = gc.minionPoisonCounter.GetComponent<Text> ();
+		gc.attemptCircle = Counter ("Boss Sleep Counter", ui, false);
+		gc.minionLife = Counter ("Minion Life", ms.minionValues);
+		gc.merLife = Counter ("Mercenary Life", merc);
+		gc.mercenaryPrefab = Fighter ("Sidekick", "sidekick");
+		gc.tilePower = Prefab ("Tile Power");
+		gc.healingSpree = Inactive ("Healing Spree", hero);
+		gc.reflectEffHero = Inactive ("Reflect Hero", hero);
+		gc.reflectEffBoss = Inactive ("Reflect Boss", ui);
+		gc.reflectEffMinion = Inactive ("Reflect Minion", ui);
+		gc.attackButton = Obj ("Attack Button", ui);
+		Add<Button> (gc.attackButton);
+		gc.attackButton.SetActive (false);
+		gc.attackButtonAnimation = Obj ("Attack Flag", gc.attackButton);
+		Add<SkeletonAnimation> (gc.attackButtonAnimation);
+		gc.dDoorClosed = Icon ("Door Closed", "roomdoor");
+		gc.dDoorOpened = Icon ("Door Opened", "roomdoor");
+		Wire (gc.dDoorOpened, delegate (GameObject door) { GameObject.Find ("Blocking Canvas").GetComponent<Blocking_Canvas_Script> ().BlockAndWait (); });
+		foreach (string f in new[] { "magicEffect", "bleeding", "poisoning", "detonation", "shieldBlock", "swordCrack" })
+			SetField (gc, f, Prefab (f));
+
+		// Input lock and the door's enter button.
+		GameObject blocking = Obj ("Blocking Canvas", ui);
+		Blocking_Canvas_Script bcs = Add<Blocking_Canvas_Script> (blocking);
+		bcs.blockingButton = Obj ("Blocking Button", blocking);
+		Add<Button> (bcs.blockingButton);
+		bcs.enterButton = Btn ("Enter Button", blocking, bcs.UnblockAndEnter).gameObject;
+		bcs.enterButton.SetActive (false);
+		gc.blockingCanvas = blocking;
+
+		BuildCards (gc);
+		BuildItems (gc);
+		BuildRoom ();
+		gc.rooms = BuildDungeonMap (gc);
+
+		GameObject sfx = Obj ("SFX Manager");
+		SFX_Manager sm = Add<SFX_Manager> (sfx);
+		foreach (string f in effectIcons)
+			SetField (sm, f, EffectIcon (f));
+		gc.sfxManager = sm;
+
+		GameObject bossSkill = Obj ("Boss Skill", ui);
+		gc.bossSkill = Add<Boss_Skill_Script> (bossSkill);
+		gc.bossSkill.bossSkillSign = Inactive ("Boss Skill Sign", bossSkill);
+
+		// Hero skills: one button per class, shown by heroes_skill_manager.
+		GameObject hsmObj = Obj ("Heroes Skill Manager", ui);
+		heroes_skill_manager hsm = Add<heroes_skill_manager> (hsmObj);
+		hsm.skillCounter = GameObject.Find ("SkillCounter");
+		hsm.skillCounterText = hsm.skillCounter.GetComponent<Text> ();
+		hsm.skillBarbar = Btn ("Barbar Skill", hsmObj, hsm.BarbarSkill).gameObject;
+		hsm.skillThief = Btn ("Thief Skill", hsmObj, hsm.ThiefSkill).gameObject;
+		hsm.skillSorcerer = Btn ("Sorcerer Skill", hsmObj, hsm.SorcererSkill).gameObject;
+		hsm.skillPaladin = Btn ("Paladin Skill", hsmObj, hsm.PaladinSkill).gameObject;
+		foreach (GameObject s in new[] { hsm.skillBarbar, hsm.skillThief, hsm.skillSorcerer, hsm.skillPaladin })
+			s.SetActive (false);
+		hsm.heroParalysedCounter = gc.paralyzedCounter.transform;
+		hsm.heroPoisonedCounter = gc.poisonCounter.transform;
+		gc.cardManager.sorcererSkill = hsm.skillSorcerer;
+		gc.sfxManager.sorcSkillButton = hsm.skillSorcerer;
+
+		InfoManager (ui);
+
+		Btn ("Pause Button", ui, gc.PauseGame);
+		Obj<Tips> ("Tips", ui);
+		Obj<Cloud> ("Cloud", ui);
+		ShareScreenshot share = Obj<ShareScreenshot> ("Share Button", ui);
+		Add<Button> (share.gameObject).onClick.AddListener (share.ShareBtnPress);
+
+		BuildEnd (gc, ui, hero, boss);
+		return gc;
+	}
+
+	// A fighter prefab: tagged, with its skeleton and the anim script the code takes from it.
+	static GameObject Fighter (string name, string tag)
+	{
+		GameObject p = Prefab (name);
+		p.tag = tag;
+		Add<SkeletonAnimation> (p);
+		if (tag == "minion")
+			Add<MinionAnimScript> (p);
+		else
+			Add<SidekickAnimScript> (p);
+		return p;
+	}
+
+	// A counter object with a Text showing "0".
+	static GameObject Counter (string name, GameObject parent, bool active = true)
+	{
+		GameObject go = Obj (name, parent);
+		Add<Text> (go).text = "0";
+		go.SetActive (active);
+		return go;
+	}
+
+	static GameObject Inactive (string name, GameObject parent)
+	{
+		GameObject go = Obj (name, parent);
+		go.SetActive (false);
+		return go;
+	}
+
+	// An item icon prefab: tagged, an Image and a Button, and the long press that opens its info.
+	static GameObject Icon (string name, string tag = "item")
+	{
+		GameObject p = Prefab (name);
+		p.tag = tag;
+		Add<Image> (p);
+		Add<Button> (p);
+		Add<ItemLongPress> (p);
+		return p;
+	}
+
+	static GameObject EffectIcon (string name)
+	{
+		GameObject p = Prefab (name);
+		Add<SpriteRenderer> (p);
+		Add<Effect_Plus> (p);
+		return p;
+	}
+
+	// A prefab button's listener as its inspector wires it: kept by a PersistentClick, so every copy gets it.
+	static void Wire (GameObject prefab, Action<GameObject> action)
+	{
+		if (prefab.GetComponent<Button> () == null)
+			Add<Button> (prefab);
+		PersistentClick pc = Add<PersistentClick> (prefab);
+		pc.action = prefab.name;
+		persistentClicks[prefab.name] = action;
+	}
+
+	static readonly System.Collections.Generic.Dictionary<string, Action<GameObject>> persistentClicks = new System.Collections.Generic.Dictionary<string, Action<GameObject>> ();
+
+	// Stands in for a prefab Button's persistent onClick listener (runtime listeners are not copied).
+	public class PersistentClick : MonoBehaviour
+	{
+		public string action;
+
+		void Awake ()
+		{
+			GetComponent<Button> ().onClick.AddListener (delegate { persistentClicks[action] (gameObject); });
+		}
+	}
+
+	// Cards Manager with its hand slots and the card prefabs (Card_Script, cardID, the names the code matches).
+	static void BuildCards (Game_Controller gc)
+	{
+		GameObject cmObj = Obj ("Cards Manager");
+		Cards_Manager cm = Add<Cards_Manager> (cmObj);
+		gc.cardManager = cm;
+		cm.cardPosition1 = Obj ("Card Position 1", cmObj);
+		cm.cardPosition2 = Obj ("Card Position 2", cmObj);
+		cm.cardPosition3 = Obj ("Card Position 3", cmObj);
+		cm.cardPosition4 = Obj ("Card Position 4", cmObj);
+		cm.cardsHideout = GameObject.Find ("Cards Hideout");
+		foreach (string f in new[] { "level1FrameAnim", "level2FrameAnim", "level3FrameAnim", "trashCanAnim" })
+			SetField (cm, f, SkeletonPrefab (f));
+
+		// The card prefabs: each field is "card" and the card's name (MAGNET's is cardBarrier), in any case.
+		for (int i = 0; i < CardNames.Length; i++) {
+			string field = "card" + (CardNames[i] == "MAGNET" ? "BARRIER" : CardNames[i].Replace (" ", ""));
+			typeof (Cards_Manager).GetFields ().First (f => string.Equals (f.Name, field, StringComparison.OrdinalIgnoreCase))
+				.SetValue (cm, GameCard (i + 1, null, gc, cm).gameObject);
+		}
+		// The two prices Card_Script.SetPriceByLevel gives at level 0 (the code gives no other printed price).
+		cm.cardBase.GetComponent<Card_Script> ().priceCoins = 40;
+		cm.cardTPChange.GetComponent<Card_Script> ().priceCoins = 5;
+		for (int i = 0; i < extraCards.GetLength (0); i++) {
+			Card_Script c = GameCard (666, "Card " + extraCards[i, 1], gc, cm);
+			c.priceCoins = (int)extraCards[i, 2];
+			c.priceRed = (int)extraCards[i, 3];
+			c.priceGreen = (int)extraCards[i, 4];
+			c.priceBlue = (int)extraCards[i, 5];
+			c.priceYellow = (int)extraCards[i, 6];
+			c.item = true;
+			SetField (cm, (string)extraCards[i, 0], c.gameObject);
+		}
+	}
+
+	// A card prefab that knows the scene's controller and cards manager from the start.
+	static Card_Script GameCard (int id, string name, Game_Controller gc, Cards_Manager cm)
+	{
+		Card_Script c = Card (id, null, true, name);
+		c.tag = "card";
+		c.gControl = gc;
+		c.cardManager = cm;
+		return c;
+	}
+
+	static GameObject SkeletonPrefab (string name)
+	{
+		GameObject p = Prefab (name);
+		Add<SkeletonAnimation> (p);
+		return p;
+	}
+
+	// Items Manager with an icon prefab per item kind (bomb: BombItem and its countdown text; idol: Counter; thief: Thief).
+	static void BuildItems (Game_Controller gc)
+	{
+		Items_Manager im = Obj<Items_Manager> ("Items Manager");
+		gc.itemsManager = im;
+		for (int i = 0; i < itemTable.GetLength (0); i++)
+			SetField (im, itemTable[i, 0], Icon (itemTable[i, 1]));
+		Add<BombItem> (im.bomb01Icon);
+		Add<Text> (Obj ("Countdown", im.bomb01Icon));
+		Add<Counter> (im.idolIcon);
+		Add<Thief> (SkeletonChild ("Thief Figure", im.thiefIcon));
+		im.magicCloud = Prefab ("Magic Cloud");
+		im.dustCloud = Prefab ("Dust Cloud");
+		im.signalIcoSword = Prefab ("Signal Sword");
+		Add<Image> (im.signalIcoSword);
+		im.signalIcoShield = Prefab ("Signal Shield");
+		Add<Image> (im.signalIcoShield);
+		// Info panels start hidden; ShowInfoAbout opens the frame and the item's panel.
+		GameObject ui = GameObject.Find ("Game UI");
+		foreach (FieldInfo f in typeof (Items_Manager).GetFields ())
+			if (f.Name.EndsWith ("Info") && f.FieldType == typeof (GameObject))
+				f.SetValue (im, Inactive (f.Name, ui));
+	}
+
+	// The room: a row of tiles, each a Button with Tile_script and a unique name.
+	static void BuildRoom ()
+	{
+		GameObject roomObj = Obj ("Room");
+		Dungeon_Room room = Add<Dungeon_Room> (roomObj);
+		room.roomArrayV = new GameObject[RoomTiles];
+		for (int i = 0; i < RoomTiles; i++) {
+			GameObject tile = Obj ("Tile " + i.ToString ("00"), roomObj);
+			Add<Image> (tile);
+			Add<Button> (tile);
+			Tile_script ts = Add<Tile_script> (tile);
+			ts.tilenow = Obj ("Tile Face", tile);
+			Add<SpriteRenderer> (ts.tilenow);
+			Add<Image> (ts.tilenow);
+			room.roomArrayV[i] = tile;
+		}
+	}
+
+	// The dungeon map: windows 00..49 (tag "window") and tunnels under the icons layer (tag "dungeonmap"),
+	// the four folded maps, and the map marks (tag "mapico").
+	static GameObject BuildDungeonMap (Game_Controller gc)
+	{
+		GameObject roomsObj = Obj ("Rooms");
+		Rooms r = Add<Rooms> (roomsObj);
+		r.mapPosition = Obj ("Map Position", roomsObj);
+		r.hidePosition = Obj ("Map Hide Position", roomsObj);
+		r.hidePosition.transform.position = new Vector3 (0, -100, 0);
+		r.roomsIcons = Obj ("Map Icons", roomsObj, "dungeonmap");
+		r.windows = new GameObject[MapWindows];
+		for (int i = 0; i < MapWindows; i++)
+			r.windows[i] = Obj ("Window " + i.ToString ("00"), r.roomsIcons, "window");
+		for (int i = 1; i <= 5; i++) {
+			SetField (r, "tunnel01_0" + i, Obj ("Tunnel " + i, r.roomsIcons));
+			SetField (r, "barricade0" + i, Obj ("Barricade " + i, r.roomsIcons));
+		}
+		r.mapBackground = FoldedMap ("Map", roomsObj, gc.NewRoom);
+		r.mapPause = FoldedMap ("Map Pause", roomsObj, gc.UnpauseGame);
+		r.mapBases = FoldedMap ("Map Bases", roomsObj, gc.UnpauseGame);
+		r.mapEnd = FoldedMap ("Map End", roomsObj, null);
+		r.mapOutro = FoldedMap ("Map Outro", roomsObj, null);
+		r.roomOk = MapMark ("Mapico OK");
+		r.roomFight = MapMark ("Mapico Fight");
+		r.roomDeath = MapMark ("Mapico Death");
+		r.roomRecord = MapMark ("Mapico Record");
+		r.roomBase = MapMark ("Mapico Base");
+		r.lightOn = Prefab ("Window Light");
+		r.lightOn.tag = "wlight";
+		r.digIt = Prefab ("Digging Button");
+		Add<Text> (r.digIt);
+		Wire (r.digIt, delegate (GameObject b) { GameObject.Find ("Rooms").GetComponent<Rooms> ().DigTunnel (b); });
+		r.goThru = Prefab ("GoToTunnel Button");
+		Wire (r.goThru, delegate (GameObject b) { GameObject.Find ("Rooms").GetComponent<Rooms> ().GoThruTunnel (b); });
+		r.bat = Prefab ("Bat");
+		Add<MeshRenderer> (r.bat);
+		return roomsObj;
+	}
+
+	// A folded map: hidden, a Button (not interactable until unfolded) and the skeleton that unfolds it.
+	static GameObject FoldedMap (string name, GameObject parent, UnityAction onClick)
+	{
+		GameObject go = Obj (name, parent);
+		Button b = Add<Button> (go);
+		b.interactable = false;
+		if (onClick != null)
+			b.onClick.AddListener (onClick);
+		Add<SkeletonAnimation> (Obj (name + " Paper", go));
+		go.SetActive (false);
+		return go;
+	}
+
+	static GameObject MapMark (string name)
+	{
+		GameObject p = Prefab (name);
+		p.tag = "mapico";
+		Add<SpriteRenderer> (p);
+		return p;
+	}
+
+	// Death statistics (opened by a tap on the death map), victory outro and its statistics (the recap paper).
+	static void BuildEnd (Game_Controller gc, GameObject ui, GameObject hero, GameObject boss)
+	{
+		Rooms rooms = GameObject.Find ("Rooms").GetComponent<Rooms> ();
+		GameObject stats = Obj ("Statistics", ui);
+		Statistics st = Add<Statistics> (stats);
+		st.gemIco = EffectIcon ("Statistics Gem");
+		StatTexts (stats, out st.statisticsText, out st.scoreText, out st.teethText);
+		st.bones = SkeletonChild ("Bones", stats);
+		gc.exitToMainMenuButton = Obj ("Exit To Main Menu", stats);
+		Add<Button> (gc.exitToMainMenuButton).interactable = false;
+		Buttons_Manager bm = Obj<Buttons_Manager> ("Buttons Manager");
+		gc.exitToMainMenuButton.GetComponent<Button> ().onClick.AddListener (bm.ToMainMenu);
+		stats.SetActive (false);
+		rooms.mapEnd.GetComponent<Button> ().onClick.AddListener (delegate { rooms.mapEnd.SetActive (false); stats.SetActive (true); });
+
+		GameObject outro = Obj ("Outro Manager");
+		Outro_Manager om = Add<Outro_Manager> (outro);
+		om.outroPaper = Obj ("Outro Paper", ui);
+		Statistics_Outro so = Add<Statistics_Outro> (om.outroPaper);
+		so.gemIco = st.gemIco;
+		StatTexts (om.outroPaper, out so.statisticsText, out so.scoreText, out so.teethText);
+		so.bones = SkeletonChild ("Outro Bones", om.outroPaper);
+		om.outroPaper.SetActive (false);
+		om.room = GameObject.Find ("Room");
+		om.hero = hero;
+		om.boss = boss;
+		// The blocking canvas's tap sends the dwarves off; its clip's event starts MoveHero.
+		om.outroBlockingCanvas = Obj ("Outro Blocking Canvas", ui);
+		Button ob = Add<Button> (om.outroBlockingCanvas);
+		ob.interactable = false;
+		ob.onClick.AddListener (delegate { om.GetOut (); om.StartCoroutine (om.MoveHero ()); });
+		om.outroBlockingCanvas.SetActive (false);
+		om.backgroundAnim = Add<Animator> (Obj ("Outro Background", outro));
+		om.backgroundAnim.enabled = false;
+		for (int i = 1; i <= 3; i++) {
+			GameObject dwarf = SkeletonChild ("Dwarf " + i, outro);
+			Dwarves_outro_script d = Add<Dwarves_outro_script> (dwarf);
+			d.textCloud = Obj ("Text Cloud", dwarf);
+			d.outOfScene = Obj ("Out Of Scene " + i, outro);
+			d.outOfScene.transform.position = new Vector3 (10, 0, 0);
+			SetField (om, "dwarf" + i, dwarf);
+			dwarf.SetActive (false);
+		}
+		om.dwarf2Canvas = Obj ("Dwarf Canvas", om.dwarf2);
+		om.finalKey = Inactive ("Final Key", outro);
+		om.outroClone = Inactive ("Outro Clone", outro);
+		om.exitToMainMenuButton = Btn ("Outro Exit", ui, delegate { om.Victory ("exit"); }).gameObject;
+		om.exitToMainMenuButton.SetActive (false);
+		// Lights and props the outro turns off; 17 is the map (Rooms), 18 the dwarves' corner, 19 the boss.
+		for (int i = 1; i <= 16; i++)
+			SetField (om, "turnOff" + i.ToString ("00"), Obj ("Candle " + i.ToString ("00"), outro));
+		om.turnOff17 = rooms.gameObject;
+		om.turnOff18 = Obj ("Dwarves Corner", outro);
+		om.turnOff19 = boss;
+		Button mb = rooms.mapOutro.GetComponent<Button> ();
+		mb.interactable = true;
+		mb.onClick.AddListener (delegate { om.Victory ("recap"); });
+	}
+
+	static void StatTexts (GameObject panel, out Text statistics, out Text score, out Text teeth)
+	{
+		statistics = Add<Text> (Obj (panel.name + " Text", panel));
+		score = Add<Text> (Obj (panel.name + " Score", panel));
+		teeth = Add<Text> (Obj (panel.name + " Gems", panel));
+	}
+
+	static GameObject SkeletonChild (string name, GameObject parent)
+	{
+		GameObject go = Obj (name, parent);
+		Add<SkeletonAnimation> (go);
+		return go;
+	}
+}

@@ -1,0 +1,476 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The run jobs G1-G19, each played through typed commands in the Game scene as the Player builds it.</summary>
+public class GameJobsTests
+{
+	// Fifteen cards a fresh room always accepts (with coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
+	// DETECTION, MERCENARY, COINSUP, TPCHANGE, THIEF01, PALADIN01, EVILBLOOD, CARDSHRED, MAXLIFEUP,
+	// HEALINGSPREE, BALANCE, GODMODE.
+	const string SelfDeck = "1246:;=ACHKLQRS";
+	// Fifteen cards that all need an enemy (or a mercenary) in the room.
+	const string TargetDeck = "379>?@DEFGIJMNP";
+
+	// A fresh save, the given deck and hero level string (life, attack, defence, coins/10, skill, four tile powers),
+	// the Menu's hero choice, and the room dealt.
+	static Game_Controller StartRun (string deck = null, string levels = null)
+	{
+		Harness.Boot ();
+		if (deck != null)
+			PlayerPrefs.SetString ("cardsDeck1", deck);
+		if (levels != null)
+			PlayerPrefs.SetString ("barbarLevels", levels);
+		return Enter ("barbar");
+	}
+
+	// The Menu's Play (the tutorial done), the hero's card, and the room dealt.
+	static Game_Controller Enter (string hero)
+	{
+		PlayerPrefs.SetInt ("Tutorial", 0);
+		Run ("call Menu Manager Menu_Manager.HeroMenuOn");
+		Run ("call Menu Manager Menu_Manager.SelectHero " + hero);
+		Harness.RunUntilScene ("Game");
+		Run ("wait 3");
+		return GameObject.Find ("Game Controller").GetComponent<Game_Controller> ();
+	}
+
+	// One typed command; the Player must know every object the test names.
+	static string Run (string command)
+	{
+		string output = Harness.Run (command);
+		Assert.DoesNotContain ("error:", output);
+		Assert.DoesNotContain ("not interactable", output);
+		return output;
+	}
+
+	static void NoFaults ()
+	{
+		Assert.Empty (Harness.Errors ());
+	}
+
+	static Tile_script Tile (int i)
+	{
+		return GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV[i].GetComponent<Tile_script> ();
+	}
+
+	// The room generator's content of tile i replaced by the item `id`, then the tile tapped.
+	static void Reveal (int i, int id)
+	{
+		Tile (i).itemsID = id;
+		Tile (i).keepItID = id;
+		Run ("click " + Tile (i).name);
+	}
+
+	static Card_Script[] Hand (Game_Controller gc)
+	{
+		return gc.cardManager.deck.Where (c => c != null).Select (c => c.GetComponent<Card_Script> ())
+			.Where (c => c.cardPosition > 0 && !c.cardWasPlayed).OrderBy (c => c.cardPosition).ToArray ();
+	}
+
+	static int TilePowers (Game_Controller gc)
+	{
+		return gc.tPowerRed + gc.tPowerGreen + gc.tPowerBlue + gc.tPowerYellow;
+	}
+
+	// Plays hand cards from `fillers` until `card` is in hand.
+	static void DrawIntoHand (Game_Controller gc, string card, params string[] fillers)
+	{
+		for (int i = 0; i < 20 && !Hand (gc).Any (c => c.name == card); i++) {
+			Card_Script f = Hand (gc).First (c => fillers.Contains (c.name));
+			Run ("click " + f.name);
+			Run ("wait 2");
+		}
+		Assert.Contains (Hand (gc), c => c.name == card);
+	}
+
+	// The boss revealed on tile 0 and brought to one life, then attacked to death; its key taken.
+	static void KillBossAndTakeKey (Game_Controller gc)
+	{
+		Reveal (0, 1);
+		Assert.False (gc.monsterHidden);
+		gc.bossLifeAmount = 1;
+		gc.bDValue = 0;
+		Run ("click Attack Button");
+		Run ("wait 3");
+		Assert.True (gc.monsterDead);
+		Run ("click BossIco(Clone)");
+		Assert.True (gc.key);
+	}
+
+	// Boss dead and key held: the door opens, enter, the map unfolds, a tap on it starts the next room.
+	static void ClearRoom (Game_Controller gc)
+	{
+		KillBossAndTakeKey (gc);
+		Reveal (1, 2);
+		Run ("click Door Opened(Clone)");
+		Run ("click Enter Button");
+		Run ("wait 4");
+	}
+
+	[Fact]
+	public void G1_RunStartsWithFourCardsAndTheHerosStats ()
+	{
+		Game_Controller gc = StartRun ();
+		string levels = PlayerPrefs.GetString ("barbarLevels");
+		Assert.Equal ("barbar", gc.heroType);
+		Assert.Equal (levels, gc.heroLevelString);
+		Assert.Equal (levels[0] - '0', gc.playerLifeAmount);
+		Assert.Equal (levels[1] - '0', gc.pAValue);
+		Assert.Equal (levels[2] - '0', gc.pDValue);
+		Assert.Equal (16, gc.cardManager.deck.Length);
+		Assert.Equal (new[] { 1, 2, 3, 4 }, Hand (gc).Select (c => c.cardPosition));
+		Assert.Equal (4, gc.cardManager.cardOnTop);
+		Assert.Equal (Scenes.RoomTiles, GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV.Length);
+		Assert.True (gc.monsterHidden);
+		Assert.Equal (0, gc.gameKills + gc.gameLoot + gc.gameDamage);
+		Run ("wait 2");
+		Assert.True (GameObject.Find ("Heroes Skill Manager").GetComponent<heroes_skill_manager> ().skillBarbar.activeSelf);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G2_RevealedItemsChangeTheRun ()
+	{
+		Game_Controller gc = StartRun ();
+		int life = gc.playerLifeAmount, deck = gc.cardManager.deck.Length, tp = TilePowers (gc);
+		int powersOnTiles = Enumerable.Range (0, 6).Count (i => Tile (i).GetComponentsInChildren<Transform> ().Any (t => t.tag == "tilepower"));
+		Reveal (0, 4);
+		Assert.Equal (life - 1, gc.playerLifeAmount);
+		Reveal (1, 8);
+		Assert.True (gc.pPoisoned >= 2);
+		Reveal (2, 12);
+		Assert.True (gc.pParalyzed >= 2);
+		Reveal (3, 14);
+		Run ("wait 3");
+		Assert.Equal (deck + 1, gc.cardManager.deck.Length);
+		Reveal (4, 15);
+		Assert.True (gc.minion);
+		Reveal (5, 2);
+		Assert.True (gc.doorsDiscovered);
+		Assert.NotNull (GameObject.Find ("Door Closed(Clone)"));
+		Assert.Equal (tp + powersOnTiles, TilePowers (gc));
+		Assert.Equal (0, Tile (0).itemsID);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G3_UsingARevealedChestPaysCoins ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 3);
+		Run ("click Chest(Clone)");
+		Run ("wait 2");
+		Assert.InRange (PlayerPrefs.GetInt ("coins"), 8, 20);
+		Assert.Equal (1, gc.gameLoot);
+		Assert.True (Tile (0).drained);
+		Assert.Null (GameObject.Find ("Chest(Clone)"));
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G4_LongPressShowsTheItemsInfo ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 3);
+		Run ("hold Chest(Clone) 1");
+		Assert.True (gc.itemsManager.itemInfo.activeSelf);
+		Assert.True (gc.itemsManager.chestInfo.activeSelf);
+		Assert.False (gc.itemsManager.potionHealthInfo.activeSelf);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G5_PlayedCardsChangeTheRunAndTheHandRefills ()
+	{
+		Game_Controller gc = StartRun (SelfDeck, ">10d15555");
+		Card_Script[] hand = Hand (gc).OrderBy (c => c.name == "Card PALADIN01").ToArray ();
+		foreach (Card_Script card in hand) {
+			int life = gc.playerLifeAmount, max = gc.playerLifeAmountMax, a = gc.pAValue, d = gc.pDValue;
+			int coins = PlayerPrefs.GetInt ("coins"), gems = PlayerPrefs.GetInt ("gems"), tp = TilePowers (gc), top = gc.cardManager.cardOnTop;
+			Run ("click " + card.name);
+			Run ("wait 2");
+			Assert.True (card.cardWasPlayed, card.name);
+			Assert.True (gc.cardManager.cardOnTop > top, card.name);
+			switch (card.name) {
+			case "Card BASE": Assert.NotEqual ("////", PlayerPrefs.GetString ("dng001")); Assert.Equal (coins - 40, PlayerPrefs.GetInt ("coins")); break;
+			case "Card ATTACK": Assert.Equal (a + 1, gc.pAValue); break;
+			case "Card MAGIC SHIELD": Assert.Equal (d + 1, gc.pDValue); break;
+			case "Card MERCENARY": Assert.True (gc.mercenary); break;
+			case "Card COINSUP": Assert.True (PlayerPrefs.GetInt ("coins") > coins); break;
+			case "Card TPCHANGE": Assert.Equal (coins - 5, PlayerPrefs.GetInt ("coins")); break;
+			case "Card THIEF01": Assert.Equal (gems + 20, PlayerPrefs.GetInt ("gems")); break;
+			case "Card PALADIN01": Assert.Equal (0, PlayerPrefs.GetInt ("coins")); Assert.Equal (gc.playerLifeAmountMax, gc.playerLifeAmount); break;
+			case "Card EVILBLOOD": Assert.Equal (life - 2, gc.playerLifeAmount); Assert.Equal (a + 1, gc.pAValue); break;
+			case "Card CARDSHRED": Assert.Equal (tp + 2, TilePowers (gc)); break;
+			case "Card MAXLIFEUP": Assert.Equal (max + 1, gc.playerLifeAmountMax); Assert.Equal (coins - 50, PlayerPrefs.GetInt ("coins")); break;
+			case "Card HEALINGSPREE": Assert.True (gc.healingSpree.activeSelf); break;
+			case "Card BALANCE": Assert.Equal (gc.pAValue, gc.pDValue); break;
+			case "Card GODMODE": Assert.True (gc.playerLifeAmount > life); break;
+			}
+		}
+		Assert.Equal (4, Hand (gc).Length);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G5_ACardWithoutATargetIsRefused ()
+	{
+		Game_Controller gc = StartRun (TargetDeck);
+		Card_Script card = Hand (gc)[0];
+		int life = gc.playerLifeAmount, boss = gc.bossLifeAmount;
+		string output = Run ("click " + card.name);
+		Run ("wait 2");
+		Assert.False (card.cardWasPlayed);
+		Assert.Equal (4, gc.cardManager.cardOnTop);
+		Assert.Equal (card.cardPosition, Hand (gc).First (c => c == card).cardPosition);
+		Assert.Equal (life, gc.playerLifeAmount);
+		Assert.Equal (boss, gc.bossLifeAmount);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G6_MercenaryIsHiredUpgradedAndDrained ()
+	{
+		// MERCENARY, MERCENARYPLUS, WENDIGO and twelve cards a fresh room accepts.
+		Game_Controller gc = StartRun (":IN24;A6QSRH=1L", ">10d15555");
+		string[] fillers = { "Card ATTACK", "Card MAGIC SHIELD", "Card COINSUP", "Card THIEF01", "Card DETECTION", "Card HEALINGSPREE",
+			"Card GODMODE", "Card BALANCE", "Card EVILBLOOD", "Card TPCHANGE", "Card BASE", "Card MAXLIFEUP" };
+		DrawIntoHand (gc, "Card MERCENARY", fillers);
+		Run ("click Card MERCENARY");
+		Run ("wait 2");
+		Assert.True (gc.mercenary);
+		Assert.NotNull (GameObject.FindGameObjectWithTag ("sidekick"));
+		int merA = gc.merAValue;
+		DrawIntoHand (gc, "Card MERCENARYPLUS", fillers);
+		Run ("click Card MERCENARYPLUS");
+		Run ("wait 2");
+		Assert.Equal (merA + 1, gc.merAValue);
+		// With a minion in the room, the mercenary strikes first and kills it.
+		Reveal (0, 15);
+		Run ("click Attack Button");
+		Run ("wait 4");
+		Assert.Equal (1, gc.gameKills);
+		merA = gc.merAValue;
+		DrawIntoHand (gc, "Card WENDIGO", fillers);
+		Run ("click Card WENDIGO");
+		Run ("wait 2");
+		Assert.Equal (merA - 1, gc.merAValue);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G7_AnAttackKillsTheMinion ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 15);
+		Assert.True (gc.minion);
+		Assert.Equal (1, gc.minionLifeAmount);
+		int gems = PlayerPrefs.GetInt ("gems");
+		Run ("click Attack Button");
+		Run ("wait 3");
+		Assert.False (gc.minion);
+		Assert.Equal (1, gc.gameKills);
+		Assert.Null (GameObject.FindGameObjectWithTag ("minion"));
+		Assert.True (PlayerPrefs.GetInt ("gems") >= gems);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G8_BarbarSkillCuresParalysis ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 12);
+		int paralysed = gc.pParalyzed;
+		Run ("wait 2");
+		Run ("click Barbar Skill");
+		Assert.Equal (paralysed - 1, gc.pParalyzed);
+		Assert.False (GameObject.Find ("Heroes Skill Manager").GetComponent<heroes_skill_manager> ().skillBarbar.activeSelf);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G9_KeyDoorAndTheNextRoom ()
+	{
+		Game_Controller gc = StartRun ();
+		int room = gc.roomsCounter;
+		ClearRoom (gc);
+		Assert.Equal (room + 1, gc.roomsCounter);
+		Assert.NotNull (GameObject.Find ("Mapico Fight(Clone)"));
+		Assert.Contains (GameObject.Find ("Window " + room.ToString ("00")).GetComponentsInChildren<Transform> (), t => t.name == "Mapico OK(Clone)");
+		Run ("click Map");
+		Run ("wait 3");
+		Assert.True (gc.monsterHidden);
+		Assert.False (gc.key);
+		Assert.Equal (4, Hand (gc).Length);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G10_DigATunnelWithGemsAndGoThroughIt ()
+	{
+		Game_Controller gc = StartRun ();
+		gc.roomsCounter = 13;
+		ClearRoom (gc);
+		Assert.Equal (14, gc.roomsCounter);
+		Run ("click Digging Button(Clone)");
+		Assert.Equal ("10000", PlayerPrefs.GetString ("tunnels01"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
+		Run ("click Map");
+		Run ("wait 3");
+		gc.roomsCounter = 1;
+		ClearRoom (gc);
+		Run ("click GoToTunnel Button(Clone)");
+		Assert.Equal (13, gc.roomsCounter);
+		Assert.Equal ('1', gc.usedTunnels[0]);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G11_BaseRoomBuildsTheShrineWhenEnteredAgain ()
+	{
+		Game_Controller gc = StartRun ();
+		PlayerPrefs.SetString ("dng001", "2///");
+		ClearRoom (gc);
+		Assert.Equal (2, gc.roomsCounter);
+		Assert.True (gc.buildShrine);
+		Assert.NotNull (GameObject.Find ("Mapico Base(Clone)"));
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G12_LevelUpACardWithGems ()
+	{
+		Game_Controller gc = StartRun ();
+		Card_Script card = Hand (gc)[0];
+		Assert.True (card.CouldBeLeveled ());
+		Run ("call " + card.name + " Card_Script.LevelUpCard");
+		Run ("wait 2");
+		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
+		Assert.Equal ('2', PlayerPrefs.GetString ("cardsColl1")[card.cardID - 1]);
+		Assert.Equal (1, card.cardLevel);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G13_BossSkillAndMinionSummons ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 1);
+		Boss_Skill_Script skill = gc.bossSkill;
+		Assert.True (skill.bossSkillSign.activeSelf);
+		Assert.Equal (gc.bossID, skill.bossID);
+		Reveal (1, 15);
+		Assert.True (gc.minion);
+		Assert.Equal ("Minion01(Clone)", GameObject.FindGameObjectWithTag ("minion").name);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G14_BombCountsDownOnRevealsAndBlasts ()
+	{
+		Game_Controller gc = StartRun ();
+		Reveal (0, 10);
+		BombItem bomb = GameObject.Find ("bomb").GetComponent<BombItem> ();
+		int countdown = bomb.countdown, life = gc.playerLifeAmount;
+		Reveal (1, 5);
+		Assert.Equal (countdown - 1, bomb.countdown);
+		for (int i = 2; i <= countdown; i++)
+			Reveal (i, 5);
+		Assert.True (bomb == null);
+		Assert.Equal (life - 1, gc.playerLifeAmount);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G15_DeathShowsTheStatisticsAndPaysGems ()
+	{
+		Game_Controller gc = StartRun ();
+		gc.playerLifeAmount = 1;
+		gc.gameCoins = 250;
+		int gems = PlayerPrefs.GetInt ("gems");
+		Reveal (0, 4);
+		Run ("wait 3");
+		Assert.NotNull (GameObject.Find ("Mapico Death(Clone)"));
+		Run ("click Map End");
+		Run ("wait 4");
+		Assert.True (GameObject.Find ("Statistics").activeSelf);
+		int score = gc.gameKills + gc.gameRooms + gc.gameCoins + gc.gameTeeth + gc.gameLoot + gc.gameTiles + 2 * gc.gameDamage;
+		Assert.Equal (gems + score / 100, PlayerPrefs.GetInt ("gems"));
+		Assert.Contains (GooglePlayServices.Instance.Calls, c => c.Contains ("YOUR_HIGH_SCORE_LEADERBOARD_ID"));
+		Run ("click Exit To Main Menu");
+		Harness.RunUntilScene ("Menu");
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G16_VictoryInTheFinalRoomPlaysTheOutro ()
+	{
+		Game_Controller gc = StartRun ();
+		gc.roomsCounter = 49;
+		gc.gameCoins = 150;
+		int gems = PlayerPrefs.GetInt ("gems");
+		KillBossAndTakeKey (gc);
+		Reveal (1, 2);
+		Run ("click Door Opened(Clone)");
+		Run ("click Enter Button");
+		Run ("wait 12");
+		Run ("click Outro Blocking Canvas");
+		Run ("wait 7");
+		Assert.Equal (49, PlayerPrefs.GetInt ("RoomMaximum"));
+		Run ("click Map Outro");
+		Run ("wait 4");
+		Assert.True (GameObject.Find ("Outro Paper").activeSelf);
+		Assert.True (PlayerPrefs.GetInt ("gems") > gems);
+		Run ("click Outro Exit");
+		Harness.RunUntilScene ("Menu");
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G17_ARunIsSavedAndContinued ()
+	{
+		Game_Controller gc = StartRun ();
+		ClearRoom (gc);
+		int room = gc.roomsCounter;
+		Assert.Equal (room, PlayerPrefs.GetInt ("saveContinue"));
+		Harness.Restart ();
+		Run ("call " + UnityEngine.Object.FindObjectOfType<Menu_Manager> ().name + " Menu_Manager.ContinueAdventure");
+		Harness.RunUntilScene ("Game");
+		gc = GameObject.Find ("Game Controller").GetComponent<Game_Controller> ();
+		Assert.Equal (room, gc.roomsCounter);
+		Assert.Equal (4, Hand (gc).Length);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G18_TipsAndCloudsCycle ()
+	{
+		StartRun ();
+		Tips tips = UnityEngine.Object.FindObjectOfType<Tips> ();
+		Cloud cloud = UnityEngine.Object.FindObjectOfType<Cloud> ();
+		Run ("wait 1");
+		Assert.True (tips.tip111.activeSelf || tips.tip112.activeSelf);
+		int tip = tips.tipCounter, cloudTip = cloud.tipCounter;
+		Run ("wait 6");
+		Assert.NotEqual (tip, tips.tipCounter);
+		Assert.NotEqual (cloudTip, cloud.tipCounter);
+		NoFaults ();
+	}
+
+	[Fact]
+	public void G19_ShareAScreenshot ()
+	{
+		string dir = Harness.Boot ();
+		Enter ("barbar");
+		Run ("click Share Button");
+		Run ("wait 2");
+		Assert.True (File.Exists (Path.Combine (dir, "screenshot.png")));
+		Assert.Contains (AndroidJavaObject.Calls, c => c.Contains ("startActivity"));
+		NoFaults ();
+	}
+}
