@@ -394,7 +394,7 @@ public class Boss_Skill_Script : MonoBehaviour
             gControl.UpdateCoins();
             BattlefieldInfoManager.Instance.CreateSmallText("-" + tc, GameObject.Find("CoinIco").transform.position);
 
-            Instantiate(coinDown, GameObject.Find("CoinIco").transform);
+            StartCoroutine(CoinsTheft(tc));
 
 
             waitingTime = 3;

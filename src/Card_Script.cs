@@ -884,6 +884,7 @@ public class Card_Script : MonoBehaviour
 	public void PriceOfCard()
 	{
 		//check card level at first - this is different method
+		SetPriceByLevel();
 		priceGems = DifferentPriceByLevels(cardLevel)[0];
 		// DifferentPriceByLevels is rebuilt for every field. The array order is gems, coins, red,
 		// green, blue, yellow; it is not in the order of the fields.
@@ -1234,7 +1235,7 @@ public class Card_Script : MonoBehaviour
 
 		// The next deck card fills the slot this card left. cardPosition is then cleared so the
 		// card is in no slot.
-		cardManager.NextDeckCard(cardPosition);
+		if (cardPosition > 0) cardManager.NextDeckCard(cardPosition);
 		cardPosition = 0;
 		yield return new WaitForSeconds(0.25f);
 

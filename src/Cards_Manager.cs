@@ -727,7 +727,7 @@ public class Cards_Manager : MonoBehaviour
 				totalValueD -= quantity;
 			}
             
-			if (gControl.bDValue > 0) {
+			if (gControl.bDValue > 0 && !gControl.monsterHidden && totalValueD > 0) {
                 SoundsFX.Instance.Play("shield01");
                 int valueReview1 = gControl.bDValue;
 				if (valueReview1 <= totalValueD) {
@@ -941,15 +941,15 @@ public class Cards_Manager : MonoBehaviour
 
         // The minimum payout is 1, 2, 3 or 4 for levels 1 to 4. A player with 0 coins at level 3
         // earns 3.
-        if (coinsEarn < 1 && cardUse < 2) 
+        if (coinsEarn < 1 && cardUse == 1) 
         {
             coinsEarn = 1;
         }
-        else if (coinsEarn < 2 && cardUse < 3)
+        else if (coinsEarn < 2 && cardUse == 2)
         {
             coinsEarn = 2;
         }
-        else if (coinsEarn < 3 && cardUse < 4)
+        else if (coinsEarn < 3 && cardUse == 3)
         {
             coinsEarn = 3;
         }

@@ -142,6 +142,7 @@ public class Items_Manager : MonoBehaviour
 			// Random.Range with ints excludes the upper bound, so poison adds 2 to 4 turns. It
 			// stacks on any poison already running.
 			gControl.pPoisoned += Random.Range(2, 5);
+			gControl.poisonCounterText.text = "" + gControl.pPoisoned;
 			print("Otrava na " + gControl.pPoisoned + " kola.");
 
 			GameObject poison = Instantiate(poison01Icon, room.roomArrayV[buttNr].transform);
@@ -647,7 +648,7 @@ public class Items_Manager : MonoBehaviour
 					gControl.UpdateMinionDeffense(1);
 					gControl.ChangeMinionLife(1, "");
 				}
-				if (!gControl.monsterDead)
+				if (!gControl.monsterDead && !gControl.monsterHidden)
 				{
 
 					// Max boss life grows when needed so healing by 1 can never go over the
@@ -1321,9 +1322,8 @@ public class Items_Manager : MonoBehaviour
 			else if (rndChance > 50 && rndChance < 61)
 			{
 				item.GetComponent<BombItem>().countdown = 0;
-				// This branch shows the game controller's bombCounter and not the item's
-				// countdown.
-				item.GetComponentInChildren<Text>().text = "" + gControl.bombCounter;
+				// The bomb is set off at once, so its text shows the countdown of 0.
+				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
 				odecitani = true;
 
 			}
@@ -1722,8 +1722,7 @@ public class Items_Manager : MonoBehaviour
 	{
 		Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
 		int rndChance = Random.Range(1, 9);
-		// Unlike the rest of the chain this is a separate if, so after a 1 the final else also
-		// runs and the item gets a second DeleteItem.
+		// One roll of 1 to 8; each branch removes the item once.
 		if (rndChance == 1)
 		{
 			gControl.ChangePlayerLife(-1, "trap");
@@ -1739,7 +1738,7 @@ public class Items_Manager : MonoBehaviour
 			Instantiate(gControl.bleeding, room.roomArrayV[buttNr].transform);
 			DeleteItem(item);
 		}
-		if (rndChance == 2 || rndChance == 3)
+		else if (rndChance == 2 || rndChance == 3)
 		{
 			gControl.gameLoot += 1;
 			SoundsFX.Instance.Play("coin01");
@@ -2390,9 +2389,8 @@ public class Items_Manager : MonoBehaviour
 				yield return null;
 			} while (t < 0.2f);
 		}
-		// This resets the manager's own transform and not the signal's; the signal is destroyed
-		// shortly after.
-		transform.rotation = init;
+		// The signal gets its rotation back before it is destroyed shortly after.
+		signal.transform.rotation = init;
 		yield return new WaitForSeconds(1.7f);
 		Destroy(signal);
 		Instantiate(magicCloud, button.transform);
@@ -2675,7 +2673,7 @@ public class Items_Manager : MonoBehaviour
 				
 			} while (t < 0.2f);
 		}
-		transform.rotation = init;
+		if (item) item.transform.rotation = init;
 		yield return 0;
 	}
 

@@ -40,7 +40,7 @@ public class Menu_Manager : MonoBehaviour
         print("Nastaveni portalu " + PlayerPrefs.GetString("bosses")[15]);
         // Character 15 of "bosses" decides whether the left portal shows as discovered. The string
         // must be at least 16 characters long, or this indexing throws.
-        if(PlayerPrefs.GetString("bosses")[15] == '2') {
+        if(PlayerPrefs.GetString("bosses")[15] >= '2') {
             portalLeftUndiscovered.SetActive(false);
             portalLeftDiscovered.SetActive(true);
         }

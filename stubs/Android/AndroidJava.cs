@@ -45,6 +45,8 @@ namespace UnityEngine
 			{
 				Debug.Log("share sheet: " + string.Join(" | ", Calls.GetRange(logged, Calls.Count - logged)));
 				logged = Calls.Count;
+				// The sheet closes at once: the app has focus again.
+				EngineHost.ApplicationFocus (true);
 			}
 		}
 

@@ -69,9 +69,12 @@ public partial class Scenes
 		Add<Canvas> (ui);
 		foreach (string n in gameUiNames)
 			Add<Text> (Obj (n, ui));
-		foreach (string n in new[] { "Cards Show Position", "Hide Card Place", "Cards Hideout", "Cards Mid Hideout", "Show Card Place",
-			"Zero Position", "AttackSpellPosition", "Drop Card Position", "Added Card Position" })
+		foreach (string n in new[] { "Cards Show Position", "Show Card Place", "Zero Position", "AttackSpellPosition", "Drop Card Position",
+			"Added Card Position" })
 			Obj (n);
+		// Cards wait below the screen; the hand is a row at the bottom.
+		foreach (string n in new[] { "Hide Card Place", "Cards Hideout", "Cards Mid Hideout" })
+			Obj (n).transform.position = new Vector3 (0, -12, 0);
 
 		// Fighters: the hero, the boss (hidden until its tile), the minion and mercenary slots.
 		GameObject hero = Obj ("Player Guy", null, "hero");
@@ -161,6 +164,13 @@ public partial class Scenes
 		GameObject bossSkill = Obj ("Boss Skill", ui);
 		gc.bossSkill = Add<Boss_Skill_Script> (bossSkill);
 		gc.bossSkill.bossSkillSign = Inactive ("Boss Skill Sign", bossSkill);
+		// The sixteen bosses' skill signs and the three pips of the countdown start hidden.
+		for (int i = 1; i <= 16; i++)
+			SetField (gc.bossSkill, "bossSkill" + i.ToString ("000"), Inactive ("Boss Skill " + i.ToString ("00"), bossSkill));
+		for (int i = 1; i <= 3; i++)
+			SetField (gc.bossSkill, "waitingTimeIco" + i, Inactive ("Skill Pip " + i, bossSkill));
+		gc.bossSkill.skillEffect = Prefab ("Skill Effect");
+		gc.bossSkill.skillUsedEffect = Prefab ("Skill Used Effect");
 
 		// Hero skills: one button per class, shown by heroes_skill_manager.
 		GameObject hsmObj = Obj ("Heroes Skill Manager", ui);
@@ -241,7 +251,7 @@ public partial class Scenes
 	// A prefab button's listener as its inspector wires it: kept by a PersistentClick, so every copy gets it.
 	static void Wire (GameObject prefab, Action<GameObject> action)
 	{
-		if (prefab.GetComponent<Button> () == null)
+		if (prefab.GetComponents<Button> ().Length == 0)
 			Add<Button> (prefab);
 		PersistentClick pc = Add<PersistentClick> (prefab);
 		pc.action = prefab.name;
@@ -267,10 +277,10 @@ public partial class Scenes
 		GameObject cmObj = Obj ("Cards Manager");
 		Cards_Manager cm = Add<Cards_Manager> (cmObj);
 		gc.cardManager = cm;
-		cm.cardPosition1 = Obj ("Card Position 1", cmObj);
-		cm.cardPosition2 = Obj ("Card Position 2", cmObj);
-		cm.cardPosition3 = Obj ("Card Position 3", cmObj);
-		cm.cardPosition4 = Obj ("Card Position 4", cmObj);
+		for (int i = 1; i <= 4; i++)
+			SetField (cm, "cardPosition" + i, Obj ("Card Position " + i, cmObj));
+		for (int i = 1; i <= 4; i++)
+			cm.transform.GetChild (i - 1).position = new Vector3 (2 * i - 5, -4, 0);
 		cm.cardsHideout = GameObject.Find ("Cards Hideout");
 		foreach (string f in new[] { "level1FrameAnim", "level2FrameAnim", "level3FrameAnim", "trashCanAnim" })
 			SetField (cm, f, SkeletonPrefab (f));
@@ -303,6 +313,9 @@ public partial class Scenes
 		c.tag = "card";
 		c.gControl = gc;
 		c.cardManager = cm;
+		// Its level-up button (shown on the card during a run) levels this card up with gems.
+		c.levelUpButton = Obj ("Level Up Button", c.gameObject);
+		Wire (c.levelUpButton, delegate (GameObject b) { b.transform.parent.GetComponent<Card_Script> ().LevelUpCard (); });
 		return c;
 	}
 
@@ -335,6 +348,8 @@ public partial class Scenes
 		foreach (FieldInfo f in typeof (Items_Manager).GetFields ())
 			if (f.Name.EndsWith ("Info") && f.FieldType == typeof (GameObject))
 				f.SetValue (im, Inactive (f.Name, ui));
+		// A tap on the info frame closes it.
+		Add<Button> (im.itemInfo).onClick.AddListener (delegate { im.itemInfo.SetActive (false); });
 	}
 
 	// The room: a row of tiles, each a Button with Tile_script and a unique name.

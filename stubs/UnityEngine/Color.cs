@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Color and Color32: plain rgba numbers.
+// Stand-in for UnityEngine.Color: plain rgba numbers.
 using System;
 using System.Globalization;
 
@@ -9,54 +9,19 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public Color (float r, float g, float b) : this (r, g, b, 1f) { }
-		public float this[int i]
-		{
-			get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : a; }
-			set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
-		}
 		public static Color red { get { return new Color (1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color (0f, 1f, 0f, 1f); } }
-		public static Color blue { get { return new Color (0f, 0f, 1f, 1f); } }
 		public static Color white { get { return new Color (1f, 1f, 1f, 1f); } }
-		public static Color black { get { return new Color (0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color (1f, 0.921568632f, 0.0156862754f, 1f); } }
-		public static Color cyan { get { return new Color (0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color (1f, 0f, 1f, 1f); } }
-		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1f); } }
-		public static Color grey { get { return gray; } }
-		public static Color clear { get { return new Color (0f, 0f, 0f, 0f); } }
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-		public static Color Lerp (Color x, Color y, float t) { t = Mathf.Clamp01 (t); return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-		public static Color LerpUnclamped (Color x, Color y, float t) { return new Color (x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-		public static Color operator + (Color x, Color y) { return new Color (x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
-		public static Color operator - (Color x, Color y) { return new Color (x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
-		public static Color operator * (Color x, Color y) { return new Color (x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
-		public static Color operator * (Color x, float f) { return new Color (x.r * f, x.g * f, x.b * f, x.a * f); }
-		public static Color operator * (float f, Color x) { return x * f; }
-		public static Color operator / (Color x, float f) { return new Color (x.r / f, x.g / f, x.b / f, x.a / f); }
-		public static bool operator == (Color x, Color y) { return (new Vector4 (x.r, x.g, x.b, x.a) - new Vector4 (y.r, y.g, y.b, y.a)).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator == (Color x, Color y)
+		{
+			float dr = x.r - y.r, dg = x.g - y.g, db = x.b - y.b, da = x.a - y.a;
+			return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
+		}
 		public static bool operator != (Color x, Color y) { return !(x == y); }
-		public static implicit operator Vector4 (Color c) { return new Vector4 (c.r, c.g, c.b, c.a); }
-		public static implicit operator Color (Vector4 v) { return new Color (v.x, v.y, v.z, v.w); }
 		public bool Equals (Color o) { return r == o.r && g == o.g && b == o.b && a == o.a; }
 		public override bool Equals (object o) { return o is Color && Equals ((Color)o); }
 		public override int GetHashCode () { return r.GetHashCode () ^ (g.GetHashCode () << 2) ^ (b.GetHashCode () >> 2) ^ (a.GetHashCode () >> 1); }
 		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
-		public static Color HSVToRGB (float h, float s, float v)
-		{
-			if (s <= 0f) return new Color (v, v, v);
-			h = (h % 1f) * 6f; int i = (int)Math.Floor (h); float f = h - i, p = v * (1 - s), q = v * (1 - s * f), t = v * (1 - s * (1 - f));
-			switch (i) { case 0: return new Color (v, t, p); case 1: return new Color (q, v, p); case 2: return new Color (p, v, t); case 3: return new Color (p, q, v); case 4: return new Color (t, p, v); default: return new Color (v, p, q); }
-		}
-	}
-
-	public partial struct Color32
-	{
-		public byte r, g, b, a;
-		public Color32 (byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static implicit operator Color (Color32 c) { return new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-		public static implicit operator Color32 (Color c) { return new Color32 (B (c.r), B (c.g), B (c.b), B (c.a)); }
-		static byte B (float f) { return (byte)Math.Round (Mathf.Clamp01 (f) * 255f); }
-		public override string ToString () { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's coroutine types: Coroutine, YieldInstruction, WaitFor*, WaitUntil/While, AsyncOperation.
+// Stand-in for UnityEngine's coroutine types: Coroutine, YieldInstruction, WaitFor*, WaitUntil, AsyncOperation.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,15 +11,12 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator> ();
 		internal bool done;
 		internal object waitOn;        // the yielded value being waited for
 		internal int readyFrame;       // earliest frame it may resume
-		internal double resumeTime;    // for WaitForSeconds(Realtime)
+		internal double resumeTime;    // for WaitForSeconds
 		internal bool endOfFrame;
-
-		internal void Stop () { done = true; }
 	}
 
 	public sealed partial class WaitForSeconds : YieldInstruction
@@ -39,11 +36,11 @@ namespace UnityEngine
 		public virtual void Reset () { }
 	}
 
-	// Waits on the unscaled simulated clock.
+	// Waits on the unscaled simulated clock, counted from the first check (the yield).
 	public partial class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		double until = -1;
-		public float waitTime { get; set; }
+		readonly float waitTime;
 		public WaitForSecondsRealtime (float time) { waitTime = time; }
 		public override bool keepWaiting
 		{
@@ -54,7 +51,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public override void Reset () { until = -1; }
 	}
 
 	public sealed partial class WaitUntil : CustomYieldInstruction
@@ -62,13 +58,6 @@ namespace UnityEngine
 		readonly Func<bool> predicate;
 		public WaitUntil (Func<bool> predicate) { this.predicate = predicate; }
 		public override bool keepWaiting { get { return !predicate (); } }
-	}
-
-	public sealed partial class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-		public WaitWhile (Func<bool> predicate) { this.predicate = predicate; }
-		public override bool keepWaiting { get { return predicate (); } }
 	}
 
 	public partial class AsyncOperation : YieldInstruction
@@ -79,15 +68,5 @@ namespace UnityEngine
 		internal int framesRun;
 		public bool isDone { get { return doneFlag; } }
 		public float progress { get { return progressValue; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-
-		internal void Finish ()
-		{
-			doneFlag = true;
-			progressValue = 1f;
-			if (completed != null) completed (this);
-		}
 	}
 }

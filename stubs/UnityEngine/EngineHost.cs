@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -15,9 +14,7 @@ namespace UnityEngine
 		public static bool QuitRequested;
 		public static readonly List<string> Log = new List<string> ();
 		public static Vector3 MousePosition;
-		// Stand-in extras: exceptions thrown by game code (logged, as Unity does), console echo switch, reset hook.
-		public static readonly List<Exception> Exceptions = new List<Exception> ();
-		public static bool EchoToConsole = true;
+		// Stand-in extra: other stand-ins clear their own static state here.
 		public static event Action AfterReset;
 
 		// ---- registries ----
@@ -40,7 +37,7 @@ namespace UnityEngine
 		internal static string activeScene = "";
 		static readonly HashSet<string> printedTraces = new HashSet<string> ();
 
-		sealed class InvokeEntry { public MonoBehaviour mb; public string name; public double time; public float rate; public bool cancelled; }
+		sealed class InvokeEntry { public MonoBehaviour mb; public string name; public double time; public bool cancelled; }
 
 		// ================= host API =================
 
@@ -61,8 +58,7 @@ namespace UnityEngine
 			MousePosition = Vector3.zero;
 			activeScene = "";
 			QuitRequested = false;
-			Log.Clear (); Exceptions.Clear (); printedTraces.Clear ();
-			SceneManager.ClearHandlers ();
+			Log.Clear (); printedTraces.Clear ();
 			PlayerPrefs.Reload ();
 			if (AfterReset != null) AfterReset ();
 		}
@@ -79,12 +75,11 @@ namespace UnityEngine
 				AdvanceAsync ();
 				if (pendingScene != null) DoPendingScene ();
 				RunStarts ();
-				RunUpdates (0);
-				RunUpdates (1);
+				RunUpdates (false);
 				RunCoroutines (false);
 				RunInvokes ();
 				RunSpine ();
-				RunUpdates (2);
+				RunUpdates (true);
 				endOfFrameStarted = true;
 				RunCoroutines (true);
 				ProcessDestroys ();
@@ -94,7 +89,7 @@ namespace UnityEngine
 			finally { inFrame = false; }
 		}
 
-		// Frames until that much simulated (unscaled) time has passed; stops early once Application.Quit was called.
+		// Frames until that much simulated time has passed; stops early once Application.Quit was called.
 		public static void Run (float seconds)
 		{
 			int frames = (int)Math.Ceiling (seconds / Time.frameStep - 1e-4);
@@ -102,39 +97,36 @@ namespace UnityEngine
 		}
 
 		// A prefab asset: never active, no lifecycle calls, not found by Find; Instantiate makes live copies.
-		public static GameObject NewPrefab (string name) { return new GameObject (name, true, false); }
+		public static GameObject NewPrefab (string name) { return new GameObject (name, true); }
+
+		// The app gains or loses focus (a share sheet opened over it, say): every live script hears OnApplicationFocus.
+		public static void ApplicationFocus (bool focus)
+		{
+			foreach (Object o in FindAll (typeof (MonoBehaviour))) {
+				MethodInfo m = o.GetType ().GetMethod ("OnApplicationFocus", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof (bool) }, null);
+				if (m == null) continue;
+				try { m.Invoke (o, new object[] { focus }); }
+				catch (Exception e) { LogException (e); }
+			}
+		}
 
 		public static void PressKey (string name) { Input.QueueKey (name); }
 		public static void MouseButton (int button, bool down) { Input.QueueMouse (button, down); }
-
-		// Stand-in extra: sends OnApplicationFocus(focus) to every active behaviour (the share sheet closing, etc.).
-		public static void ApplicationFocus (bool focus)
-		{
-			foreach (GameObject g in objects.ToArray ()) {
-				if (g.destroyed || !g.activeCache) continue;
-				foreach (Component c in g.comps.ToArray ()) {
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.awoken && !mb.destroyed && mb.info.OnApplicationFocus != null)
-						CallMessage (mb, mb.info.OnApplicationFocus, new object[] { focus });
-				}
-			}
-		}
 
 		// ================= logging =================
 
 		internal static void Write (string line)
 		{
 			Log.Add (line);
-			if (EchoToConsole) Console.WriteLine (line);
+			Console.WriteLine (line);
 		}
 
-		internal static void LogException (Exception e)
+		// As Unity, a script's exception is logged and the frame goes on; its stack goes to stderr the first time.
+		static void LogException (Exception e)
 		{
 			while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Exceptions.Add (e);
 			Write (e.GetType ().Name + ": " + e.Message);
-			string trace = e.StackTrace ?? "";
-			if (EchoToConsole && printedTraces.Add (trace)) Console.Error.WriteLine (e.ToString ());
+			if (printedTraces.Add (e.StackTrace ?? "")) Console.Error.WriteLine (e.ToString ());
 		}
 
 		// ================= registry =================
@@ -196,8 +188,6 @@ namespace UnityEngine
 			foreach (GameObject g in l.ToArray ()) if (g.activeCache) yield return g;
 		}
 
-		internal static bool InPrefab (GameObject go) { return go.tr.root.go.isPrefab; }
-
 		// Active in its hierarchy, or inside a prefab asset with every activeSelf on the way up set.
 		internal static bool ActiveForSearch (GameObject go)
 		{
@@ -209,39 +199,36 @@ namespace UnityEngine
 			return false;
 		}
 
-		internal static IEnumerable<Object> FindAll (Type type, bool includeInactive)
+		internal static IEnumerable<Object> FindAll (Type type)
 		{
-			int n = objects.Count;
-			for (int i = 0; i < n && i < objects.Count; i++) {
-				GameObject g = objects[i];
-				if (g.destroyed || (!includeInactive && !g.activeCache) || InPrefab (g)) continue;
-				if (type == typeof (GameObject) || type == typeof (Object)) { yield return g; continue; }
+			foreach (GameObject g in objects.ToArray ()) {
+				if (g.destroyed || !g.activeCache) continue;
 				foreach (Component c in g.comps.ToArray ()) if (type.IsInstanceOfType (c) && !c.destroyed) yield return c;
 			}
 		}
 
-		internal static object FindInChildren (GameObject go, Type type, bool includeInactive)
+		internal static object FindInChildren (GameObject go, Type type)
 		{
-			if (!includeInactive && !ActiveForSearch (go)) return null;
+			if (!ActiveForSearch (go)) return null;
 			foreach (Component c in go.comps) if (type.IsInstanceOfType (c)) return c;
 			foreach (Transform t in go.tr.children) {
-				object r = FindInChildren (t.go, type, includeInactive);
+				object r = FindInChildren (t.go, type);
 				if (r != null) return r;
 			}
 			return null;
 		}
 
-		internal static void CollectInChildren (GameObject go, bool includeInactive, Action<Component> add)
+		internal static void CollectInChildren (GameObject go, Action<Component> add)
 		{
-			if (!includeInactive && !ActiveForSearch (go)) return;
+			if (!ActiveForSearch (go)) return;
 			foreach (Component c in go.comps) add (c);
-			foreach (Transform t in go.tr.children) CollectInChildren (t.go, includeInactive, add);
+			foreach (Transform t in go.tr.children) CollectInChildren (t.go, add);
 		}
 
 		// ================= missing art =================
 
 		static readonly Dictionary<Type, bool> autoAdd = new Dictionary<Type, bool> ();
-		static readonly Type[] notAutoAdded = { typeof (Component), typeof (Behaviour), typeof (MonoBehaviour), typeof (Transform), typeof (Renderer), typeof (Spine.Unity.SkeletonRenderer) };
+		static readonly Type[] notAutoAdded = { typeof (Component), typeof (Behaviour), typeof (MonoBehaviour), typeof (Transform), typeof (Renderer) };
 
 		// Engine components (Stubs assembly, concrete) are added blank when asked for and missing; game classes never.
 		internal static bool AutoAdds (Type t)
@@ -258,7 +245,7 @@ namespace UnityEngine
 
 		internal sealed class BehaviourType
 		{
-			public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, FixedUpdate, OnDisable, OnDestroy, OnApplicationFocus, OnApplicationPause;
+			public MethodInfo Awake, OnEnable, Start, Update, LateUpdate, OnDisable, OnDestroy;
 			public bool HasFrameCalls;
 			static readonly Dictionary<Type, BehaviourType> cache = new Dictionary<Type, BehaviourType> ();
 			public static BehaviourType Get (Type t)
@@ -267,18 +254,16 @@ namespace UnityEngine
 				if (cache.TryGetValue (t, out b)) return b;
 				b = new BehaviourType ();
 				b.Awake = Find (t, "Awake"); b.OnEnable = Find (t, "OnEnable"); b.Start = Find (t, "Start");
-				b.Update = Find (t, "Update"); b.LateUpdate = Find (t, "LateUpdate"); b.FixedUpdate = Find (t, "FixedUpdate");
+				b.Update = Find (t, "Update"); b.LateUpdate = Find (t, "LateUpdate");
 				b.OnDisable = Find (t, "OnDisable"); b.OnDestroy = Find (t, "OnDestroy");
-				b.OnApplicationFocus = Find (t, "OnApplicationFocus", typeof (bool));
-				b.OnApplicationPause = Find (t, "OnApplicationPause", typeof (bool));
-				b.HasFrameCalls = b.Update != null || b.LateUpdate != null || b.FixedUpdate != null;
+				b.HasFrameCalls = b.Update != null || b.LateUpdate != null;
 				cache[t] = b;
 				return b;
 			}
-			static MethodInfo Find (Type t, string name, params Type[] args)
+			static MethodInfo Find (Type t, string name)
 			{
 				for (Type k = t; k != null && k != typeof (MonoBehaviour); k = k.BaseType) {
-					MethodInfo m = k.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, args, null);
+					MethodInfo m = k.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 					if (m != null) return m;
 				}
 				return null;
@@ -325,11 +310,11 @@ namespace UnityEngine
 			old.destroyed = true;
 		}
 
-		static void CallMessage (MonoBehaviour mb, MethodInfo m, object[] args = null)
+		static void CallMessage (MonoBehaviour mb, MethodInfo m)
 		{
 			if (m == null) return;
 			try {
-				object r = m.Invoke (mb, args);
+				object r = m.Invoke (mb, null);
 				IEnumerator e = r as IEnumerator;
 				if (e != null && !mb.destroyed) mb.StartCoroutine (e);
 			}
@@ -374,7 +359,6 @@ namespace UnityEngine
 			if (mb.info.HasFrameCalls) {
 				mb.updateCall = Bind (mb, mb.info.Update);
 				mb.lateUpdateCall = Bind (mb, mb.info.LateUpdate);
-				mb.fixedUpdateCall = Bind (mb, mb.info.FixedUpdate);
 				updaters.Add (mb);
 			}
 		}
@@ -416,33 +400,21 @@ namespace UnityEngine
 			foreach (Transform t in g.tr.children) CollectChanges (t.go, a, ref changed);
 		}
 
-		internal static object CallByName (MonoBehaviour mb, string methodName, object arg)
+		// Invoke's target: a method of that name without parameters, any access, looked up once per type.
+		static void CallByName (MonoBehaviour mb, string methodName)
 		{
-			MethodInfo m = FindNamed (mb.GetType (), methodName, arg != null);
-			if (m == null) {
-				Debug.LogError ("Trying to call method " + mb.GetType ().Name + "." + methodName + " which could not be found.");
-				return null;
+			string key = mb.GetType ().FullName + "." + methodName;
+			MethodInfo m;
+			if (!namedCache.TryGetValue (key, out m)) {
+				for (Type k = mb.GetType (); k != null && m == null; k = k.BaseType)
+					m = k.GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				namedCache[key] = m;
 			}
-			try { return m.Invoke (mb, m.GetParameters ().Length == 1 ? new object[] { arg } : null); }
-			catch (Exception e) { LogException (e); return null; }
+			if (m == null) { Debug.LogError ("Trying to Invoke method: " + mb.GetType ().Name + "." + methodName + " couldn't be called."); return; }
+			try { m.Invoke (mb, null); }
+			catch (Exception e) { LogException (e); }
 		}
-
 		static readonly Dictionary<string, MethodInfo> namedCache = new Dictionary<string, MethodInfo> ();
-		static MethodInfo FindNamed (Type t, string name, bool withArg)
-		{
-			string key = t.FullName + "." + name + (withArg ? "/1" : "/0");
-			MethodInfo found;
-			if (namedCache.TryGetValue (key, out found)) return found;
-			for (Type k = t; k != null && found == null; k = k.BaseType) {
-				foreach (MethodInfo m in k.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (m.Name != name || m.IsGenericMethodDefinition) continue;
-					int n = m.GetParameters ().Length;
-					if (n == 0 || (n == 1 && withArg)) { found = m; if (n == (withArg ? 1 : 0)) break; }
-				}
-			}
-			namedCache[key] = found;
-			return found;
-		}
 
 		// ================= frame phases =================
 
@@ -461,14 +433,13 @@ namespace UnityEngine
 			}
 		}
 
-		// kind 0 FixedUpdate, 1 Update, 2 LateUpdate
-		static void RunUpdates (int kind)
+		static void RunUpdates (bool late)
 		{
 			int n = updaters.Count;
 			for (int i = 0; i < n; i++) {
 				MonoBehaviour mb = updaters[i];
 				if (mb.destroyed || !mb.started || !mb.enabledFlag || !mb.go.activeCache) continue;
-				Action a = kind == 0 ? mb.fixedUpdateCall : kind == 1 ? mb.updateCall : mb.lateUpdateCall;
+				Action a = late ? mb.lateUpdateCall : mb.updateCall;
 				if (a == null) continue;
 				try { a (); }
 				catch (Exception e) { LogException (e); }
@@ -483,8 +454,8 @@ namespace UnityEngine
 				if (e.cancelled) continue;
 				if (e.mb.destroyed) { e.cancelled = true; continue; }
 				if (Time.timeD + 1e-6 < e.time) continue;
-				if (e.rate > 0f) e.time += e.rate; else e.cancelled = true;
-				CallByName (e.mb, e.name, null);
+				e.cancelled = true;
+				CallByName (e.mb, e.name);
 			}
 		}
 
@@ -495,7 +466,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) {
 				Spine.Unity.SkeletonAnimation sa = skeletons[i];
 				if (sa.destroyed || !sa.enabledFlag || !sa.go.activeCache || sa.state == null) continue;
-				try { sa.state.Update (dt * sa.timeScale); }
+				try { sa.state.Update (dt); }
 				catch (Exception e) { LogException (e); }
 			}
 		}
@@ -506,7 +477,7 @@ namespace UnityEngine
 				AsyncOperation op = asyncOps[i];
 				op.framesRun++;
 				op.progressValue = Math.Min (0.9f, 0.3f * op.framesRun);
-				if (op.framesRun >= 4 && op.allowSceneActivation) {
+				if (op.framesRun >= 4) {
 					asyncOps.RemoveAt (i);
 					pendingScene = op.sceneName;
 					pendingOp = op;
@@ -695,18 +666,13 @@ namespace UnityEngine
 
 		// ================= invoke =================
 
-		internal static void AddInvoke (MonoBehaviour mb, string name, float time, float rate)
+		internal static void AddInvoke (MonoBehaviour mb, string name, float time)
 		{
-			invokes.Add (new InvokeEntry { mb = mb, name = name, time = Time.timeD + time, rate = rate });
+			invokes.Add (new InvokeEntry { mb = mb, name = name, time = Time.timeD + time });
 		}
 		internal static void CancelInvoke (MonoBehaviour mb, string name)
 		{
-			foreach (InvokeEntry e in invokes) if (e.mb == (object)mb && (name == null || e.name == name)) e.cancelled = true;
-		}
-		internal static bool IsInvoking (MonoBehaviour mb, string name)
-		{
-			foreach (InvokeEntry e in invokes) if (!e.cancelled && e.mb == (object)mb && (name == null || e.name == name)) return true;
-			return false;
+			foreach (InvokeEntry e in invokes) if (e.mb == (object)mb && e.name == name) e.cancelled = true;
 		}
 
 		// ================= scenes =================
@@ -725,7 +691,7 @@ namespace UnityEngine
 			AsyncOperation op = pendingOp;
 			pendingScene = null; pendingOp = null;
 			LoadSceneNow (name);
-			if (op != null) op.Finish ();
+			if (op != null) { op.doneFlag = true; op.progressValue = 1f; }
 		}
 
 		static void LoadSceneNow (string name)
@@ -736,7 +702,6 @@ namespace UnityEngine
 			foreach (GameObject g in roots) if (!g.destroyed) DestroyGameObject (g);
 			Compact ();
 			activeScene = name;
-			Time.SceneLoaded ();
 			Loading = true;
 			loadPending = new List<MonoBehaviour> ();
 			try {
@@ -749,23 +714,17 @@ namespace UnityEngine
 			loadPending = null;
 			foreach (MonoBehaviour mb in pend)
 				if (!mb.destroyed && !mb.awoken && mb.go.activeCache) Activate (mb);
-			SceneManager.RaiseLoaded (name);
 		}
 
 		// ================= Instantiate =================
 
-		internal enum Place { KeepWorld, KeepLocal, Given }
-
-		internal static Object Clone (Object original, Transform parent, Place place, Vector3 pos, Quaternion rot)
+		// Under a parent the copy keeps the original's local position; given a position and rotation it goes there.
+		internal static Object Clone (Object original, Transform parent, bool placed, Vector3 pos, Quaternion rot)
 		{
 			if (original == null) throw new ArgumentException ("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject;
 			if (src == null && original is Component) src = ((Component)original).go;
-			if (src == null) {
-				Object copy = (Object)CloneMemberwise (original);
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			if (src == null) throw new ArgumentException ("Instantiate: only GameObjects and components are copied here.");
 			Dictionary<Object, Object> map = new Dictionary<Object, Object> (ReferenceEqualityComparer.Instance);
 			GameObject root = CloneTree (src, map);
 			root.name = src.name + "(Clone)";
@@ -774,40 +733,21 @@ namespace UnityEngine
 				if (sc != null) CopyFields (sc, (Component)kv.Value, map);
 			}
 			Transform rt = root.tr, st = src.tr;
-			if (place == Place.KeepLocal) {
-				rt.lp = st.lp; rt.lr = st.lr; rt.ls = st.ls;
-				if (parent != null) { rt.parentT = parent; parent.children.Add (rt); }
-			}
-			else {
-				Vector3 wp = place == Place.Given ? pos : st.position;
-				Quaternion wr = place == Place.Given ? rot : st.rotation;
-				rt.ls = st.ls;
-				if (parent != null) { rt.parentT = parent; parent.children.Add (rt); }
-				rt.position = wp;
-				rt.rotation = wr;
-			}
-			foreach (KeyValuePair<Object, Object> kv in map) {
-				Component cc = kv.Value as Component;
-				if (cc != null) cc.OnCloned ((Component)kv.Key);
-			}
+			if (parent != null) { rt.parentT = parent; parent.children.Add (rt); }
+			else if (!placed) { rt.lp = st.position; rt.lr = st.rotation; }
+			if (placed) { rt.position = pos; rt.rotation = rot; }
 			RefreshActive (root);
 			Object result;
 			return map.TryGetValue (original, out result) ? result : root;
 		}
 
-		static object CloneMemberwise (object o)
-		{
-			MethodInfo mw = typeof (object).GetMethod ("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
-			return mw.Invoke (o, null);
-		}
-
 		static GameObject CloneTree (GameObject src, Dictionary<Object, Object> map)
 		{
-			GameObject g = new GameObject (src.name, false, src.tr is RectTransform);
+			GameObject g = new GameObject (src.name, false);
+			if (src.tr is RectTransform) UpgradeToRect (g);
 			g.activeCache = false;
 			g.activeSelfFlag = src.activeSelfFlag;
 			g.tag = src.tag;
-			g.layer = src.layer;
 			map[src] = g;
 			map[src.tr] = g.tr;
 			g.tr.lp = src.tr.lp; g.tr.lr = src.tr.lr; g.tr.ls = src.tr.ls;

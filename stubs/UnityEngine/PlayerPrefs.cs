@@ -96,6 +96,5 @@ namespace UnityEngine
 		public static bool HasKey (string key) { return Store.ContainsKey (key); }
 		public static void DeleteKey (string key) { Dictionary<string, object> s = Store; if (s.Remove (key)) Save (s); }
 		public static void DeleteAll () { Dictionary<string, object> s = Store; s.Clear (); Save (s); }
-		public static void Save () { }
 	}
 }

@@ -221,13 +221,14 @@ public class GameJobsTests
 	public void G5_ACardWithoutATargetIsRefused ()
 	{
 		Game_Controller gc = StartRun (TargetDeck);
-		Card_Script card = Hand (gc)[0];
+		// (A card the hero cannot pay for is not even tappable.)
+		Card_Script card = Hand (gc).First (c => c.GetComponent<Button> ().interactable);
 		int life = gc.playerLifeAmount, boss = gc.bossLifeAmount;
-		string output = Run ("click " + card.name);
+		Run ("click " + card.name);
 		Run ("wait 2");
 		Assert.False (card.cardWasPlayed);
+		Assert.Contains (card, Hand (gc));
 		Assert.Equal (4, gc.cardManager.cardOnTop);
-		Assert.Equal (card.cardPosition, Hand (gc).First (c => c == card).cardPosition);
 		Assert.Equal (life, gc.playerLifeAmount);
 		Assert.Equal (boss, gc.bossLifeAmount);
 		NoFaults ();
@@ -236,10 +237,11 @@ public class GameJobsTests
 	[Fact]
 	public void G6_MercenaryIsHiredUpgradedAndDrained ()
 	{
-		// MERCENARY, MERCENARYPLUS, WENDIGO and twelve cards a fresh room accepts.
+		// MERCENARY, MERCENARYPLUS, WENDIGO and twelve cards a fresh room accepts (BASE only to fill the deck:
+		// its map pauses the fight).
 		Game_Controller gc = StartRun (":IN24;A6QSRH=1L", ">10d15555");
 		string[] fillers = { "Card ATTACK", "Card MAGIC SHIELD", "Card COINSUP", "Card THIEF01", "Card DETECTION", "Card HEALINGSPREE",
-			"Card GODMODE", "Card BALANCE", "Card EVILBLOOD", "Card TPCHANGE", "Card BASE", "Card MAXLIFEUP" };
+			"Card GODMODE", "Card BALANCE", "Card EVILBLOOD", "Card TPCHANGE", "Card MAXLIFEUP" };
 		DrawIntoHand (gc, "Card MERCENARY", fillers);
 		Run ("click Card MERCENARY");
 		Run ("wait 2");
@@ -357,16 +359,23 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G13_BossSkillAndMinionSummons ()
+	public void G13_BossSkillTriggersOnItsEventAndNestsSummonMinions ()
 	{
 		Game_Controller gc = StartRun ();
-		Reveal (0, 1);
 		Boss_Skill_Script skill = gc.bossSkill;
+		Assert.Equal (1, gc.bossID);
 		Assert.True (skill.bossSkillSign.activeSelf);
-		Assert.Equal (gc.bossID, skill.bossID);
-		Reveal (1, 15);
+		// Boss 1's skill counts the hero's life losses ("life"): the third poisons the hero by 3.
+		Reveal (0, 4);
+		Reveal (1, 4);
+		Assert.Equal (0, gc.pPoisoned);
+		Reveal (2, 4);
+		Assert.Equal (3, gc.pPoisoned);
+		// A nest in rooms below 10 summons the first minion (1 attack, 0 defence, 1 life).
+		Reveal (3, 15);
 		Assert.True (gc.minion);
 		Assert.Equal ("Minion01(Clone)", GameObject.FindGameObjectWithTag ("minion").name);
+		Assert.Equal (new[] { 1, 0, 1 }, new[] { gc.minionAValue, gc.minionDValue, gc.minionLifeAmount });
 		NoFaults ();
 	}
 
