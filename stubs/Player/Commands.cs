@@ -140,6 +140,10 @@ public static class Commands
 			Print ("error: no active object \"" + rest + "\"");
 			return;
 		}
+		if (!OnScreen (go)) {
+			Print ("error: " + Path (go) + " is off the screen");
+			return;
+		}
 		Button[] b = go.GetComponents<Button> ();
 		if (b.Length == 0) {
 			Print ("error: " + Path (go) + " has no button");
@@ -211,8 +215,12 @@ public static class Commands
 		if (rest.Length == 0) {
 			foreach (GameObject go in ActiveObjects ()) {
 				Text[] t = go.GetComponents<Text> ();
+				Button[] b = go.GetComponents<Button> ();
+				bool tap = b.Length > 0 && b[0].interactable && b[0].enabled && OnScreen (go);
 				if (t.Length > 0 && !string.IsNullOrEmpty (t[0].text))
-					Print (Path (go) + ": " + t[0].text);
+					Print (Path (go) + ": " + t[0].text + (tap ? " [tap]" : ""));
+				else if (tap)
+					Print (Path (go) + " [tap]");
 			}
 			return;
 		}
@@ -262,22 +270,29 @@ public static class Commands
 	}
 
 	// The object a typed name means: an active object with that name, or with a path ending in it
-	// ("Parent/Child"); the first one in scene order.
+	// ("Parent/Child"); the first one on the screen in scene order, else the first one off it.
 	public static GameObject Resolve (string name)
 	{
 		name = name.Trim ();
 		if (name.Length == 0)
 			return null;
-		foreach (GameObject go in ActiveObjects ())
-			if (go.name == name)
+		GameObject off = null;
+		foreach (GameObject go in ActiveObjects ()) {
+			if (go.name != name && (name.IndexOf ('/') < 0 || !("/" + Path (go)).EndsWith ("/" + name)))
+				continue;
+			if (OnScreen (go))
 				return go;
-		if (name.IndexOf ('/') >= 0)
-			foreach (GameObject go in ActiveObjects ()) {
-				string p = Path (go);
-				if (p == name || p.EndsWith ("/" + name))
-					return go;
-			}
-		return null;
+			if (off == null)
+				off = go;
+		}
+		return off;
+	}
+
+	// What the camera sees: a tap reaches only objects inside this box (cards waiting in the deck sit below it).
+	public static bool OnScreen (GameObject go)
+	{
+		Vector3 p = go.transform.position;
+		return Mathf.Abs (p.x) < 9f && Mathf.Abs (p.y) < 9f;
 	}
 
 	public static string Path (GameObject go)

@@ -1,6 +1,7 @@
 // The Game scene: the dungeon room, the hand of cards, the map, the fighters and the run's UI, with
 // the objects the game scripts Find by name and the prefabs whose copies they read.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Spine.Unity;
@@ -85,11 +86,8 @@ public partial class Scenes
 		Add<BossAnimScript> (boss);
 		GameObject minionSlot = Obj ("Minion");
 		Minion_Script ms = Add<Minion_Script> (minionSlot);
-		ms.minion01 = Fighter ("Minion01", "minion");
-		ms.minion02 = Fighter ("Minion02", "minion");
-		ms.minion03 = Fighter ("Minion03", "minion");
-		ms.minion04 = Fighter ("Minion04", "minion");
-		ms.minion05 = Fighter ("Minion05", "minion");
+		for (int i = 1; i <= 5; i++)
+			SetField (ms, "minion0" + i, Fighter ("Minion0" + i, "minion"));
 		for (int i = 1; i <= 15; i++)
 			SetField (ms, "finalminion" + i.ToString ("00"), Fighter ("Final Minion" + i.ToString ("00"), "minion"));
 		ms.minionValues = Obj ("Minion Values", ui);
@@ -103,27 +101,21 @@ public partial class Scenes
 		gc.pDeff = GameObject.Find ("Deffense");
 		gc.bAttack = GameObject.Find ("Attack Boss");
 		gc.bDeff = GameObject.Find ("Deffense Boss");
-		gc.minionAttack = Counter ("Minion Attack", ms.minionValues);
-		gc.minionDeff = Counter ("Minion Deffense", ms.minionValues);
-		gc.merAttack = Counter ("Mercenary Attack", merc);
-		gc.merDeff = Counter ("Mercenary Deffense", merc);
-		gc.poisonCounter = Counter ("Poison Counter", ui, false);
-		gc.poisonCounterText = gc.poisonCounter.GetComponent<Text> ();
-		gc.paralyzedCounter = Counter ("Paralyzed Counter", ui, false);
-		gc.paralyzedCounterText = gc.paralyzedCounter.GetComponent<Text> ();
-		gc.bossPoisonCounter = Counter ("Boss Poison Counter", ui, false);
-		gc.bossPoisonCounterText = gc.bossPoisonCounter.GetComponent<Text> ();
-		gc.bossParalyzedCounter = Counter ("Boss Paralyzed Counter", ui, false);
-		gc.bossParalyzedCounterText = gc.bossParalyzedCounter.GetComponent<Text> ();
-		gc.minionSleepCounter = Counter ("Minion Sleep Counter", ui, false);
-		gc.minionSleepCounterText = gc.minionSleepCounter.GetComponent<Text> ();
-		gc.minionParalyzedCounter = Counter ("Minion Paralyzed Counter", ui, false);
-		gc.minionParalyzedCounterText = gc.minionParalyzedCounter.GetComponent<Text> ();
-		gc.minionPoisonCounter = Counter ("Minion Poison Counter", ui, false);
-		gc.minionPoisonCounterText = gc.minionPoisonCounter.GetComponent<Text> ();
-		gc.attemptCircle = Counter ("Boss Sleep Counter", ui, false);
-		gc.minionLife = Counter ("Minion Life", ms.minionValues);
-		gc.merLife = Counter ("Mercenary Life", merc);
+		gc.minionAttack = Number ("Minion Attack", ms.minionValues);
+		gc.minionDeff = Number ("Minion Deffense", ms.minionValues);
+		gc.merAttack = Number ("Mercenary Attack", merc);
+		gc.merDeff = Number ("Mercenary Deffense", merc);
+		// Status counters, hidden while zero: each GameObject field and its "...Text" twin.
+		foreach (string f in new[] { "poisonCounter", "paralyzedCounter", "bossPoisonCounter", "bossParalyzedCounter",
+			"minionSleepCounter", "minionParalyzedCounter", "minionPoisonCounter" }) {
+			string name = System.Text.RegularExpressions.Regex.Replace (f, "([a-z])([A-Z])", "$1 $2");
+			GameObject counter = Number (char.ToUpper (name[0]) + name.Substring (1), ui, false);
+			SetField (gc, f, counter);
+			SetField (gc, f + "Text", counter.GetComponent<Text> ());
+		}
+		gc.attemptCircle = Number ("Boss Sleep Counter", ui, false);
+		gc.minionLife = Number ("Minion Life", ms.minionValues);
+		gc.merLife = Number ("Mercenary Life", merc);
 		gc.mercenaryPrefab = Fighter ("Sidekick", "sidekick");
 		gc.tilePower = Prefab ("Tile Power");
 		gc.healingSpree = Inactive ("Healing Spree", hero);
@@ -139,7 +131,7 @@ public partial class Scenes
 		gc.dDoorOpened = Icon ("Door Opened", "roomdoor");
 		Wire (gc.dDoorOpened, delegate (GameObject door) { GameObject.Find ("Blocking Canvas").GetComponent<Blocking_Canvas_Script> ().BlockAndWait (); });
 		foreach (string f in new[] { "magicEffect", "bleeding", "poisoning", "detonation", "shieldBlock", "swordCrack" })
-			SetField (gc, f, Prefab (f));
+			SetField (gc, f, Effect (f));
 
 		// Input lock and the door's enter button.
 		GameObject blocking = Obj ("Blocking Canvas", ui);
@@ -169,8 +161,8 @@ public partial class Scenes
 			SetField (gc.bossSkill, "bossSkill" + i.ToString ("000"), Inactive ("Boss Skill " + i.ToString ("00"), bossSkill));
 		for (int i = 1; i <= 3; i++)
 			SetField (gc.bossSkill, "waitingTimeIco" + i, Inactive ("Skill Pip " + i, bossSkill));
-		gc.bossSkill.skillEffect = Prefab ("Skill Effect");
-		gc.bossSkill.skillUsedEffect = Prefab ("Skill Used Effect");
+		gc.bossSkill.skillEffect = Effect ("Skill Effect");
+		gc.bossSkill.skillUsedEffect = Effect ("Skill Used Effect");
 
 		// Hero skills: one button per class, shown by heroes_skill_manager.
 		GameObject hsmObj = Obj ("Heroes Skill Manager", ui);
@@ -213,8 +205,8 @@ public partial class Scenes
 		return p;
 	}
 
-	// A counter object with a Text showing "0".
-	static GameObject Counter (string name, GameObject parent, bool active = true)
+	// A number shown on the screen: an object with a Text showing "0".
+	static GameObject Number (string name, GameObject parent, bool active = true)
 	{
 		GameObject go = Obj (name, parent);
 		Add<Text> (go).text = "0";
@@ -240,6 +232,14 @@ public partial class Scenes
 		return p;
 	}
 
+	// A one-shot visual effect: it removes itself after a second (Particlekill).
+	static GameObject Effect (string name)
+	{
+		GameObject p = Prefab (name);
+		Add<Particlekill> (p);
+		return p;
+	}
+
 	static GameObject EffectIcon (string name)
 	{
 		GameObject p = Prefab (name);
@@ -258,7 +258,7 @@ public partial class Scenes
 		persistentClicks[prefab.name] = action;
 	}
 
-	static readonly System.Collections.Generic.Dictionary<string, Action<GameObject>> persistentClicks = new System.Collections.Generic.Dictionary<string, Action<GameObject>> ();
+	static readonly Dictionary<string, Action<GameObject>> persistentClicks = new Dictionary<string, Action<GameObject>> ();
 
 	// Stands in for a prefab Button's persistent onClick listener (runtime listeners are not copied).
 	public class PersistentClick : MonoBehaviour
@@ -277,10 +277,11 @@ public partial class Scenes
 		GameObject cmObj = Obj ("Cards Manager");
 		Cards_Manager cm = Add<Cards_Manager> (cmObj);
 		gc.cardManager = cm;
-		for (int i = 1; i <= 4; i++)
-			SetField (cm, "cardPosition" + i, Obj ("Card Position " + i, cmObj));
-		for (int i = 1; i <= 4; i++)
-			cm.transform.GetChild (i - 1).position = new Vector3 (2 * i - 5, -4, 0);
+		for (int i = 1; i <= 4; i++) {
+			GameObject slot = Obj ("Card Position " + i, cmObj);
+			slot.transform.position = new Vector3 (2 * i - 5, -4, 0);
+			SetField (cm, "cardPosition" + i, slot);
+		}
 		cm.cardsHideout = GameObject.Find ("Cards Hideout");
 		foreach (string f in new[] { "level1FrameAnim", "level2FrameAnim", "level3FrameAnim", "trashCanAnim" })
 			SetField (cm, f, SkeletonPrefab (f));
@@ -337,8 +338,8 @@ public partial class Scenes
 		Add<Text> (Obj ("Countdown", im.bomb01Icon));
 		Add<Counter> (im.idolIcon);
 		Add<Thief> (SkeletonChild ("Thief Figure", im.thiefIcon));
-		im.magicCloud = Prefab ("Magic Cloud");
-		im.dustCloud = Prefab ("Dust Cloud");
+		im.magicCloud = Effect ("Magic Cloud");
+		im.dustCloud = Effect ("Dust Cloud");
 		im.signalIcoSword = Prefab ("Signal Sword");
 		Add<Image> (im.signalIcoSword);
 		im.signalIcoShield = Prefab ("Signal Shield");
@@ -387,11 +388,12 @@ public partial class Scenes
 			SetField (r, "tunnel01_0" + i, Obj ("Tunnel " + i, r.roomsIcons));
 			SetField (r, "barricade0" + i, Obj ("Barricade " + i, r.roomsIcons));
 		}
-		r.mapBackground = FoldedMap ("Map", roomsObj, gc.NewRoom);
-		r.mapPause = FoldedMap ("Map Pause", roomsObj, gc.UnpauseGame);
-		r.mapBases = FoldedMap ("Map Bases", roomsObj, gc.UnpauseGame);
-		r.mapEnd = FoldedMap ("Map End", roomsObj, null);
-		r.mapOutro = FoldedMap ("Map Outro", roomsObj, null);
+		// The room map and the death map become tappable when unfolded (Rooms); the others always are.
+		r.mapBackground = FoldedMap ("Map", roomsObj, gc.NewRoom, false);
+		r.mapPause = FoldedMap ("Map Pause", roomsObj, gc.UnpauseGame, true);
+		r.mapBases = FoldedMap ("Map Bases", roomsObj, gc.UnpauseGame, true);
+		r.mapEnd = FoldedMap ("Map End", roomsObj, null, false);
+		r.mapOutro = FoldedMap ("Map Outro", roomsObj, null, true);
 		r.roomOk = MapMark ("Mapico OK");
 		r.roomFight = MapMark ("Mapico Fight");
 		r.roomDeath = MapMark ("Mapico Death");
@@ -409,14 +411,11 @@ public partial class Scenes
 		return roomsObj;
 	}
 
-	// A folded map: hidden, a Button (not interactable until unfolded) and the skeleton that unfolds it.
-	static GameObject FoldedMap (string name, GameObject parent, UnityAction onClick)
+	// A folded map: hidden, a Button and the skeleton that unfolds it.
+	static GameObject FoldedMap (string name, GameObject parent, UnityAction onClick, bool tappable)
 	{
-		GameObject go = Obj (name, parent);
-		Button b = Add<Button> (go);
-		b.interactable = false;
-		if (onClick != null)
-			b.onClick.AddListener (onClick);
+		GameObject go = Btn (name, parent, onClick).gameObject;
+		go.GetComponent<Button> ().interactable = tappable;
 		Add<SkeletonAnimation> (Obj (name + " Paper", go));
 		go.SetActive (false);
 		return go;
@@ -485,9 +484,7 @@ public partial class Scenes
 		om.turnOff17 = rooms.gameObject;
 		om.turnOff18 = Obj ("Dwarves Corner", outro);
 		om.turnOff19 = boss;
-		Button mb = rooms.mapOutro.GetComponent<Button> ();
-		mb.interactable = true;
-		mb.onClick.AddListener (delegate { om.Victory ("recap"); });
+		rooms.mapOutro.GetComponent<Button> ().onClick.AddListener (delegate { om.Victory ("recap"); });
 	}
 
 	static void StatTexts (GameObject panel, out Text statistics, out Text score, out Text teeth)

@@ -1,15 +1,13 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The run jobs G1-G19, each played through typed commands in the Game scene as the Player builds it.</summary>
 public class GameJobsTests
 {
-	// Fifteen cards a fresh room always accepts (with coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
+	// Fifteen cards a fresh room accepts (given coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
 	// DETECTION, MERCENARY, COINSUP, TPCHANGE, THIEF01, PALADIN01, EVILBLOOD, CARDSHRED, MAXLIFEUP,
 	// HEALINGSPREE, BALANCE, GODMODE.
 	const string SelfDeck = "1246:;=ACHKLQRS";
@@ -28,15 +26,12 @@ public class GameJobsTests
 		return Enter ("barbar");
 	}
 
-	// The Menu's Play (the tutorial done), the hero's card, and the room dealt.
+	// The Menu's hero choice, and the room dealt.
 	static Game_Controller Enter (string hero)
 	{
-		PlayerPrefs.SetInt ("Tutorial", 0);
-		Run ("call Menu Manager Menu_Manager.HeroMenuOn");
-		Run ("call Menu Manager Menu_Manager.SelectHero " + hero);
-		Harness.RunUntilScene ("Game");
+		Game_Controller gc = Harness.StartRun (hero);
 		Run ("wait 3");
-		return GameObject.Find ("Game Controller").GetComponent<Game_Controller> ();
+		return gc;
 	}
 
 	// One typed command; the Player must know every object the test names.
@@ -102,7 +97,7 @@ public class GameJobsTests
 		Assert.True (gc.key);
 	}
 
-	// Boss dead and key held: the door opens, enter, the map unfolds, a tap on it starts the next room.
+	// Boss dead and key held: the door opens, the hero enters, and the map unfolds on the next room.
 	static void ClearRoom (Game_Controller gc)
 	{
 		KillBossAndTakeKey (gc);

@@ -85,10 +85,13 @@ public class GameRulesTests
 	public void PlayedCard_PaysItsPrintedPrice()
 	{
 		Harness.Boot();
+		// A deck of ATTACK cards only, so one is in the hand.
+		PlayerPrefs.SetString("cardsDeck1", "222222222222222");
 		Game_Controller gc = Harness.StartRun("barbar");
-		Card_Script attack = gc.cardManager.deck.First(c => c.name == "Card ATTACK").GetComponent<Card_Script>();
-		attack.priceCoins = 5;
-		attack.priceRed = 1;
+		foreach (Card_Script attack in gc.cardManager.deck.Select(c => c.GetComponent<Card_Script>())) {
+			attack.priceCoins = 5;
+			attack.priceRed = 1;
+		}
 		PlayerPrefs.SetInt("coins", 12);
 		gc.tPowerRed = 3;
 		int before = gc.pAValue;
