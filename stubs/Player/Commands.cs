@@ -144,6 +144,8 @@ public static class Commands
 			Print ("error: " + Path (go) + " is off the screen");
 			return;
 		}
+		if (Blocked (go))
+			return;
 		Button[] b = go.GetComponents<Button> ();
 		if (b.Length == 0) {
 			Print ("error: " + Path (go) + " has no button");
@@ -171,6 +173,8 @@ public static class Commands
 			Print ("error: no active object \"" + string.Join (" ", w, 0, w.Length - 1) + "\"");
 			return false;
 		}
+		if (Blocked (go))
+			return false;
 		PointerEventData data = new PointerEventData (null);
 		EngineHost.MousePosition = go.transform.position;
 		EngineHost.MouseButton (0, true);
@@ -286,6 +290,17 @@ public static class Commands
 				off = go;
 		}
 		return off;
+	}
+
+	// A tap on an object under an active blocker's canvas lands on the blocker instead.
+	static bool Blocked (GameObject go)
+	{
+		foreach (GameObject b in Scenes.Blockers)
+			if (b != null && b.activeInHierarchy && !Path (go).StartsWith (Path (b.transform.parent.gameObject) + "/")) {
+				Print ("error: " + Path (b) + " covers the screen");
+				return true;
+			}
+		return false;
 	}
 
 	// What the camera sees: a tap reaches only objects inside this box (cards waiting in the deck sit below it).

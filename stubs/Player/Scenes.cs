@@ -12,6 +12,8 @@ public partial class Scenes
 {
 	// Every object the builders made for the scene being built (roots and children), scene order.
 	static List<GameObject> built = new List<GameObject> ();
+	// Full-screen buttons that, while active, take every tap meant for what lies under their canvas.
+	public static readonly List<GameObject> Blockers = new List<GameObject> ();
 
 	// Sets the engine's scene builder to Build.
 	public static void Register ()
@@ -23,6 +25,7 @@ public partial class Scenes
 	public static void Build (string name)
 	{
 		built.Clear ();
+		Blockers.Clear ();
 		cardParts = null;
 		switch (name) {
 		case "Initial": BuildInitial (); break;

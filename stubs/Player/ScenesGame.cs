@@ -58,6 +58,7 @@ public partial class Scenes
 		SoundsFXObject ();
 		MusicObject ();
 		SceneLoader ();
+		Add<Camera> (Obj ("Main Camera", null, "MainCamera"));
 		GameObject gcObj = Obj ("Game Controller");
 		Game_Controller gc = Add<Game_Controller> (gcObj);
 		Add<CameraShake> (gcObj);
@@ -138,6 +139,7 @@ public partial class Scenes
 		Blocking_Canvas_Script bcs = Add<Blocking_Canvas_Script> (blocking);
 		bcs.blockingButton = Obj ("Blocking Button", blocking);
 		Add<Button> (bcs.blockingButton);
+		Blockers.Add (bcs.blockingButton);
 		bcs.enterButton = Btn ("Enter Button", blocking, bcs.UnblockAndEnter).gameObject;
 		bcs.enterButton.SetActive (false);
 		gc.blockingCanvas = blocking;
