@@ -8,14 +8,14 @@ namespace UnityEngine
 
 	public partial class Application
 	{
-		// The folder named by GAME_DATA, else ~/.local/share/DungeonFaster; created when first asked for.
+		// The folder named by GAME_DATA, else ~/.local/share/dungeon-card-game; created when first asked for.
 		public static string persistentDataPath
 		{
 			get
 			{
 				string dir = Environment.GetEnvironmentVariable ("GAME_DATA");
 				if (string.IsNullOrEmpty (dir))
-					dir = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), ".local", "share", "DungeonFaster");
+					dir = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.UserProfile), ".local", "share", "dungeon-card-game");
 				Directory.CreateDirectory (dir);
 				return dir;
 			}
