@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Navigation buttons shared by the scenes (object "Buttons Manager"): back to the main menu, scene
@@ -12,7 +11,7 @@ public class Buttons_Manager : MonoBehaviour
 	public void ToMainMenu ()
 	{
 		Menu_Manager menu = FindObjectOfType<Menu_Manager>();
-		if (SceneManager.GetActiveScene().name != "Menu" || menu == null)
+		if (menu == null)
 		{
 			LoadScene("Menu");
 			return;
@@ -29,15 +28,11 @@ public class Buttons_Manager : MonoBehaviour
 		menu.inMenu = "main";
 	}
 
-	// Through the "Scene Loader" loading screen; straight to the scene where the scene has none.
+	// Through the scene's "Scene Loader" loading screen.
 	public void LoadScene (string sceneName)
 	{
 		SoundsFX.Instance.Play("confirm01");
-		GameObject loader = GameObject.Find("Scene Loader");
-		if (loader != null)
-			loader.GetComponent<scene_loader>().LoadScene(sceneName);
-		else
-			SceneManager.LoadScene(sceneName);
+		GameObject.Find("Scene Loader").GetComponent<scene_loader>().LoadScene(sceneName);
 	}
 
 	// The tutorial's last button: the tutorial is over, and the Menu opens the hero list once.

@@ -15,7 +15,7 @@ public class CardCollectionManager : MonoBehaviour
 	// "Infobox Menu": the Infobox whose preview of the card the menu shows.
 	public GameObject infoboxMenu;
 
-	public int selectedCard;
+	int selectedCard;
 
 	public void ShowCardMenu (int cardID)
 	{

@@ -7,18 +7,13 @@ using UnityEngine.UI;
 /// </summary>
 public class CardPreview : MonoBehaviour
 {
-	// The card this preview shows (its prices); the Card_Script on this object when left empty.
+	// The card this preview shows (its prices).
 	public Card_Script card;
 	public Text priceText;
 
 	// Shows the card's play price at the given card level (0 = base level), e.g. "30 coins + 1 blue".
 	public void ShowPrice (int level)
 	{
-		if (card == null)
-			card = GetComponent<Card_Script>();
-		if (card == null)
-			return;
-
 		// Same order as Card_Script.DifferentPriceByLevels: gems, coins, red, green, blue, yellow.
 		int[] prices = card.DifferentPriceByLevels(level);
 		string[] names = { I18n.Fields["price_gems"], I18n.Fields["price_coins"], I18n.Fields["price_red"],

@@ -13,18 +13,12 @@ public class Dwarves_outro_script : MonoBehaviour {
 
 	// One unit per second, the pace of Outro_Manager.MoveHero (0.02 a frame).
 	float speed = 1f;
-	bool leaving;
-	Vector3 target;
 
 	void Update () {
 		if (!getOut) return;
-		if (!leaving) {
-			leaving = true;
-			target = outOfScene.transform.position;
-			textCloud.SetActive(false);
-		}
+		textCloud.SetActive(false);
+		Vector3 target = outOfScene.transform.position;
 		transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
-		if (transform.position != target) return;
-		gameObject.SetActive(false);
+		if (transform.position == target) gameObject.SetActive(false);
 	}
 }

@@ -103,7 +103,6 @@ public class Game_Controller : MonoBehaviour {
 	// Room and run
 	public int roomsCounter;
 	public int tpInRoom;
-	public int bombCounter;
 	public int tPowerRed;
 	public int tPowerGreen;
 	public int tPowerBlue;
@@ -150,7 +149,6 @@ public class Game_Controller : MonoBehaviour {
 	public int gameLivesOR;
 
 	const int finalRoom = 49;
-	static readonly string[] tpNames = { "TP Red", "TP Green", "TP Blue", "TP Yellow" };
 
 	bool roomRunning; // between NewRoom and EnterDoor
 	bool heroDead;
@@ -170,8 +168,6 @@ public class Game_Controller : MonoBehaviour {
 		bossSkill.gControl = this;
 		bossSkill.sfxManager = sfxManager;
 		rooms = GameObject.Find("Rooms");
-		tilesManager = GetComponent<Tilepowers_manager>();
-		if (GetComponent<SystemTools>() != null) systemTools = GetComponent<SystemTools>();
 		bossHome = GameObject.Find("Boss").transform.position;
 
 		lifeText = GameObject.Find("Life");
@@ -180,12 +176,8 @@ public class Game_Controller : MonoBehaviour {
 		gemsText = GameObject.Find("Gems Text");
 		tpTexts = new GameObject[] { GameObject.Find("RedTPIco"), GameObject.Find("GreenTPIco"), GameObject.Find("BlueTPIco"), GameObject.Find("YellowTPIco") };
 
-		// The attack button starts an exchange; this controller owns its tap.
-		attackButton.GetComponent<Button>().onClick.RemoveAllListeners();
+		// The attack button starts an exchange.
 		attackButton.GetComponent<Button>().onClick.AddListener(Attack);
-		attackButton.SetActive(false);
-		reflectEffHero.SetActive(false);
-		healingSpree.SetActive(false);
 
 		if (PlayerPrefs.GetInt("saveContinue") > 0) ContinueRun();
 		else NewRun();
@@ -199,7 +191,7 @@ public class Game_Controller : MonoBehaviour {
 
 	// The attack button shows while an enemy stands in the fight; its flag drops once per room.
 	void Update () {
-		bool fight = roomRunning && !heroDead && (minion || (!monsterHidden && !monsterDead));
+		bool fight = roomRunning && !heroDead && InFight();
 		if (attackButton.activeSelf != fight) {
 			attackButton.SetActive(fight);
 			if (fight && attackBStatus == "hidden") {
@@ -320,7 +312,7 @@ public class Game_Controller : MonoBehaviour {
 
 	// Three rooms per boss: bossID = (room-1)/3+1, capped at 16 (so rooms 46-49 meet boss 16); life bossID+2, attack 1+bossID/3, defence bossID/3.
 	public void BossAttribsDefinition () {
-		bossID = System.Math.Min(System.Math.Max((roomsCounter - 1) / 3 + 1, 1), 16);
+		bossID = System.Math.Min((roomsCounter - 1) / 3 + 1, 16);
 		bossLifeAmountMax = bossID + 2;
 		bossLifeAmount = bossLifeAmountMax;
 		bAValue = 1 + bossID / 3;
@@ -356,8 +348,7 @@ public class Game_Controller : MonoBehaviour {
 		GameObject boss = GameObject.Find("Boss");
 		boss.transform.position = bossHome;
 		boss.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "Idle1", true);
-		if (minion) GameObject.Find("Minion").GetComponent<Minion_Script>().DestroyMinion();
-		ClearMinion();
+		RemoveMinion();
 
 		FillTiles();
 
@@ -407,7 +398,7 @@ public class Game_Controller : MonoBehaviour {
 			tile.keepItID = tile.itemsID;
 			if (Random.Range(0, 2) == 0) {
 				GameObject tp = Instantiate(tilePower, tiles[i].transform);
-				tp.name = tpNames[Random.Range(0, 4)];
+				tp.name = Tilepowers_manager.colours[Random.Range(0, 4)];
 				tp.tag = "tilepower";
 				tp.SetActive(true);
 				tpInRoom++;
@@ -432,16 +423,20 @@ public class Game_Controller : MonoBehaviour {
 		Instantiate(dDoorOpened, tile);
 	}
 
-	// Through the door: the run is saved and the map shows the next room (NewRoom follows the map's tap); the final room's door starts the outro.
-	public void EnterDoor () {
-		if (!roomRunning || heroDead) return;
+	// The room is left (door or death): no hand, hero skill, boss skill or attack button.
+	void LeaveRoom () {
 		roomRunning = false;
+		attackButton.SetActive(false);
 		cardManager.HideCards();
 		GameObject.Find("Heroes Skill Manager").GetComponent<heroes_skill_manager>().HideSkill();
 		bossSkill.DeactivateSkill();
-		attackButton.SetActive(false);
-		if (minion) GameObject.Find("Minion").GetComponent<Minion_Script>().DestroyMinion();
-		ClearMinion();
+	}
+
+	// Through the door: the run is saved and the map shows the next room (NewRoom follows the map's tap); the final room's door starts the outro.
+	public void EnterDoor () {
+		if (!roomRunning || heroDead) return;
+		LeaveRoom();
+		RemoveMinion();
 
 		if (roomsCounter >= finalRoom) {
 			PlayerPrefs.SetInt("saveContinue", 0);
@@ -677,20 +672,30 @@ public class Game_Controller : MonoBehaviour {
 
 	// ---------------------------------------------------------------- life and deaths
 
+	// A heal stops at the maximum but never cuts back an overheal.
+	static int Heal (int life, int amount, int max) {
+		return System.Math.Max(life, System.Math.Min(life + amount, max));
+	}
+
+	// A loss (amount < 0) stops at 0; returns the life lost.
+	static int Lose (ref int life, int amount) {
+		int lost = System.Math.Min(-amount, life);
+		life -= lost;
+		return lost;
+	}
+
 	// Heals stop at the maximum but never cut back an overheal (GodMode, FairPlay); losses stop at 0, count in gameLives and fire "life"; heals fire "herolife+".
 	public void ChangePlayerLife (int amount, string source) {
 		if (heroDead) return;
 		if (amount > 0) {
-			int healed = System.Math.Max(playerLifeAmount, System.Math.Min(playerLifeAmount + amount, playerLifeAmountMax));
+			int healed = Heal(playerLifeAmount, amount, playerLifeAmountMax);
 			bool gained = healed > playerLifeAmount;
 			playerLifeAmount = healed;
 			UpdatePlayerLife();
 			if (gained) bossSkill.CheckSkill("herolife+");
 		}
 		else if (amount < 0) {
-			int lost = System.Math.Min(-amount, playerLifeAmount);
-			playerLifeAmount -= lost;
-			gameLives -= lost;
+			gameLives -= Lose(ref playerLifeAmount, amount);
 			UpdatePlayerLife();
 			if (!heroDead) bossSkill.CheckSkill("life");
 		}
@@ -701,12 +706,10 @@ public class Game_Controller : MonoBehaviour {
 	public void ChangeBossLife (int amount, string source) {
 		if (monsterDead) return;
 		if (amount > 0) {
-			bossLifeAmount = System.Math.Max(bossLifeAmount, System.Math.Min(bossLifeAmount + amount, bossLifeAmountMax));
+			bossLifeAmount = Heal(bossLifeAmount, amount, bossLifeAmountMax);
 		}
 		else if (amount < 0) {
-			int lost = System.Math.Min(-amount, bossLifeAmount);
-			bossLifeAmount -= lost;
-			gameDamage -= lost;
+			gameDamage -= Lose(ref bossLifeAmount, amount);
 		}
 		UpdateBossTexts();
 		if (bossLifeAmount <= 0) BossIsDead();
@@ -717,12 +720,10 @@ public class Game_Controller : MonoBehaviour {
 	public void ChangeMinionLife (int amount, string source) {
 		if (!minion) return;
 		if (amount > 0) {
-			minionLifeAmount = System.Math.Max(minionLifeAmount, System.Math.Min(minionLifeAmount + amount, minionLifeMax));
+			minionLifeAmount = Heal(minionLifeAmount, amount, minionLifeMax);
 		}
 		else if (amount < 0) {
-			int lost = System.Math.Min(-amount, minionLifeAmount);
-			minionLifeAmount -= lost;
-			gameDamage -= lost;
+			gameDamage -= Lose(ref minionLifeAmount, amount);
 		}
 		UpdateMinionLife();
 		if (minionLifeAmount <= 0) MinionIsDead();
@@ -754,7 +755,11 @@ public class Game_Controller : MonoBehaviour {
 		if (minionPrfb != null) minionPrfb.GetComponent<MinionAnimScript>().CharacterDeath();
 		sfxManager.StartCoroutine(sfxManager.MinionGemsBonus(PlayerPrefs.GetInt("gems"), 1));
 		GemsCalc(1);
-		GameObject.Find("Minion").GetComponent<Minion_Script>().DestroyMinion();
+		RemoveMinion();
+	}
+
+	void RemoveMinion () {
+		if (minion) GameObject.Find("Minion").GetComponent<Minion_Script>().DestroyMinion();
 		ClearMinion();
 	}
 
@@ -805,13 +810,9 @@ public class Game_Controller : MonoBehaviour {
 	// The hero's death: the run ends (no Continue), the records are set, the map shows the death; its tap opens the statistics.
 	void HeroIsDead () {
 		heroDead = true;
-		roomRunning = false;
-		attackButton.SetActive(false);
 		GameObject.FindGameObjectWithTag("hero").GetComponent<SkeletonAnimation>().state.SetAnimation(0, "Death", false);
 		SoundsFX.Instance.Play("monsterhit01");
-		cardManager.HideCards();
-		GameObject.Find("Heroes Skill Manager").GetComponent<heroes_skill_manager>().HideSkill();
-		bossSkill.DeactivateSkill();
+		LeaveRoom();
 
 		PlayerPrefs.SetInt("saveContinue", 0);
 		if (roomsCounter > PlayerPrefs.GetInt("RoomMaximum")) PlayerPrefs.SetInt("RoomMaximum", roomsCounter);
@@ -846,7 +847,6 @@ public class Game_Controller : MonoBehaviour {
 	public void MinionControl (string action) {
 		if (action != "hire") return;
 		Minion_Script slot = GameObject.Find("Minion").GetComponent<Minion_Script>();
-		slot.gControl = this;
 		GameObject prefab = slot.MinionBorn();
 		if (prefab == null) return;
 		ClearMinion();
@@ -894,17 +894,13 @@ public class Game_Controller : MonoBehaviour {
 
 	// After each reveal every other live bomb ticks down by 1; at 0 it blasts: everyone wakes, the hero loses 1 life, the mercenary, the minion and the visible boss 1 each through their BombExploded.
 	public void BombCheck (int buttNr) {
-		Transform revealed = GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV[buttNr].transform;
-		bombCounter = 0;
+		Transform revealed = itemsManager.room.roomArrayV[buttNr].transform;
 		foreach (GameObject item in GameObject.FindGameObjectsWithTag("item")) {
 			BombItem bomb = item.GetComponent<BombItem>();
-			if (bomb == null || bomb.countdown <= 0) continue;
-			bombCounter++;
-			if (item.transform.parent == revealed) continue;
+			if (bomb == null || bomb.countdown <= 0 || item.transform.parent == revealed) continue;
 			bomb.countdown--;
 			item.GetComponentInChildren<Text>().text = "" + bomb.countdown;
 			if (bomb.countdown == 0) {
-				bombCounter--;
 				BombBlast(item);
 				if (heroDead) return;
 			}
@@ -923,8 +919,7 @@ public class Game_Controller : MonoBehaviour {
 		SoundsFX.Instance.Play("explosion01");
 		Instantiate(detonation, bomb.transform.parent);
 		GetComponent<CameraShake>().Shake(0.02f, 0.2f, 2f);
-		bomb.transform.parent.GetComponent<Tile_script>().drained = true;
-		Destroy(bomb);
+		itemsManager.DeleteItem(bomb);
 
 		if (minion && minionPrfb != null) minionPrfb.GetComponent<MinionAnimScript>().BombExploded();
 		if (!monsterHidden && !monsterDead) GameObject.FindGameObjectWithTag("boss").GetComponent<BossAnimScript>().BombExploded();
@@ -939,20 +934,19 @@ public class Game_Controller : MonoBehaviour {
 	}
 
 	void UpdateStatusCounters () {
-		poisonCounter.SetActive(pPoisoned > 0);
-		poisonCounterText.text = "" + pPoisoned;
-		paralyzedCounter.SetActive(pParalyzed > 0);
-		paralyzedCounterText.text = "" + pParalyzed;
-		bossPoisonCounter.SetActive(bossPoisoned > 0);
-		bossPoisonCounterText.text = "" + bossPoisoned;
-		bossParalyzedCounter.SetActive(bossParalyzed > 0);
-		bossParalyzedCounterText.text = "" + bossParalyzed;
-		minionSleepCounter.SetActive(minionSleepTime > 0);
-		minionSleepCounterText.text = "" + minionSleepTime;
-		minionParalyzedCounter.SetActive(minionParalyzed > 0);
-		minionParalyzedCounterText.text = "" + minionParalyzed;
-		minionPoisonCounter.SetActive(minionPoisoned > 0);
-		minionPoisonCounterText.text = "" + minionPoisoned;
+		ShowCounter(poisonCounter, poisonCounterText, pPoisoned);
+		ShowCounter(paralyzedCounter, paralyzedCounterText, pParalyzed);
+		ShowCounter(bossPoisonCounter, bossPoisonCounterText, bossPoisoned);
+		ShowCounter(bossParalyzedCounter, bossParalyzedCounterText, bossParalyzed);
+		ShowCounter(minionSleepCounter, minionSleepCounterText, minionSleepTime);
+		ShowCounter(minionParalyzedCounter, minionParalyzedCounterText, minionParalyzed);
+		ShowCounter(minionPoisonCounter, minionPoisonCounterText, minionPoisoned);
+	}
+
+	// A status counter shows only while its value is above 0.
+	static void ShowCounter (GameObject counter, Text text, int value) {
+		counter.SetActive(value > 0);
+		text.text = "" + value;
 	}
 
 	// ---------------------------------------------------------------- cards

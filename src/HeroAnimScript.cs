@@ -19,8 +19,6 @@ public class HeroAnimScript : MonoBehaviour {
 
 	// As SidekickAnimScript: the minion, else the visible living boss reacts now (a sleeping boss doesn't); HeroAttack runs on Complete.
 	public void AttackFirst(bool bossSleep) {
-		if (skeletonAnimation == null) Start();
-
 		if (gControl.minion) {
 			GameObject minion = GameObject.FindGameObjectWithTag("minion");
 			if (minion != null && minion.GetComponent<MinionAnimScript>() != null) {

@@ -52,16 +52,15 @@ public class Tile_script : MonoBehaviour {
 		for (int i = 0; i < transform.childCount; i++) {
 			GameObject tp = transform.GetChild(i).gameObject;
 			if (tp.tag == "tilepower") {
-				gControl.ChangeTPower(tp.name.Replace("(Clone)", ""), 1);
+				gControl.ChangeTPower(tp.name, 1);
 				gControl.tpInRoom -= 1;
-				drained = true;
-				Destroy(tp);
+				gControl.itemsManager.DeleteItem(tp);
 			}
 		}
 
 		// Input is freed before the item runs, so blocks the item's own effects set stay in place.
 		gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Unblock();
-		Dungeon_Room room = GameObject.Find("Room").GetComponent<Dungeon_Room>();
-		GameObject.Find("Items Manager").GetComponent<Items_Manager>().CheckItems(System.Array.IndexOf(room.roomArrayV, gameObject));
+		Items_Manager itemsManager = gControl.itemsManager;
+		itemsManager.CheckItems(System.Array.IndexOf(itemsManager.room.roomArrayV, gameObject));
 	}
 }

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class Tilepowers_manager : MonoBehaviour {
 
-	static string[] colours = { "TP Red", "TP Green", "TP Blue", "TP Yellow" };
+	public static readonly string[] colours = { "TP Red", "TP Green", "TP Blue", "TP Yellow" };
 
 	// TP Change card: up to count random tile powers in the room each turn into another random colour.
 	public void TPowerChange(int count) {
@@ -17,12 +17,10 @@ public class Tilepowers_manager : MonoBehaviour {
 			int pick = Random.Range(0, powers.Count);
 			GameObject tp = powers[pick];
 			powers.RemoveAt(pick);
-			string now = tp.name.Replace("(Clone)", "");
-			string next = now;
-			while (next == now) {
-				next = colours[Random.Range(0, colours.Length)];
+			string now = tp.name;
+			while (tp.name == now) {
+				tp.name = colours[Random.Range(0, colours.Length)];
 			}
-			tp.name = next;
 		}
 	}
 
@@ -35,10 +33,9 @@ public class Tilepowers_manager : MonoBehaviour {
 			return;
 		}
 		GameObject tp = powers[Random.Range(0, powers.Length)];
-		tp.transform.parent.GetComponent<Tile_script>().drained = true;
 		Instantiate(gControl.bleeding, tp.transform.parent);
 		SoundsFX.Instance.Play("minus01");
-		Destroy(tp);
+		gControl.itemsManager.DeleteItem(tp);
 		gControl.tpInRoom -= 1;
 	}
 }

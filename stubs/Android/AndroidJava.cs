@@ -82,8 +82,6 @@ namespace UnityEngine
 
 		protected static void Record(string call)
 		{
-			if (logged > Calls.Count)
-				logged = 0;
 			Calls.Add(call);
 		}
 	}

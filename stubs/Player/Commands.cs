@@ -135,11 +135,9 @@ public static class Commands
 	// click OBJECT: its Button's onClick, as a tap (only an active, interactable, enabled button).
 	static void Click (string rest)
 	{
-		GameObject go = Resolve (rest);
-		if (go == null) {
-			Print ("error: no active object \"" + rest + "\"");
+		GameObject go = Named (rest);
+		if (go == null)
 			return;
-		}
 		if (!OnScreen (go)) {
 			Print ("error: " + Path (go) + " is off the screen");
 			return;
@@ -151,7 +149,7 @@ public static class Commands
 			Print ("error: " + Path (go) + " has no button");
 			return;
 		}
-		if (!b[0].interactable || !b[0].enabled) {
+		if (!Tappable (b)) {
 			Print (Path (go) + ": the button is not interactable");
 			return;
 		}
@@ -168,11 +166,9 @@ public static class Commands
 			Print ("error: hold OBJECT SECONDS");
 			return false;
 		}
-		GameObject go = Resolve (string.Join (" ", w, 0, w.Length - 1));
-		if (go == null) {
-			Print ("error: no active object \"" + string.Join (" ", w, 0, w.Length - 1) + "\"");
+		GameObject go = Named (string.Join (" ", w, 0, w.Length - 1));
+		if (go == null)
 			return false;
-		}
 		if (Blocked (go))
 			return false;
 		PointerEventData data = new PointerEventData (null);
@@ -189,9 +185,15 @@ public static class Commands
 			if (c is IPointerUpHandler)
 				((IPointerUpHandler)c).OnPointerUp (data);
 		Button[] b = go.GetComponents<Button> ();
-		if (b.Length > 0 && b[0].interactable && b[0].enabled)
+		if (Tappable (b))
 			b[0].onClick.Invoke ();
 		return true;
+	}
+
+	// An object's first Button takes taps while interactable and enabled.
+	static bool Tappable (Button[] b)
+	{
+		return b.Length > 0 && b[0].interactable && b[0].enabled;
 	}
 
 	static void Key (string rest)
@@ -219,8 +221,7 @@ public static class Commands
 		if (rest.Length == 0) {
 			foreach (GameObject go in ActiveObjects ()) {
 				Text[] t = go.GetComponents<Text> ();
-				Button[] b = go.GetComponents<Button> ();
-				bool tap = b.Length > 0 && b[0].interactable && b[0].enabled && OnScreen (go);
+				bool tap = Tappable (go.GetComponents<Button> ()) && OnScreen (go);
 				if (t.Length > 0 && !string.IsNullOrEmpty (t[0].text))
 					Print (Path (go) + ": " + t[0].text + (tap ? " [tap]" : ""));
 				else if (tap)
@@ -228,12 +229,9 @@ public static class Commands
 			}
 			return;
 		}
-		GameObject root = Resolve (rest);
-		if (root == null) {
-			Print ("error: no active object \"" + rest + "\"");
-			return;
-		}
-		ShowTree (root);
+		GameObject root = Named (rest);
+		if (root != null)
+			ShowTree (root);
 	}
 
 	static void ShowTree (GameObject go)
@@ -242,7 +240,7 @@ public static class Commands
 			return;
 		Text[] t = go.GetComponents<Text> ();
 		Button[] b = go.GetComponents<Button> ();
-		bool off = b.Length > 0 && (!b[0].interactable || !b[0].enabled);
+		bool off = b.Length > 0 && !Tappable (b);
 		AudioSource[] a = go.GetComponents<AudioSource> ();
 		string sound = a.Length > 0 && a[0].isPlaying ? " (playing " + a[0].clip.name + ")" : "";
 		Print (Path (go) + (t.Length > 0 ? ": " + t[0].text : "") + (off ? " (not interactable)" : "") + sound);
@@ -275,7 +273,7 @@ public static class Commands
 
 	// The object a typed name means: an active object with that name, or with a path ending in it
 	// ("Parent/Child"); the first one on the screen in scene order, else the first one off it.
-	public static GameObject Resolve (string name)
+	static GameObject Resolve (string name)
 	{
 		name = name.Trim ();
 		if (name.Length == 0)
@@ -292,6 +290,15 @@ public static class Commands
 		return off;
 	}
 
+	// Resolve, or an error when no active object has that name.
+	static GameObject Named (string name)
+	{
+		GameObject go = Resolve (name);
+		if (go == null)
+			Print ("error: no active object \"" + name + "\"");
+		return go;
+	}
+
 	// A tap on an object under an active blocker's canvas lands on the blocker instead.
 	static bool Blocked (GameObject go)
 	{
@@ -304,13 +311,13 @@ public static class Commands
 	}
 
 	// What the camera sees: a tap reaches only objects inside this box (cards waiting in the deck sit below it).
-	public static bool OnScreen (GameObject go)
+	static bool OnScreen (GameObject go)
 	{
 		Vector3 p = go.transform.position;
 		return Mathf.Abs (p.x) < 9f && Mathf.Abs (p.y) < 9f;
 	}
 
-	public static string Path (GameObject go)
+	static string Path (GameObject go)
 	{
 		string p = go.name;
 		for (Transform t = go.transform.parent; t != null; t = t.parent)
@@ -319,7 +326,7 @@ public static class Commands
 	}
 
 	// Every active object of the scene, parents before their children, in scene order.
-	public static List<GameObject> ActiveObjects ()
+	static List<GameObject> ActiveObjects ()
 	{
 		List<GameObject> all = new List<GameObject> ();
 		foreach (GameObject root in SceneManager.GetActiveScene ().GetRootGameObjects ())

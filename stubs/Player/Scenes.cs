@@ -39,7 +39,7 @@ public partial class Scenes
 	}
 
 	// A new object named `name`, under `parent` when given, with `tag` when given.
-	public static GameObject Obj (string name, GameObject parent = null, string tag = null)
+	static GameObject Obj (string name, GameObject parent = null, string tag = null)
 	{
 		GameObject go = new GameObject (name);
 		if (parent != null)
@@ -51,27 +51,33 @@ public partial class Scenes
 	}
 
 	// Adds a T to go (during loading its Awake waits until the scene is built).
-	public static T Add<T> (GameObject go) where T : Component
+	static T Add<T> (GameObject go) where T : Component
 	{
 		return go.AddComponent<T> ();
 	}
 
 	// A new object carrying a T; returns the T.
-	public static T Obj<T> (string name, GameObject parent = null, string tag = null) where T : Component
+	static T Obj<T> (string name, GameObject parent = null, string tag = null) where T : Component
 	{
 		return Add<T> (Obj (name, parent, tag));
 	}
 
 	// A prefab asset named `name` (no lifecycle, invisible to Find); its components get placeholders too.
-	public static GameObject Prefab (string name)
+	static GameObject Prefab (string name)
 	{
 		GameObject go = EngineHost.NewPrefab (name);
 		built.Add (go);
 		return go;
 	}
 
+	// A prefab carrying a T; returns the T.
+	static T Prefab<T> (string name) where T : Component
+	{
+		return Add<T> (Prefab (name));
+	}
+
 	// A new object with a Button whose onClick runs `onClick` (as an inspector-wired listener).
-	public static Button Btn (string name, GameObject parent, UnityAction onClick)
+	static Button Btn (string name, GameObject parent, UnityAction onClick)
 	{
 		Button b = Obj<Button> (name, parent);
 		if (onClick != null)
@@ -80,7 +86,7 @@ public partial class Scenes
 	}
 
 	// A button as above with a label child showing I18n.Fields[textId].
-	public static Button Btn (string name, GameObject parent, UnityAction onClick, string textId)
+	static Button Btn (string name, GameObject parent, UnityAction onClick, string textId)
 	{
 		Button b = Btn (name, parent, onClick);
 		Label (name + " Label", b.gameObject, textId);
@@ -88,7 +94,7 @@ public partial class Scenes
 	}
 
 	// A new object with a Text; with a key, an I18nTextTranslator that shows I18n.Fields[key].
-	public static Text Label (string name, GameObject parent, string textId = null)
+	static Text Label (string name, GameObject parent, string textId = null)
 	{
 		Text t = Obj<Text> (name, parent);
 		if (textId != null)
@@ -97,7 +103,7 @@ public partial class Scenes
 	}
 
 	// Sets a field by name (builders wire sets of fields that differ only by name).
-	public static void SetField (object target, string field, object value)
+	static void SetField (object target, string field, object value)
 	{
 		FieldInfo f = target.GetType ().GetField (field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		if (f == null)
@@ -106,7 +112,7 @@ public partial class Scenes
 	}
 
 	// The 35 cards in cardID order (Cards_Manager.allCards, Infobox previews); objects are "Card " + name.
-	public static readonly string[] CardNames = {
+	static readonly string[] CardNames = {
 		"BASE", "ATTACK", "FIREBALL", "MAGIC SHIELD", "MAGNET", "DETECTION", "SLEEP", "REGENERATION",
 		"VAMPIRISE", "MERCENARY", "COINSUP", "REFLECTION", "TPCHANGE", "BOSSATTACK", "BOSSDEFF",
 		"BARBAR01", "THIEF01", "SORCERER01", "PALADIN01", "POISONSTAB", "DEADARM", "PARALYZE", "SWAP",
@@ -118,14 +124,12 @@ public partial class Scenes
 
 	// A card "Card NAME" (cardID = id; 1..35 as CardNames, or any id with an explicit name): Image,
 	// Button, Card_Script and the prefabs Card_Script copies (level frames, price tags, the anvil).
-	// A prefab when parent is null and asPrefab is true. The part prefabs are shared per scene.
-	public static Card_Script Card (int id, GameObject parent, bool asPrefab = false, string name = null)
+	// A prefab when parent is null. The part prefabs are shared per scene.
+	static Card_Script Card (int id, GameObject parent, string name = null)
 	{
 		if (name == null)
 			name = "Card " + CardNames[id - 1];
-		GameObject go = asPrefab ? Prefab (name) : Obj (name, parent);
-		if (asPrefab && parent != null)
-			go.transform.SetParent (parent.transform);
+		GameObject go = parent == null ? Prefab (name) : Obj (name, parent);
 		Add<Image> (go);
 		Add<Button> (go);
 		Card_Script c = Add<Card_Script> (go);
@@ -175,7 +179,7 @@ public partial class Scenes
 
 	// "Battlefield Info Manager" with BattlefieldInfoManager: its floating-text prefabs (Text plus
 	// the script that floats and fades them) and the canvas they go to.
-	public static BattlefieldInfoManager InfoManager (GameObject canvas)
+	static void InfoManager (GameObject canvas)
 	{
 		BattlefieldInfoManager m = Obj<BattlefieldInfoManager> ("Battlefield Info Manager");
 		m.floatInfoText = FloatText<InfoText01> ("Float Info Text");
@@ -187,14 +191,8 @@ public partial class Scenes
 		m.floatBigText = FloatText<InfoText01> ("Float Big Text");
 		m.topRowMinusText = FloatText<TopRowMinusText> ("Top Row Minus Text");
 		m.topRowInfoText = FloatText<TopRowInfoText> ("Top Row Info Text");
-		m.canvasTransform = CanvasTransform (canvas);
-		return m;
-	}
-
-	// The canvas's RectTransform (floating texts are parented to it).
-	public static RectTransform CanvasTransform (GameObject canvas)
-	{
-		return canvas.GetComponent<RectTransform> ();
+		// Floating texts are parented to the canvas's RectTransform.
+		m.canvasTransform = canvas.GetComponent<RectTransform> ();
 	}
 
 	// A floating text prefab; InfoText01 shows its text for one second, then fades (its own defaults otherwise).
@@ -220,7 +218,7 @@ public partial class Scenes
 		HashSet<GameObject> seen = new HashSet<GameObject> ();
 		foreach (GameObject go in SceneManager.GetActiveScene ().GetRootGameObjects ())
 			Collect (go, all, seen);
-		foreach (GameObject go in built.ToArray ())
+		foreach (GameObject go in built)
 			Collect (go, all, seen);
 		built.Clear ();
 		foreach (GameObject go in all) {

@@ -44,20 +44,13 @@ public partial class Scenes
 		"Deffense Boss", "Boss Statuses", "SkillCounter",
 	};
 
-	public const int RoomTiles = 20;
-	public const int MapWindows = 50;
+	const int RoomTiles = 20;
+	const int MapWindows = 50;
 
-	public static void BuildGame ()
+	// The whole Game scene.
+	static void BuildGame ()
 	{
-		BuildGameScene ();
-	}
-
-	// The whole Game scene; the Tutorial scene can build it and add its own parts.
-	public static Game_Controller BuildGameScene ()
-	{
-		SoundsFXObject ();
-		MusicObject ();
-		SceneLoader ();
+		LoaderAndSound ();
 		Add<Camera> (Obj ("Main Camera", null, "MainCamera"));
 		GameObject gcObj = Obj ("Game Controller");
 		Game_Controller gc = Add<Game_Controller> (gcObj);
@@ -191,7 +184,6 @@ public partial class Scenes
 		Add<Button> (share.gameObject).onClick.AddListener (share.ShareBtnPress);
 
 		BuildEnd (gc, ui, hero, boss);
-		return gc;
 	}
 
 	// A fighter prefab: tagged, with its skeleton and the anim script the code takes from it.
@@ -237,15 +229,13 @@ public partial class Scenes
 	// A one-shot visual effect: it removes itself after a second (Particlekill).
 	static GameObject Effect (string name)
 	{
-		GameObject p = Prefab (name);
-		Add<Particlekill> (p);
-		return p;
+		return Prefab<Particlekill> (name).gameObject;
 	}
 
+	// A flying icon (SpriteRenderer, Effect_Plus).
 	static GameObject EffectIcon (string name)
 	{
-		GameObject p = Prefab (name);
-		Add<SpriteRenderer> (p);
+		GameObject p = Prefab<SpriteRenderer> (name).gameObject;
 		Add<Effect_Plus> (p);
 		return p;
 	}
@@ -286,7 +276,7 @@ public partial class Scenes
 		}
 		cm.cardsHideout = GameObject.Find ("Cards Hideout");
 		foreach (string f in new[] { "level1FrameAnim", "level2FrameAnim", "level3FrameAnim", "trashCanAnim" })
-			SetField (cm, f, SkeletonPrefab (f));
+			SetField (cm, f, Prefab<SkeletonAnimation> (f).gameObject);
 
 		// The card prefabs: each field is "card" and the card's name (MAGNET's is cardBarrier), in any case.
 		for (int i = 0; i < CardNames.Length; i++) {
@@ -294,9 +284,6 @@ public partial class Scenes
 			typeof (Cards_Manager).GetFields ().First (f => string.Equals (f.Name, field, StringComparison.OrdinalIgnoreCase))
 				.SetValue (cm, GameCard (i + 1, null, gc, cm).gameObject);
 		}
-		// The two prices Card_Script.SetPriceByLevel gives at level 0 (the code gives no other printed price).
-		cm.cardBase.GetComponent<Card_Script> ().priceCoins = 40;
-		cm.cardTPChange.GetComponent<Card_Script> ().priceCoins = 5;
 		for (int i = 0; i < extraCards.GetLength (0); i++) {
 			Card_Script c = GameCard (666, "Card " + extraCards[i, 1], gc, cm);
 			c.priceCoins = (int)extraCards[i, 2];
@@ -312,7 +299,7 @@ public partial class Scenes
 	// A card prefab that knows the scene's controller and cards manager from the start.
 	static Card_Script GameCard (int id, string name, Game_Controller gc, Cards_Manager cm)
 	{
-		Card_Script c = Card (id, null, true, name);
+		Card_Script c = Card (id, null, name);
 		c.tag = "card";
 		c.gControl = gc;
 		c.cardManager = cm;
@@ -320,13 +307,6 @@ public partial class Scenes
 		c.levelUpButton = Obj ("Level Up Button", c.gameObject);
 		Wire (c.levelUpButton, delegate (GameObject b) { b.transform.parent.GetComponent<Card_Script> ().LevelUpCard (); });
 		return c;
-	}
-
-	static GameObject SkeletonPrefab (string name)
-	{
-		GameObject p = Prefab (name);
-		Add<SkeletonAnimation> (p);
-		return p;
 	}
 
 	// Items Manager with an icon prefab per item kind (bomb: BombItem and its countdown text; idol: Counter; thief: Thief).
@@ -339,13 +319,11 @@ public partial class Scenes
 		Add<BombItem> (im.bomb01Icon);
 		Add<Text> (Obj ("Countdown", im.bomb01Icon));
 		Add<Counter> (im.idolIcon);
-		Add<Thief> (SkeletonChild ("Thief Figure", im.thiefIcon));
+		Add<Thief> (Obj<SkeletonAnimation> ("Thief Figure", im.thiefIcon).gameObject);
 		im.magicCloud = Effect ("Magic Cloud");
 		im.dustCloud = Effect ("Dust Cloud");
-		im.signalIcoSword = Prefab ("Signal Sword");
-		Add<Image> (im.signalIcoSword);
-		im.signalIcoShield = Prefab ("Signal Shield");
-		Add<Image> (im.signalIcoShield);
+		im.signalIcoSword = Prefab<Image> ("Signal Sword").gameObject;
+		im.signalIcoShield = Prefab<Image> ("Signal Shield").gameObject;
 		// Info panels start hidden; ShowInfoAbout opens the frame and the item's panel.
 		GameObject ui = GameObject.Find ("Game UI");
 		foreach (FieldInfo f in typeof (Items_Manager).GetFields ())
@@ -439,7 +417,7 @@ public partial class Scenes
 		Statistics st = Add<Statistics> (stats);
 		st.gemIco = EffectIcon ("Statistics Gem");
 		StatTexts (stats, out st.statisticsText, out st.scoreText, out st.teethText);
-		st.bones = SkeletonChild ("Bones", stats);
+		st.bones = Obj<SkeletonAnimation> ("Bones", stats).gameObject;
 		gc.exitToMainMenuButton = Obj ("Exit To Main Menu", stats);
 		Add<Button> (gc.exitToMainMenuButton).interactable = false;
 		Buttons_Manager bm = Obj<Buttons_Manager> ("Buttons Manager");
@@ -453,7 +431,7 @@ public partial class Scenes
 		Statistics_Outro so = Add<Statistics_Outro> (om.outroPaper);
 		so.gemIco = st.gemIco;
 		StatTexts (om.outroPaper, out so.statisticsText, out so.scoreText, out so.teethText);
-		so.bones = SkeletonChild ("Outro Bones", om.outroPaper);
+		so.bones = Obj<SkeletonAnimation> ("Outro Bones", om.outroPaper).gameObject;
 		om.outroPaper.SetActive (false);
 		om.room = GameObject.Find ("Room");
 		om.hero = hero;
@@ -467,7 +445,7 @@ public partial class Scenes
 		om.backgroundAnim = Add<Animator> (Obj ("Outro Background", outro));
 		om.backgroundAnim.enabled = false;
 		for (int i = 1; i <= 3; i++) {
-			GameObject dwarf = SkeletonChild ("Dwarf " + i, outro);
+			GameObject dwarf = Obj<SkeletonAnimation> ("Dwarf " + i, outro).gameObject;
 			Dwarves_outro_script d = Add<Dwarves_outro_script> (dwarf);
 			d.textCloud = Obj ("Text Cloud", dwarf);
 			d.outOfScene = Obj ("Out Of Scene " + i, outro);
@@ -494,12 +472,5 @@ public partial class Scenes
 		statistics = Add<Text> (Obj (panel.name + " Text", panel));
 		score = Add<Text> (Obj (panel.name + " Score", panel));
 		teeth = Add<Text> (Obj (panel.name + " Gems", panel));
-	}
-
-	static GameObject SkeletonChild (string name, GameObject parent)
-	{
-		GameObject go = Obj (name, parent);
-		Add<SkeletonAnimation> (go);
-		return go;
 	}
 }

@@ -13,7 +13,7 @@ public partial class Scenes
 
 	// "Scene Loader" with scene_loader: an inactive loading screen holding the hero animation and
 	// the progress text. Every scene that changes scenes through it has one.
-	public static GameObject SceneLoader ()
+	static void SceneLoader ()
 	{
 		scene_loader loader = Obj<scene_loader> ("Scene Loader");
 		GameObject screen = Obj ("Loading Screen", loader.gameObject);
@@ -22,26 +22,17 @@ public partial class Scenes
 		loader.progressText = Obj<Text> ("Progress Text", screen);
 		Label ("Loading Text", screen, "loading");
 		screen.SetActive (false);
-		return loader.gameObject;
 	}
 
-	// "SoundsFX" with SoundsFX and its AudioSource.
-	public static GameObject SoundsFXObject ()
+	// What every scene after Initial has: the Scene Loader, "SoundsFX" with SoundsFX and its AudioSource,
+	// and "Music" with MusicPlayer and its AudioSource.
+	static void LoaderAndSound ()
 	{
-		GameObject go = Obj ("SoundsFX");
-		Add<AudioSource> (go);
-		Add<SoundsFX> (go);
-		return go;
-	}
-
-	// "Music" with MusicPlayer and its AudioSource.
-	public static GameObject MusicObject ()
-	{
-		GameObject go = Obj ("Music");
-		AudioSource music = Add<AudioSource> (go);
+		SceneLoader ();
+		Add<SoundsFX> (Obj<AudioSource> ("SoundsFX").gameObject);
+		AudioSource music = Obj<AudioSource> ("Music");
 		music.clip = AudioClip.Create ("music", 44100, 1, 44100, false);
 		music.loop = true;
-		Add<MusicPlayer> (go);
-		return go;
+		Add<MusicPlayer> (music.gameObject);
 	}
 }

@@ -7,9 +7,7 @@ public partial class Scenes
 {
 	static void BuildMap ()
 	{
-		SceneLoader ();
-		SoundsFXObject ();
-		MusicObject ();
+		LoaderAndSound ();
 		Obj<Buttons_Manager> ("Buttons Manager");
 		GameObject canvas = Obj ("Canvas");
 		Add<Canvas> (canvas);

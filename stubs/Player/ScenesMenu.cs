@@ -9,9 +9,7 @@ public partial class Scenes
 {
 	static void BuildMenu ()
 	{
-		SceneLoader ();
-		SoundsFXObject ();
-		MusicObject ();
+		LoaderAndSound ();
 		GameObject buttons = Obj ("Buttons Manager");
 		Buttons_Manager bm = Add<Buttons_Manager> (buttons);
 		IAPManager iap = Obj<IAPManager> ("IAP Manager");
@@ -86,7 +84,7 @@ public partial class Scenes
 			GameObject deckBtn = Btn (titles[i] + " Deck", sel, () => menu.cardsManagerUI.SetActive (true)).gameObject;
 			Text cards = Label (titles[i] + " Cards", deckBtn);
 			BuildBag (big, titles[i], levels[i]);
-			SetField (sh, hero == "paladin" ? "paladin" : hero, big);
+			SetField (sh, hero, big);
 			SetField (sh, hero + "Small", small);
 			SetField (sh, hero + "Plus", plus);
 			SetField (sh, (hero == "paladin" ? "paladyn" : hero) + "Level", level);
@@ -152,8 +150,7 @@ public partial class Scenes
 		GameObject bonusButton = Prefab ("Bonus Button");
 		Add<Button> (bonusButton);
 		Label ("Bonus Text", bonusButton);
-		GameObject stamp = Prefab ("Stamp");
-		Add<Image> (stamp);
+		GameObject stamp = Prefab<Image> ("Stamp").gameObject;
 		GameObject gemIco = GemIcon ();
 		for (int i = 1; i <= 16; i++) {
 			int boss = i;
@@ -174,12 +171,10 @@ public partial class Scenes
 		tm.SetActive (false);
 	}
 
-	// A flying gem (SpriteRenderer, Effect_Plus with an amount Text).
+	// A flying gem (EffectIcon with an amount Text).
 	static GameObject GemIcon ()
 	{
-		GameObject gem = Prefab ("Gem Icon");
-		Add<SpriteRenderer> (gem);
-		Add<Effect_Plus> (gem);
+		GameObject gem = EffectIcon ("Gem Icon");
 		Label ("Amount", gem);
 		return gem;
 	}
@@ -223,8 +218,7 @@ public partial class Scenes
 		ShopBonus_Script bonus = Obj<ShopBonus_Script> ("Shop Bonus", shop);
 		bonus.bonusButton = Btn ("Shop Bonus Button", bonus.gameObject, () => bonus.AddTeethBonus (10)).gameObject;
 		Label ("Shop Bonus Text", bonus.bonusButton).text = "+10";
-		bonus.stamp = Prefab ("Shop Stamp");
-		Add<Image> (bonus.stamp);
+		bonus.stamp = Prefab<Image> ("Shop Stamp").gameObject;
 		bonus.gemIco = GemIcon ();
 		shop.SetActive (false);
 	}

@@ -6,9 +6,7 @@ public partial class Scenes
 {
 	static void BuildTutorial ()
 	{
-		SceneLoader ();
-		SoundsFXObject ();
-		MusicObject ();
+		LoaderAndSound ();
 		Buttons_Manager bm = Obj<Buttons_Manager> ("Buttons Manager");
 		GameObject canvas = Obj ("Canvas");
 		Add<Canvas> (canvas);

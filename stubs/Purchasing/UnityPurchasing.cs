@@ -20,17 +20,15 @@ namespace UnityEngine.Purchasing
 		public const string Price = "1.00 €";
 	}
 
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable, NonConsumable }
 
 	public enum PurchaseProcessingResult { Complete, Pending }
 
-	public enum PurchaseFailureReason
-	{
-		PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid,
-		UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown
-	}
+	// The only refusal the stand-in store gives.
+	public enum PurchaseFailureReason { PaymentDeclined }
 
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	// The stand-in store always initializes, so it never gives a reason.
+	public enum InitializationFailureReason { }
 
 	public interface IPurchasingModule { }
 
@@ -62,13 +60,10 @@ namespace UnityEngine.Purchasing
 
 	public partial class StandardPurchasingModule : IPurchasingModule
 	{
-		static StandardPurchasingModule instance;
-
+		// The module carries nothing: a new one each time.
 		public static StandardPurchasingModule Instance()
 		{
-			if (instance == null)
-				instance = new StandardPurchasingModule();
-			return instance;
+			return new StandardPurchasingModule();
 		}
 	}
 

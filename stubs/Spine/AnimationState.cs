@@ -17,9 +17,7 @@ namespace Spine
 		internal string name;
 		internal bool loop;
 
-		public event AnimationState.TrackEntryDelegate Start, End, Complete;
-		internal void FireStart () { if (Start != null) Start (this); }
-		internal void FireEnd () { if (End != null) End (this); }
+		public event AnimationState.TrackEntryDelegate Complete;
 		internal void FireComplete () { if (Complete != null) Complete (this); }
 		public override string ToString () { return name; }
 	}
@@ -32,21 +30,14 @@ namespace Spine
 
 		public const float Duration = 0.5f;
 		readonly List<TrackEntry> tracks = new List<TrackEntry> ();
-		public event TrackEntryDelegate Start, End, Complete;
 
 		void Grow (int index) { while (tracks.Count <= index) tracks.Add (null); }
-
-		void Started (TrackEntry e) { e.FireStart (); if (Start != null) Start (e); }
-		void Ended (TrackEntry e) { e.FireEnd (); if (End != null) End (e); }
 
 		public TrackEntry SetAnimation (int track, string name, bool loop)
 		{
 			Grow (track);
-			TrackEntry old = tracks[track];
 			TrackEntry e = new TrackEntry { name = name, loop = loop };
 			tracks[track] = e;
-			if (old != null) Ended (old);
-			if (tracks[track] == e) Started (e);
 			return e;
 		}
 
@@ -58,7 +49,6 @@ namespace Spine
 			if (last == null) {
 				tracks[trackIndex] = e;
 				e.delayLeft = Math.Max (0f, delay);
-				Started (e);
 				return e;
 			}
 			while (last.next != null) last = last.next;
@@ -71,18 +61,7 @@ namespace Spine
 			return e;
 		}
 
-		public TrackEntry GetCurrent (int trackIndex) { return trackIndex >= 0 && trackIndex < tracks.Count ? tracks[trackIndex] : null; }
-
-		public void ClearTracks () { for (int i = 0; i < tracks.Count; i++) ClearTrack (i); }
-		public void ClearTrack (int trackIndex)
-		{
-			TrackEntry e = GetCurrent (trackIndex);
-			if (e == null) return;
-			tracks[trackIndex] = null;
-			Ended (e);
-		}
-
-		// Advances every track by delta seconds, firing Complete (the entry's, then the state's), End and Start as entries pass.
+		// Advances every track by delta seconds, firing the entry's Complete as passes end; a queued entry takes over when due.
 		internal void Update (float delta)
 		{
 			for (int i = 0; i < tracks.Count; i++) {
@@ -103,17 +82,12 @@ namespace Spine
 					else passes = before < Duration - 1e-5f && limit >= Duration - 1e-5f ? 1 : 0;
 					for (int p = 0; p < passes; p++) {
 						e.FireComplete ();
-						if (Complete != null) Complete (e);
 						if (tracks[i] != e) break;
 					}
 					if (tracks[i] != e || nxt == null || e.next != nxt || limit < nxt.startAt) break;
 					// the queued entry takes over with the time left
 					tracks[i] = nxt;
 					e.next = null;
-					Ended (e);
-					if (tracks[i] != nxt) break;
-					Started (nxt);
-					if (tracks[i] != nxt) break;
 					dt = after - limit;
 					e = nxt;
 					if (dt <= 0f) break;

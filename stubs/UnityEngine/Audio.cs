@@ -28,14 +28,14 @@ namespace UnityEngine
 			get
 			{
 				if (startedAt < 0 || playing == null) return false;
-				return loop || Time.unscaledTimeD - startedAt < playing.length;
+				return loop || Time.timeD - startedAt < playing.length;
 			}
 		}
 		public void Play ()
 		{
 			if (clip == null) return;
 			playing = clip;
-			startedAt = Time.unscaledTimeD;
+			startedAt = Time.timeD;
 		}
 		public void Stop () { startedAt = -1; playing = null; }
 	}

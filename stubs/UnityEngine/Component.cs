@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public T GetComponent<T> () { CheckAlive (); return go.GetComponent<T> (); }
 		public T GetComponentInChildren<T> () { CheckAlive (); return go.GetComponentInChildren<T> (); }
-		public T GetComponentInParent<T> () { CheckAlive (); return go.GetComponentInParent<T> (); }
 		public T[] GetComponents<T> () { CheckAlive (); return go.GetComponents<T> (); }
 		public T[] GetComponentsInChildren<T> () { CheckAlive (); return go.GetComponentsInChildren<T> (); }
 	}

@@ -36,7 +36,7 @@ namespace UnityEngine
 		public virtual void Reset () { }
 	}
 
-	// Waits on the unscaled simulated clock, counted from the first check (the yield).
+	// Waits on the simulated clock (never scaled here), counted from the first check (the yield).
 	public partial class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		double until = -1;
@@ -46,8 +46,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (until < 0) until = Time.unscaledTimeD + waitTime;
-				if (Time.unscaledTimeD + 1e-6 >= until) { until = -1; return false; }
+				if (until < 0) until = Time.timeD + waitTime;
+				if (Time.timeD + 1e-6 >= until) { until = -1; return false; }
 				return true;
 			}
 		}

@@ -260,14 +260,17 @@ namespace UnityEngine
 				cache[t] = b;
 				return b;
 			}
-			static MethodInfo Find (Type t, string name)
-			{
-				for (Type k = t; k != null && k != typeof (MonoBehaviour); k = k.BaseType) {
-					MethodInfo m = k.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-					if (m != null) return m;
-				}
-				return null;
+			static MethodInfo Find (Type t, string name) { return FindMethod (t, name, typeof (MonoBehaviour)); }
+		}
+
+		// A method of that name without parameters, any access, declared on t or a base below stop.
+		static MethodInfo FindMethod (Type t, string name, Type stop)
+		{
+			for (Type k = t; k != null && k != stop; k = k.BaseType) {
+				MethodInfo m = k.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				if (m != null) return m;
 			}
+			return null;
 		}
 
 		internal static Component AddComponent (GameObject go, Type type)
@@ -366,8 +369,7 @@ namespace UnityEngine
 		internal static void EnabledChanged (MonoBehaviour mb)
 		{
 			if (!mb.awoken || mb.go == null || !mb.go.activeCache) return;
-			if (mb.enabledFlag && !mb.enabledCalled) { mb.enabledCalled = true; CallMessage (mb, mb.info.OnEnable); }
-			else if (!mb.enabledFlag && mb.enabledCalled) { mb.enabledCalled = false; CallMessage (mb, mb.info.OnDisable); }
+			if (mb.enabledFlag) Activate (mb); else Deactivate (mb);
 		}
 
 		// Recomputes activeInHierarchy below go and sends Awake/OnEnable or OnDisable (stopping coroutines) to what changed.
@@ -406,8 +408,7 @@ namespace UnityEngine
 			string key = mb.GetType ().FullName + "." + methodName;
 			MethodInfo m;
 			if (!namedCache.TryGetValue (key, out m)) {
-				for (Type k = mb.GetType (); k != null && m == null; k = k.BaseType)
-					m = k.GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+				m = FindMethod (mb.GetType (), methodName, null);
 				namedCache[key] = m;
 			}
 			if (m == null) { Debug.LogError ("Trying to Invoke method: " + mb.GetType ().Name + "." + methodName + " couldn't be called."); return; }
@@ -564,18 +565,14 @@ namespace UnityEngine
 
 		static void Compact ()
 		{
-			if (!anyDestroyed) {
-				if (coroutines.Count > 0) coroutines.RemoveAll (c => c.done);
-				if (invokes.Count > 0) invokes.RemoveAll (e => e.cancelled);
-				return;
-			}
+			coroutines.RemoveAll (c => c.done);
+			invokes.RemoveAll (e => e.cancelled || e.mb.destroyed);
+			if (!anyDestroyed) return;
 			anyDestroyed = false;
 			objects.RemoveAll (g => g.destroyed);
 			updaters.RemoveAll (m => m.destroyed);
 			skeletons.RemoveAll (s => s.destroyed);
 			cameras.RemoveAll (c => c.destroyed);
-			coroutines.RemoveAll (c => c.done);
-			invokes.RemoveAll (e => e.cancelled || e.mb.destroyed);
 		}
 
 		// ================= coroutines =================
@@ -694,12 +691,18 @@ namespace UnityEngine
 			if (op != null) { op.doneFlag = true; op.progressValue = 1f; }
 		}
 
-		static void LoadSceneNow (string name)
+		// The live root objects of the scene (prefab assets are not in it).
+		internal static List<GameObject> SceneRoots ()
 		{
 			List<GameObject> roots = new List<GameObject> ();
 			foreach (GameObject g in objects)
-				if (!g.destroyed && g.tr.parentT == null && !g.isPrefab && !g.dontDestroy) roots.Add (g);
-			foreach (GameObject g in roots) if (!g.destroyed) DestroyGameObject (g);
+				if (!g.destroyed && g.tr.parentT == null && !g.isPrefab) roots.Add (g);
+			return roots;
+		}
+
+		static void LoadSceneNow (string name)
+		{
+			foreach (GameObject g in SceneRoots ()) if (!g.destroyed) DestroyGameObject (g);
 			Compact ();
 			activeScene = name;
 			Loading = true;
@@ -781,17 +784,19 @@ namespace UnityEngine
 				&& t != typeof (Transform) && t != typeof (Object) && t != typeof (object); t = t.BaseType) {
 				bool stub = t.Assembly == stubs;
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsInitOnly || f.IsLiteral || f.IsDefined (typeof (NonSerializedAttribute), false)) continue;
-					if (!stub) {
-						if (!f.IsPublic && !f.IsDefined (typeof (SerializeField), false)) continue;
-						if (!Serializable (f.FieldType, true)) continue;
-					}
-					list.Add (f);
+					if (Copied (f, stub) && (stub || Serializable (f.FieldType, true))) list.Add (f);
 				}
 			}
 			plan = list.ToArray ();
 			copyPlans[type] = plan;
 			return plan;
+		}
+
+		// Not readonly, const or [NonSerialized]; unless all fields count, also public or [SerializeField] (Unity's rule).
+		static bool Copied (FieldInfo f, bool all)
+		{
+			if (f.IsInitOnly || f.IsLiteral || f.IsDefined (typeof (NonSerializedAttribute), false)) return false;
+			return all || f.IsPublic || f.IsDefined (typeof (SerializeField), false);
 		}
 
 		static bool Serializable (Type t, bool allowCollection)
@@ -837,7 +842,7 @@ namespace UnityEngine
 				ConstructorInfo ci = t.GetConstructor (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 				if (ci != null) n = ci.Invoke (null);
 				foreach (FieldInfo f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (!f.IsInitOnly && !f.IsLiteral && (f.IsPublic || f.IsDefined (typeof (SerializeField), false)) && !f.IsDefined (typeof (NonSerializedAttribute), false))
+					if (Copied (f, false))
 						f.SetValue (n, CopyValue (f.GetValue (v), map, depth + 1));
 				return n;
 			}

@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal bool activeSelfFlag = true;
 		internal bool activeCache;
 		internal bool isPrefab;
-		internal bool dontDestroy;
 		string tagValue = "Untagged";
 
 		public GameObject (string name) : this (name, false) { }
@@ -66,8 +65,7 @@ namespace UnityEngine
 		{
 			CheckAlive ();
 			foreach (Component c in comps) if (c is T) return (T)(object)c;
-			if (EngineHost.AutoAdds (typeof (T))) return (T)(object)AddComponent (typeof (T));
-			return default (T);
+			return Blank<T> ();
 		}
 		public T[] GetComponents<T> ()
 		{
@@ -83,24 +81,16 @@ namespace UnityEngine
 			CheckAlive ();
 			object found = EngineHost.FindInChildren (this, typeof (T));
 			if (found != null) return (T)found;
-			if (EngineHost.AutoAdds (typeof (T))) return (T)(object)AddComponent (typeof (T));
-			return default (T);
+			return Blank<T> ();
 		}
+		// Missing art: a blank engine component added here; nothing for a game class.
+		T Blank<T> () { return EngineHost.AutoAdds (typeof (T)) ? (T)(object)AddComponent (typeof (T)) : default (T); }
 		public T[] GetComponentsInChildren<T> ()
 		{
 			CheckAlive ();
 			List<T> list = new List<T> ();
 			EngineHost.CollectInChildren (this, c => { if (c is T) list.Add ((T)(object)c); });
 			return list.ToArray ();
-		}
-
-		// This object or the nearest active parent carrying a T.
-		public T GetComponentInParent<T> ()
-		{
-			CheckAlive ();
-			for (Transform t = tr; t != null; t = t.parentT)
-				if (EngineHost.ActiveForSearch (t.go)) foreach (Component c in t.go.comps) if (c is T) return (T)(object)c;
-			return default (T);
 		}
 
 		// Active live objects only; "a/b" paths match parents by name, "/a" a root.

@@ -19,8 +19,9 @@ namespace UnityEngine
 			down.Clear ();
 			foreach (string k in queuedKeys) down.Add (k);
 			queuedKeys.Clear ();
-			bool[] changed = new bool[3];
 			int n = mouseQueue.Count;
+			if (n == 0) return;
+			bool[] changed = new bool[3];
 			for (int i = 0; i < n; i++) {
 				KeyValuePair<int, bool> e = mouseQueue.Dequeue ();
 				int b = e.Key;
@@ -40,9 +41,10 @@ namespace UnityEngine
 		static string Norm (string name) { return (name ?? "").Trim ().ToLowerInvariant (); }
 
 		public static bool GetKey (string name) { return down.Contains (Norm (name)); }
-		public static bool GetKeyDown (string name) { return down.Contains (Norm (name)); }
-		public static bool GetMouseButtonDown (int button) { return button >= 0 && button < 3 && downFrame[button] == Time.frameCount; }
-		public static bool GetMouseButtonUp (int button) { return button >= 0 && button < 3 && upFrame[button] == Time.frameCount; }
+		public static bool GetKeyDown (string name) { return GetKey (name); }
+		public static bool GetMouseButtonDown (int button) { return ThisFrame (downFrame, button); }
+		public static bool GetMouseButtonUp (int button) { return ThisFrame (upFrame, button); }
+		static bool ThisFrame (int[] frames, int button) { return button >= 0 && button < 3 && frames[button] == Time.frameCount; }
 		public static Vector3 mousePosition { get { return EngineHost.MousePosition; } }
 	}
 }

@@ -7,10 +7,8 @@ namespace UnityEngine
 	{
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static int Abs (int value) { return Math.Abs (value); }
-		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Clamp (float value, float min, float max) { return value < min ? min : value > max ? max : value; }
-		public static int Clamp (int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Clamp01 (float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01 (t); }
 	}

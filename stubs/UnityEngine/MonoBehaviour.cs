@@ -30,12 +30,6 @@ namespace UnityEngine
 			if (ownCoroutines == null || routine == null) return;
 			foreach (Coroutine c in ownCoroutines.ToArray ()) if (c.routine == routine) c.done = true;
 		}
-		public void StopAllCoroutines ()
-		{
-			if (ownCoroutines == null) return;
-			foreach (Coroutine c in ownCoroutines) c.done = true;
-			ownCoroutines.Clear ();
-		}
 
 		// Invoke timers run on the simulated clock.
 		public void Invoke (string methodName, float time) { EngineHost.AddInvoke (this, methodName, time); }

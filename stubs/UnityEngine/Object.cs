@@ -36,15 +36,6 @@ namespace UnityEngine
 			if (!IsNull (obj)) EngineHost.QueueDestroy (obj, t);
 		}
 
-		// The object's root survives scene loads.
-		public static void DontDestroyOnLoad (Object target)
-		{
-			if (IsNull (target)) return;
-			GameObject go = target as GameObject;
-			if (go == null && target is Component) go = ((Component)target).go;
-			if (go != null) go.tr.root.go.dontDestroy = true;
-		}
-
 		// A copy of the whole object ("X(Clone)"): components with their serialized fields, references inside re-pointed.
 		public static T Instantiate<T> (T original) where T : Object { return (T)EngineHost.Clone (original, null, false, default (Vector3), default (Quaternion)); }
 		public static T Instantiate<T> (T original, Transform parent) where T : Object { return (T)EngineHost.Clone (original, parent, false, default (Vector3), default (Quaternion)); }

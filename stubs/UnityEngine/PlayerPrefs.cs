@@ -10,9 +10,8 @@ namespace UnityEngine
 	public partial class PlayerPrefs
 	{
 		static Dictionary<string, object> store;
-		static string loadedEnv;
-
-		static string FilePath { get { return Path.Combine (Application.persistentDataPath, "prefs.txt"); } }
+		// The file of the data folder at the last (re)load: a new GAME_DATA takes effect at the next EngineHost.Reset.
+		static string file;
 
 		// Stand-in extra for the Player's `prefs`: every key, sorted.
 		public static List<string> Keys ()
@@ -26,7 +25,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (store == null || Environment.GetEnvironmentVariable ("GAME_DATA") != loadedEnv) Reload ();
+				if (store == null) Reload ();
 				return store;
 			}
 		}
@@ -34,10 +33,9 @@ namespace UnityEngine
 		internal static void Reload ()
 		{
 			store = new Dictionary<string, object> ();
-			loadedEnv = Environment.GetEnvironmentVariable ("GAME_DATA");
-			string path = FilePath;
-			if (!File.Exists (path)) return;
-			foreach (string line in File.ReadAllLines (path, Encoding.UTF8)) {
+			file = Path.Combine (Application.persistentDataPath, "prefs.txt");
+			if (!File.Exists (file)) return;
+			foreach (string line in File.ReadAllLines (file, Encoding.UTF8)) {
 				string[] p = line.Split ('\t');
 				if (p.Length != 3) continue;
 				string key = Unescape (p[1]), val = Unescape (p[2]);
@@ -58,7 +56,7 @@ namespace UnityEngine
 				string text = v is float ? ((float)v).ToString ("R", CultureInfo.InvariantCulture) : Convert.ToString (v, CultureInfo.InvariantCulture);
 				sb.Append (kind).Append ('\t').Append (Escape (k)).Append ('\t').Append (Escape (text)).Append ('\n');
 			}
-			File.WriteAllText (FilePath, sb.ToString (), Encoding.UTF8);
+			File.WriteAllText (file, sb.ToString (), Encoding.UTF8);
 		}
 
 		static string Escape (string s) { return s.Replace ("\\", "\\\\").Replace ("\t", "\\t").Replace ("\n", "\\n").Replace ("\r", "\\r"); }

@@ -55,8 +55,6 @@ namespace UnityEngine
 		public Material (Material source) { if (source != null) { color = source.color; name = source.name; } }
 	}
 
-	public partial class Sprite : Object { }
-
 	public sealed partial class MaterialPropertyBlock
 	{
 		readonly Dictionary<int, object> values = new Dictionary<int, object> ();

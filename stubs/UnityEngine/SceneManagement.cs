@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.SceneManagement: scenes are built by EngineHost.SceneBuilder (the Player's builders).
-using System.Collections.Generic;
-
 namespace UnityEngine.SceneManagement
 {
 	public partial struct Scene
@@ -8,21 +6,14 @@ namespace UnityEngine.SceneManagement
 		readonly string sceneName;
 		internal Scene (string name) { sceneName = name; }
 		public string name { get { return sceneName ?? ""; } }
-		// The scene's live root objects (DontDestroyOnLoad ones and prefab assets are not in it).
-		public GameObject[] GetRootGameObjects ()
-		{
-			List<GameObject> l = new List<GameObject> ();
-			foreach (GameObject g in EngineHost.objects)
-				if (!g.destroyed && g.tr.parentT == null && !g.isPrefab && !g.dontDestroy) l.Add (g);
-			return l.ToArray ();
-		}
+		public GameObject[] GetRootGameObjects () { return EngineHost.SceneRoots ().ToArray (); }
 	}
 
 	public partial class SceneManager
 	{
 		public static Scene GetActiveScene () { return new Scene (EngineHost.activeScene); }
 
-		// The old scene goes (but DontDestroyOnLoad objects and prefabs) at the end of this frame and the builder makes the new one.
+		// The old scene goes (but not prefabs) at the end of this frame and the builder makes the new one.
 		public static void LoadScene (string sceneName) { EngineHost.RequestScene (sceneName, null); }
 
 		// Progress rises to 0.9 over three frames, then the scene loads at the end of the next frame and isDone.

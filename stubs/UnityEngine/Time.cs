@@ -4,26 +4,23 @@ namespace UnityEngine
 	public partial class Time
 	{
 		internal const float frameStep = 0.02f;
-		internal static double timeD, unscaledTimeD;
+		internal static double timeD;
 		static int frames;
-		static float fixedStep = 0.02f;
 
 		public static float time { get { return (float)timeD; } }
 		public static float deltaTime { get { return frameStep; } }
-		public static float fixedDeltaTime { get { return fixedStep; } set { fixedStep = value; } }
+		public static float fixedDeltaTime { get { return frameStep; } }
 		public static int frameCount { get { return frames; } }
 
 		internal static void Advance ()
 		{
 			frames++;
 			timeD += 0.02;
-			unscaledTimeD += 0.02;
 		}
 		internal static void ResetClock ()
 		{
-			timeD = unscaledTimeD = 0;
+			timeD = 0;
 			frames = 0;
-			fixedStep = 0.02f;
 		}
 	}
 }

@@ -27,7 +27,6 @@ namespace UnityEngine
 			get { return parentT == null ? lr : parentT.rotation * lr; }
 			set { lr = parentT == null ? value.normalized : Quaternion.Inverse (parentT.rotation) * value.normalized; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
 		internal Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale (parentT.lossyScale, ls); } }
 
 		internal Vector3 TransformPoint (Vector3 p)
@@ -52,11 +51,9 @@ namespace UnityEngine
 				if (t == this) { Debug.LogError ("Can't make " + name + " a child of its own descendant " + p.name); return; }
 			Vector3 wp = position, wsc = lossyScale;
 			Quaternion wr = rotation;
-			bool oldDdol = root.go.dontDestroy;
 			if (parentT != null) parentT.children.Remove (this);
 			parentT = p;
 			if (p != null) p.children.Add (this);
-			else go.dontDestroy = oldDdol;
 			position = wp;
 			rotation = wr;
 			Vector3 ps = p == null ? Vector3.one : p.lossyScale;
@@ -64,7 +61,6 @@ namespace UnityEngine
 			EngineHost.RefreshActive (go);
 		}
 
-		internal Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild (int index) { return children[index]; }
 

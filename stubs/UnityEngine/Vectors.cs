@@ -9,14 +9,9 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public float magnitude { get { return (float)Math.Sqrt (x * x + y * y); } }
-		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01 (t); return new Vector2 (a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-		public static Vector2 MoveTowards (Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
-		}
+		// As Vector3's with z = 0.
+		public static Vector2 Lerp (Vector2 a, Vector2 b, float t) { return Vector3.Lerp (a, b, t); }
+		public static Vector2 MoveTowards (Vector2 current, Vector2 target, float maxDistanceDelta) { return Vector3.MoveTowards (current, target, maxDistanceDelta); }
 		public static Vector2 operator + (Vector2 a, Vector2 b) { return new Vector2 (a.x + b.x, a.y + b.y); }
 		public static Vector2 operator - (Vector2 a, Vector2 b) { return new Vector2 (a.x - b.x, a.y - b.y); }
 		public static Vector2 operator * (Vector2 a, float d) { return new Vector2 (a.x * d, a.y * d); }
@@ -77,34 +72,6 @@ namespace UnityEngine
 			return qy * qx * qz;
 		}
 
-		public static Quaternion Euler (Vector3 euler) { return Euler (euler.x, euler.y, euler.z); }
-
-		// Angles in degrees, 0..360, read back in the same z, x, y order.
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				Quaternion q = normalized;
-				double sx = 2.0 * (q.w * q.x - q.y * q.z), ax, ay, az;
-				if (Math.Abs (sx) < 0.999999) {
-					ax = Math.Asin (sx);
-					ay = Math.Atan2 (2.0 * (q.x * q.z + q.w * q.y), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
-					az = Math.Atan2 (2.0 * (q.x * q.y + q.w * q.z), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
-				}
-				else {
-					ax = Math.PI / 2 * Math.Sign (sx);
-					ay = Math.Atan2 (-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
-					az = 0;
-				}
-				return new Vector3 (Degrees (ax), Degrees (ay), Degrees (az));
-			}
-		}
-		static float Degrees (double rad)
-		{
-			double d = rad * 180.0 / Math.PI % 360.0;
-			if (d < 0) d += 360.0;
-			return d >= 359.9999 ? 0f : (float)d;
-		}
 
 		internal Quaternion normalized
 		{

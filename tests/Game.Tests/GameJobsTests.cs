@@ -10,29 +10,9 @@ public class GameJobsTests
 	// Fifteen cards a fresh room accepts (given coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
 	// DETECTION, MERCENARY, COINSUP, TPCHANGE, THIEF01, PALADIN01, EVILBLOOD, CARDSHRED, MAXLIFEUP,
 	// HEALINGSPREE, BALANCE, GODMODE.
-	const string SelfDeck = "1246:;=ACHKLQRS";
+	internal const string SelfDeck = "1246:;=ACHKLQRS";
 	// Fifteen cards that all need an enemy (or a mercenary) in the room.
 	const string TargetDeck = "379>?@DEFGIJMNP";
-
-	// A fresh save, the given deck and hero level string (life, attack, defence, coins/10, skill, four tile powers),
-	// the Menu's hero choice, and the room dealt.
-	static Game_Controller StartRun (string deck = null, string levels = null)
-	{
-		Harness.Boot ();
-		if (deck != null)
-			PlayerPrefs.SetString ("cardsDeck1", deck);
-		if (levels != null)
-			PlayerPrefs.SetString ("barbarLevels", levels);
-		return Enter ("barbar");
-	}
-
-	// The Menu's hero choice, and the room dealt.
-	static Game_Controller Enter (string hero)
-	{
-		Game_Controller gc = Harness.StartRun (hero);
-		Run ("wait 3");
-		return gc;
-	}
 
 	// One typed command; the Player must know every object the test names.
 	static string Run (string command)
@@ -43,30 +23,6 @@ public class GameJobsTests
 		return output;
 	}
 
-	static void NoFaults ()
-	{
-		Assert.Empty (Harness.Errors ());
-	}
-
-	static Tile_script Tile (int i)
-	{
-		return GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV[i].GetComponent<Tile_script> ();
-	}
-
-	// The room generator's content of tile i replaced by the item `id`, then the tile tapped.
-	static void Reveal (int i, int id)
-	{
-		Tile (i).itemsID = id;
-		Tile (i).keepItID = id;
-		Run ("click " + Tile (i).name);
-	}
-
-	static Card_Script[] Hand (Game_Controller gc)
-	{
-		return gc.cardManager.deck.Where (c => c != null).Select (c => c.GetComponent<Card_Script> ())
-			.Where (c => c.cardPosition > 0 && !c.cardWasPlayed).OrderBy (c => c.cardPosition).ToArray ();
-	}
-
 	static int TilePowers (Game_Controller gc)
 	{
 		return gc.tPowerRed + gc.tPowerGreen + gc.tPowerBlue + gc.tPowerYellow;
@@ -75,18 +31,19 @@ public class GameJobsTests
 	// Plays hand cards from `fillers` until `card` is in hand.
 	static void DrawIntoHand (Game_Controller gc, string card, params string[] fillers)
 	{
-		for (int i = 0; i < 20 && !Hand (gc).Any (c => c.name == card); i++) {
-			Card_Script f = Hand (gc).First (c => fillers.Contains (c.name));
+		for (int i = 0; i < 20 && !Harness.Hand (gc).Any (c => c.name == card); i++) {
+			Card_Script f = Harness.Hand (gc).First (c => fillers.Contains (c.name));
 			Run ("click " + f.name);
 			Run ("wait 2");
 		}
-		Assert.Contains (Hand (gc), c => c.name == card);
+		Assert.Contains (Harness.Hand (gc), c => c.name == card);
 	}
 
-	// The boss revealed on tile 0 and brought to one life, then attacked to death; its key taken.
-	static void KillBossAndTakeKey (Game_Controller gc)
+	// The boss revealed on tile 0 and brought to one life, then attacked to death; its key taken, the door
+	// opened, the hero enters, and the map unfolds on the next room.
+	static void ClearRoom (Game_Controller gc)
 	{
-		Reveal (0, 1);
+		Harness.Reveal (0, 1);
 		Assert.False (gc.monsterHidden);
 		gc.bossLifeAmount = 1;
 		gc.bDValue = 0;
@@ -95,13 +52,7 @@ public class GameJobsTests
 		Assert.True (gc.monsterDead);
 		Run ("click BossIco(Clone)");
 		Assert.True (gc.key);
-	}
-
-	// Boss dead and key held: the door opens, the hero enters, and the map unfolds on the next room.
-	static void ClearRoom (Game_Controller gc)
-	{
-		KillBossAndTakeKey (gc);
-		Reveal (1, 2);
+		Harness.Reveal (1, 2);
 		Run ("click Door Opened(Clone)");
 		Run ("click Enter Button");
 		Run ("wait 4");
@@ -110,7 +61,7 @@ public class GameJobsTests
 	[Fact]
 	public void G1_RunStartsWithFourCardsAndTheHerosStats ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		string levels = PlayerPrefs.GetString ("barbarLevels");
 		Assert.Equal ("barbar", gc.heroType);
 		Assert.Equal (levels, gc.heroLevelString);
@@ -118,72 +69,75 @@ public class GameJobsTests
 		Assert.Equal (levels[1] - '0', gc.pAValue);
 		Assert.Equal (levels[2] - '0', gc.pDValue);
 		Assert.Equal (16, gc.cardManager.deck.Length);
-		Assert.Equal (new[] { 1, 2, 3, 4 }, Hand (gc).Select (c => c.cardPosition));
+		Assert.Equal (new[] { 1, 2, 3, 4 }, Harness.Hand (gc).Select (c => c.cardPosition));
 		Assert.Equal (4, gc.cardManager.cardOnTop);
-		Assert.Equal (Scenes.RoomTiles, GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV.Length);
+		// Room 1 is dealt with its key (the boss) and its door on the tiles.
+		Tile_script[] tiles = GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV.Select (t => t.GetComponent<Tile_script> ()).ToArray ();
+		Assert.Contains (tiles, t => t.itemsID == 1);
+		Assert.Contains (tiles, t => t.itemsID == 2);
 		Assert.True (gc.monsterHidden);
 		Assert.Equal (0, gc.gameKills + gc.gameLoot + gc.gameDamage);
 		Run ("wait 2");
 		Assert.True (GameObject.Find ("Heroes Skill Manager").GetComponent<heroes_skill_manager> ().skillBarbar.activeSelf);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G2_RevealedItemsChangeTheRun ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		int life = gc.playerLifeAmount, deck = gc.cardManager.deck.Length, tp = TilePowers (gc);
-		int powersOnTiles = Enumerable.Range (0, 6).Count (i => Tile (i).GetComponentsInChildren<Transform> ().Any (t => t.tag == "tilepower"));
-		Reveal (0, 4);
+		int powersOnTiles = Enumerable.Range (0, 6).Count (i => Harness.Tile (i).GetComponentsInChildren<Transform> ().Any (t => t.tag == "tilepower"));
+		Harness.Reveal (0, 4);
 		Assert.Equal (life - 1, gc.playerLifeAmount);
-		Reveal (1, 8);
+		Harness.Reveal (1, 8);
 		Assert.True (gc.pPoisoned >= 2);
-		Reveal (2, 12);
+		Harness.Reveal (2, 12);
 		Assert.True (gc.pParalyzed >= 2);
-		Reveal (3, 14);
+		Harness.Reveal (3, 14);
 		Run ("wait 3");
 		Assert.Equal (deck + 1, gc.cardManager.deck.Length);
-		Reveal (4, 15);
+		Harness.Reveal (4, 15);
 		Assert.True (gc.minion);
-		Reveal (5, 2);
+		Harness.Reveal (5, 2);
 		Assert.True (gc.doorsDiscovered);
 		Assert.NotNull (GameObject.Find ("Door Closed(Clone)"));
 		Assert.Equal (tp + powersOnTiles, TilePowers (gc));
-		Assert.Equal (0, Tile (0).itemsID);
-		NoFaults ();
+		Assert.Equal (0, Harness.Tile (0).itemsID);
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G3_UsingARevealedChestPaysCoins ()
 	{
-		Game_Controller gc = StartRun ();
-		Reveal (0, 3);
+		Game_Controller gc = Harness.NewRun ();
+		Harness.Reveal (0, 3);
 		Run ("click Chest(Clone)");
 		Run ("wait 2");
 		Assert.InRange (PlayerPrefs.GetInt ("coins"), 8, 20);
 		Assert.Equal (1, gc.gameLoot);
-		Assert.True (Tile (0).drained);
+		Assert.True (Harness.Tile (0).drained);
 		Assert.Null (GameObject.Find ("Chest(Clone)"));
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G4_LongPressShowsTheItemsInfo ()
 	{
-		Game_Controller gc = StartRun ();
-		Reveal (0, 3);
+		Game_Controller gc = Harness.NewRun ();
+		Harness.Reveal (0, 3);
 		Run ("hold Chest(Clone) 1");
 		Assert.True (gc.itemsManager.itemInfo.activeSelf);
 		Assert.True (gc.itemsManager.chestInfo.activeSelf);
 		Assert.False (gc.itemsManager.potionHealthInfo.activeSelf);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G5_PlayedCardsChangeTheRunAndTheHandRefills ()
 	{
-		Game_Controller gc = StartRun (SelfDeck, ">10d15555");
-		Card_Script[] hand = Hand (gc).OrderBy (c => c.name == "Card PALADIN01").ToArray ();
+		Game_Controller gc = Harness.NewRun (SelfDeck, levels: ">10d15555");
+		Card_Script[] hand = Harness.Hand (gc).OrderBy (c => c.name == "Card PALADIN01").ToArray ();
 		foreach (Card_Script card in hand) {
 			int life = gc.playerLifeAmount, max = gc.playerLifeAmountMax, a = gc.pAValue, d = gc.pDValue;
 			int coins = PlayerPrefs.GetInt ("coins"), gems = PlayerPrefs.GetInt ("gems"), tp = TilePowers (gc), top = gc.cardManager.cardOnTop;
@@ -208,25 +162,25 @@ public class GameJobsTests
 			case "Card GODMODE": Assert.True (gc.playerLifeAmount > life); break;
 			}
 		}
-		Assert.Equal (4, Hand (gc).Length);
-		NoFaults ();
+		Assert.Equal (4, Harness.Hand (gc).Length);
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G5_ACardWithoutATargetIsRefused ()
 	{
-		Game_Controller gc = StartRun (TargetDeck);
+		Game_Controller gc = Harness.NewRun (TargetDeck);
 		// (A card the hero cannot pay for is not even tappable.)
-		Card_Script card = Hand (gc).First (c => c.GetComponent<Button> ().interactable);
+		Card_Script card = Harness.Hand (gc).First (c => c.GetComponent<Button> ().interactable);
 		int life = gc.playerLifeAmount, boss = gc.bossLifeAmount;
 		Run ("click " + card.name);
 		Run ("wait 2");
 		Assert.False (card.cardWasPlayed);
-		Assert.Contains (card, Hand (gc));
+		Assert.Contains (card, Harness.Hand (gc));
 		Assert.Equal (4, gc.cardManager.cardOnTop);
 		Assert.Equal (life, gc.playerLifeAmount);
 		Assert.Equal (boss, gc.bossLifeAmount);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
@@ -234,7 +188,7 @@ public class GameJobsTests
 	{
 		// MERCENARY, MERCENARYPLUS, WENDIGO and twelve cards a fresh room accepts (BASE only to fill the deck:
 		// its map pauses the fight).
-		Game_Controller gc = StartRun (":IN24;A6QSRH=1L", ">10d15555");
+		Game_Controller gc = Harness.NewRun (":IN24;A6QSRH=1L", levels: ">10d15555");
 		string[] fillers = { "Card ATTACK", "Card MAGIC SHIELD", "Card COINSUP", "Card THIEF01", "Card DETECTION", "Card HEALINGSPREE",
 			"Card GODMODE", "Card BALANCE", "Card EVILBLOOD", "Card TPCHANGE", "Card MAXLIFEUP" };
 		DrawIntoHand (gc, "Card MERCENARY", fillers);
@@ -248,7 +202,7 @@ public class GameJobsTests
 		Run ("wait 2");
 		Assert.Equal (merA + 1, gc.merAValue);
 		// With a minion in the room, the mercenary strikes first and kills it.
-		Reveal (0, 15);
+		Harness.Reveal (0, 15);
 		Run ("click Attack Button");
 		Run ("wait 4");
 		Assert.Equal (1, gc.gameKills);
@@ -257,14 +211,14 @@ public class GameJobsTests
 		Run ("click Card WENDIGO");
 		Run ("wait 2");
 		Assert.Equal (merA - 1, gc.merAValue);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G7_AnAttackKillsTheMinion ()
 	{
-		Game_Controller gc = StartRun ();
-		Reveal (0, 15);
+		Game_Controller gc = Harness.NewRun ();
+		Harness.Reveal (0, 15);
 		Assert.True (gc.minion);
 		Assert.Equal (1, gc.minionLifeAmount);
 		int gems = PlayerPrefs.GetInt ("gems");
@@ -273,27 +227,27 @@ public class GameJobsTests
 		Assert.False (gc.minion);
 		Assert.Equal (1, gc.gameKills);
 		Assert.Null (GameObject.FindGameObjectWithTag ("minion"));
-		Assert.True (PlayerPrefs.GetInt ("gems") >= gems);
-		NoFaults ();
+		Assert.Equal (gems + 1, PlayerPrefs.GetInt ("gems"));
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G8_BarbarSkillCuresParalysis ()
 	{
-		Game_Controller gc = StartRun ();
-		Reveal (0, 12);
+		Game_Controller gc = Harness.NewRun ();
+		Harness.Reveal (0, 12);
 		int paralysed = gc.pParalyzed;
 		Run ("wait 2");
 		Run ("click Barbar Skill");
 		Assert.Equal (paralysed - 1, gc.pParalyzed);
 		Assert.False (GameObject.Find ("Heroes Skill Manager").GetComponent<heroes_skill_manager> ().skillBarbar.activeSelf);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G9_KeyDoorAndTheNextRoom ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		int room = gc.roomsCounter;
 		ClearRoom (gc);
 		Assert.Equal (room + 1, gc.roomsCounter);
@@ -303,14 +257,14 @@ public class GameJobsTests
 		Run ("wait 3");
 		Assert.True (gc.monsterHidden);
 		Assert.False (gc.key);
-		Assert.Equal (4, Hand (gc).Length);
-		NoFaults ();
+		Assert.Equal (4, Harness.Hand (gc).Length);
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G10_DigATunnelWithGemsAndGoThroughIt ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		gc.roomsCounter = 13;
 		ClearRoom (gc);
 		Assert.Equal (14, gc.roomsCounter);
@@ -324,80 +278,80 @@ public class GameJobsTests
 		Run ("click GoToTunnel Button(Clone)");
 		Assert.Equal (13, gc.roomsCounter);
 		Assert.Equal ('1', gc.usedTunnels[0]);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G11_BaseRoomBuildsTheShrineWhenEnteredAgain ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		PlayerPrefs.SetString ("dng001", "2///");
 		ClearRoom (gc);
 		Assert.Equal (2, gc.roomsCounter);
 		Assert.True (gc.buildShrine);
 		Assert.NotNull (GameObject.Find ("Mapico Base(Clone)"));
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G12_LevelUpACardWithGems ()
 	{
-		Game_Controller gc = StartRun ();
-		Card_Script card = Hand (gc)[0];
+		Game_Controller gc = Harness.NewRun ();
+		Card_Script card = Harness.Hand (gc)[0];
 		Assert.True (card.CouldBeLeveled ());
 		Run ("call " + card.name + " Card_Script.LevelUpCard");
 		Run ("wait 2");
 		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
 		Assert.Equal ('2', PlayerPrefs.GetString ("cardsColl1")[card.cardID - 1]);
 		Assert.Equal (1, card.cardLevel);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G13_BossSkillTriggersOnItsEventAndNestsSummonMinions ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		Boss_Skill_Script skill = gc.bossSkill;
 		Assert.Equal (1, gc.bossID);
 		Assert.True (skill.bossSkillSign.activeSelf);
 		// Boss 1's skill counts the hero's life losses ("life"): the third poisons the hero by 3.
-		Reveal (0, 4);
-		Reveal (1, 4);
+		Harness.Reveal (0, 4);
+		Harness.Reveal (1, 4);
 		Assert.Equal (0, gc.pPoisoned);
-		Reveal (2, 4);
+		Harness.Reveal (2, 4);
 		Assert.Equal (3, gc.pPoisoned);
 		// A nest in rooms below 10 summons the first minion (1 attack, 0 defence, 1 life).
-		Reveal (3, 15);
+		Harness.Reveal (3, 15);
 		Assert.True (gc.minion);
 		Assert.Equal ("Minion01(Clone)", GameObject.FindGameObjectWithTag ("minion").name);
 		Assert.Equal (new[] { 1, 0, 1 }, new[] { gc.minionAValue, gc.minionDValue, gc.minionLifeAmount });
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G14_BombCountsDownOnRevealsAndBlasts ()
 	{
-		Game_Controller gc = StartRun ();
-		Reveal (0, 10);
+		Game_Controller gc = Harness.NewRun ();
+		Harness.Reveal (0, 10);
 		BombItem bomb = GameObject.Find ("bomb").GetComponent<BombItem> ();
 		int countdown = bomb.countdown, life = gc.playerLifeAmount;
-		Reveal (1, 5);
+		Harness.Reveal (1, 5);
 		Assert.Equal (countdown - 1, bomb.countdown);
 		for (int i = 2; i <= countdown; i++)
-			Reveal (i, 5);
+			Harness.Reveal (i, 5);
 		Assert.True (bomb == null);
 		Assert.Equal (life - 1, gc.playerLifeAmount);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G15_DeathShowsTheStatisticsAndPaysGems ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		gc.playerLifeAmount = 1;
 		gc.gameCoins = 250;
 		int gems = PlayerPrefs.GetInt ("gems");
-		Reveal (0, 4);
+		Harness.Reveal (0, 4);
 		Run ("wait 3");
 		Assert.NotNull (GameObject.Find ("Mapico Death(Clone)"));
 		Run ("click Map End");
@@ -408,21 +362,18 @@ public class GameJobsTests
 		Assert.Contains (GooglePlayServices.Instance.Calls, c => c.Contains ("YOUR_HIGH_SCORE_LEADERBOARD_ID"));
 		Run ("click Exit To Main Menu");
 		Harness.RunUntilScene ("Menu");
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G16_VictoryInTheFinalRoomPlaysTheOutro ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		gc.roomsCounter = 49;
 		gc.gameCoins = 150;
 		int gems = PlayerPrefs.GetInt ("gems");
-		KillBossAndTakeKey (gc);
-		Reveal (1, 2);
-		Run ("click Door Opened(Clone)");
-		Run ("click Enter Button");
-		Run ("wait 12");
+		ClearRoom (gc);
+		Run ("wait 8");
 		Run ("click Outro Blocking Canvas");
 		Run ("wait 7");
 		Assert.Equal (49, PlayerPrefs.GetInt ("RoomMaximum"));
@@ -432,13 +383,13 @@ public class GameJobsTests
 		Assert.True (PlayerPrefs.GetInt ("gems") > gems);
 		Run ("click Outro Exit");
 		Harness.RunUntilScene ("Menu");
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G17_ARunIsSavedAndContinued ()
 	{
-		Game_Controller gc = StartRun ();
+		Game_Controller gc = Harness.NewRun ();
 		ClearRoom (gc);
 		int room = gc.roomsCounter;
 		Assert.Equal (room, PlayerPrefs.GetInt ("saveContinue"));
@@ -447,14 +398,14 @@ public class GameJobsTests
 		Harness.RunUntilScene ("Game");
 		gc = GameObject.Find ("Game Controller").GetComponent<Game_Controller> ();
 		Assert.Equal (room, gc.roomsCounter);
-		Assert.Equal (4, Hand (gc).Length);
-		NoFaults ();
+		Assert.Equal (4, Harness.Hand (gc).Length);
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G18_TipsAndCloudsCycle ()
 	{
-		StartRun ();
+		Harness.NewRun ();
 		Tips tips = UnityEngine.Object.FindObjectOfType<Tips> ();
 		Cloud cloud = UnityEngine.Object.FindObjectOfType<Cloud> ();
 		Run ("wait 1");
@@ -463,18 +414,17 @@ public class GameJobsTests
 		Run ("wait 6");
 		Assert.NotEqual (tip, tips.tipCounter);
 		Assert.NotEqual (cloudTip, cloud.tipCounter);
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void G19_ShareAScreenshot ()
 	{
-		string dir = Harness.Boot ();
-		Enter ("barbar");
+		Harness.NewRun ();
 		Run ("click Share Button");
 		Run ("wait 2");
-		Assert.True (File.Exists (Path.Combine (dir, "screenshot.png")));
+		Assert.True (File.Exists (Path.Combine (Application.persistentDataPath, "screenshot.png")));
 		Assert.Contains (AndroidJavaObject.Calls, c => c.Contains ("startActivity"));
-		NoFaults ();
+		Assert.Empty (Harness.Errors ());
 	}
 }

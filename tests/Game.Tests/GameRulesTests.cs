@@ -9,8 +9,7 @@ public class GameRulesTests
 	// A run with the boss of room 1 revealed by a tap on its key tile.
 	static Game_Controller RunWithBossInFront()
 	{
-		Harness.Boot();
-		Game_Controller gc = Harness.StartRun("barbar");
+		Game_Controller gc = Harness.NewRun();
 		GameObject keyTile = GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV
 			.First(t => t.GetComponent<Tile_script>().itemsID == 1);
 		Harness.Run("click " + keyTile.name);
@@ -43,28 +42,6 @@ public class GameRulesTests
 	}
 
 	[Fact]
-	public void MinionFromANest_IsAttackedFirst_ItsDeathCountsAKillAndPaysAGem()
-	{
-		Harness.Boot();
-		Game_Controller gc = Harness.StartRun("barbar");
-		GameObject nest = GameObject.Find("Room").GetComponent<Dungeon_Room>().roomArrayV
-			.First(t => t.GetComponent<Tile_script>().itemsID != 1 && t.GetComponent<Tile_script>().itemsID != 2);
-		nest.GetComponent<Tile_script>().itemsID = 15;
-		Harness.Run("click " + nest.name);
-		Assert.True(gc.minion);
-		gc.pAValue = 5;
-		int gems = PlayerPrefs.GetInt("gems");
-
-		Harness.Run("click Attack Button");
-		Harness.Run("wait 1");
-
-		Assert.False(gc.minion);
-		Assert.Equal(1, gc.gameKills);
-		Assert.Equal(gems + 1, PlayerPrefs.GetInt("gems"));
-		Assert.Empty(Harness.Errors());
-	}
-
-	[Fact]
 	public void Poison_TakesOneLifeEachTurn()
 	{
 		Game_Controller gc = RunWithBossInFront();
@@ -84,10 +61,8 @@ public class GameRulesTests
 	[Fact]
 	public void PlayedCard_PaysItsPrintedPrice()
 	{
-		Harness.Boot();
 		// A deck of ATTACK cards only, so one is in the hand.
-		PlayerPrefs.SetString("cardsDeck1", "222222222222222");
-		Game_Controller gc = Harness.StartRun("barbar");
+		Game_Controller gc = Harness.NewRun("222222222222222");
 		foreach (Card_Script attack in gc.cardManager.deck.Select(c => c.GetComponent<Card_Script>())) {
 			attack.priceCoins = 5;
 			attack.priceRed = 1;

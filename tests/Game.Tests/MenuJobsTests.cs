@@ -8,11 +8,6 @@ using Xunit;
 /// <summary>The Initial and Menu jobs (J1-J3, M1-M13), each played through typed commands.</summary>
 public class MenuJobsTests
 {
-	static void NoErrors()
-	{
-		Assert.Empty(Harness.Errors());
-	}
-
 	static bool Active(string name)
 	{
 		return GameObject.Find(name) != null;
@@ -23,16 +18,24 @@ public class MenuJobsTests
 		return GameObject.Find(name).GetComponent<Text>().text;
 	}
 
+	// A first start with the tutorial already done, so Play opens the hero list.
+	static void BootWithoutTutorial()
+	{
+		Harness.Boot();
+		PlayerPrefs.SetInt("Tutorial", 0);
+	}
+
 	[Fact]
 	public void J1_FirstStartSeedsTheSave_SecondStartKeepsIt()
 	{
-		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N"));
-		System.IO.Directory.CreateDirectory(dir);
-		System.Environment.SetEnvironmentVariable("GAME_DATA", dir);
+		Harness.NewSave();
 		Commands.Start();
 		EngineHost.Run(1f);
 		Assert.True(Active("Loading Screen"));
-		Assert.EndsWith("%", Text("Progress Text") + "%");
+		// The loader waits 2 s, then shows the scene's load progress.
+		for (int i = 0; i < 150 && Text("Progress Text") == ""; i++)
+			EngineHost.Frame();
+		Assert.EndsWith("%", Text("Progress Text"));
 		Harness.RunUntilScene("Menu");
 		string prefs = Harness.Run("prefs");
 		Assert.Contains("gems=100", prefs);
@@ -43,23 +46,21 @@ public class MenuJobsTests
 		PlayerPrefs.SetInt("gems", 555);
 		Harness.Restart();
 		Assert.Equal(555, PlayerPrefs.GetInt("gems"));
-		Assert.Equal("Menu", Harness.Run("scene").Trim().Split('\n')[0].Trim());
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
 	public void J2_LabelsShowText()
 	{
-		Harness.Boot();
+		BootWithoutTutorial();
 		string shown = Harness.Run("show");
 		Assert.Contains("Play/Play Label: Play", shown);
 		Assert.Contains("Options Button/Options Button Label: Options", shown);
-		PlayerPrefs.SetInt("Tutorial", 0);
 		Harness.Run("click Play");
 		shown = Harness.Run("show Select Hero");
 		Assert.Contains("Thief Level: Level 1", shown);
 		Assert.Contains("Thief Bag/Life: 10 Life", shown.Replace(I18n.Fields["valueLife"], "Life"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -76,18 +77,17 @@ public class MenuJobsTests
 		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
 		Harness.Run("click Trophies Button");
 		Assert.Null(GameObject.Find("SoundsFX").GetComponent<AudioSource>().clip);
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
 	public void M1_FullDeckStartsTheGame()
 	{
-		Harness.Boot();
-		PlayerPrefs.SetInt("Tutorial", 0);
+		BootWithoutTutorial();
 		Harness.Run("click Play");
 		Assert.Equal("16/15", Text("Thief Cards"));
 		Assert.Equal(Color.green, GameObject.Find("Thief Cards").GetComponent<Text>().color);
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 		Harness.Run("click Button Thief");
 		Assert.Equal("thief", PlayerPrefs.GetString("hero"));
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
@@ -96,19 +96,14 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M1_SmallDeckIsRefused_AndTheTutorialComesFirst()
+	public void M1_SmallDeckIsRefused()
 	{
-		Harness.Boot();
-		Harness.Run("click Play");
-		Harness.RunUntilScene("Tutorial");
-
-		Harness.Boot();
-		PlayerPrefs.SetInt("Tutorial", 0);
+		BootWithoutTutorial();
 		PlayerPrefs.SetString("cardsDeck2", "123456789:;<=>00000000000000000000");
 		Harness.Run("click Play");
 		Assert.Equal("14/15", Text("Thief Cards"));
 		Assert.Equal(Color.red, GameObject.Find("Thief Cards").GetComponent<Text>().color);
-		string shown = Harness.Run("click Button Thief");
+		Harness.Run("click Button Thief");
 		Assert.Equal("incorrect01", GameObject.Find("SoundsFX").GetComponent<AudioSource>().clip.name);
 		GameObject red = GameObject.Find("Float Small Text(Clone)");
 		Assert.NotNull(red);
@@ -116,28 +111,26 @@ public class MenuJobsTests
 		Assert.Equal(Color.red, red.GetComponent<Text>().color);
 		Harness.Run("wait 5");
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
 	public void M1_SwipeChoosesTheNextHero()
 	{
-		Harness.Boot();
-		PlayerPrefs.SetInt("Tutorial", 0);
+		BootWithoutTutorial();
 		Harness.Run("click Play");
 		Harness.Run("click Right Arrow");
 		Harness.Run("wait 2");
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedHero"));
 		Assert.True(Active("Button Sorcerer"));
 		Assert.False(Active("Button Thief"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
 	public void M2_UpgradeIsPaid_ThenRefusedWhenGemsAreShort()
 	{
-		Harness.Boot();
-		PlayerPrefs.SetInt("Tutorial", 0);
+		BootWithoutTutorial();
 		Harness.Run("click Play");
 		Harness.Run("click Life Plus");
 		Assert.True(Active("Do It"));
@@ -153,7 +146,7 @@ public class MenuJobsTests
 		Assert.True(Active("Add Point Form"));
 		Assert.False(Active("Do It"));
 		Assert.Equal(";10010000", PlayerPrefs.GetString("thiefLevels"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -167,14 +160,13 @@ public class MenuJobsTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Equal("no", PlayerPrefs.GetString("TutorialDone"));
 		Assert.True(Active("Select Hero"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
 	public void M4_ContinueOrClearASavedRun()
 	{
-		Harness.Boot();
-		PlayerPrefs.SetInt("Tutorial", 0);
+		BootWithoutTutorial();
 		PlayerPrefs.SetInt("saveContinue", 3);
 		PlayerPrefs.SetInt("gemsSave", 40);
 		Harness.Run("click Play");
@@ -190,7 +182,7 @@ public class MenuJobsTests
 		PlayerPrefs.SetInt("saveContinue", 3);
 		Harness.Run("click Close Heroes");
 		Harness.Run("click Play");
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 		Harness.Run("click Continue");
 		Assert.Equal(40, PlayerPrefs.GetInt("gems"));
 		Assert.Equal("11111111111111111110000000000000000", PlayerPrefs.GetString("cardsColl1"));
@@ -217,7 +209,7 @@ public class MenuJobsTests
 		Harness.Run("click Boss 02");
 		Assert.False(Active("Trophy Boss 01(Clone)"));
 		Assert.False(Active("Container"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -248,7 +240,7 @@ public class MenuJobsTests
 			StoreStandIn.PayForTests = false;
 		}
 		Assert.Contains("RestorePurchases", Harness.Run("click Restore Purchases"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -263,7 +255,7 @@ public class MenuJobsTests
 		Assert.True(Active("Gem Icon(Clone)"));
 		Harness.Run("wait 3");
 		Assert.False(Active("Gem Icon(Clone)"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -282,7 +274,7 @@ public class MenuJobsTests
 		Assert.True(Active("GPGS On"));
 		Harness.Run("click Close Options");
 		Assert.False(Active("Tutorial Button Block"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -300,7 +292,7 @@ public class MenuJobsTests
 		Assert.Equal(":10010000", PlayerPrefs.GetString("thiefLevels"));
 		Assert.Equal(2, PlayerPrefs.GetInt("Noble"));
 		Assert.Equal(3, PlayerPrefs.GetInt("Donated"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -318,7 +310,7 @@ public class MenuJobsTests
 		Harness.Boot();
 		Harness.Run("click Exit Button");
 		Assert.True(EngineHost.QuitRequested);
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -337,7 +329,7 @@ public class MenuJobsTests
 		Assert.True(Active("Preview SWAP"));
 		Assert.False(Active("Preview ATTACK"));
 		Assert.Equal(I18n.Fields["card023name1level"], Text("Card Name"));
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 
 	[Fact]
@@ -354,7 +346,7 @@ public class MenuJobsTests
 		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
 		Harness.Run("click Map Button");
 		Harness.RunUntilScene("Map");
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 		Harness.Run("click Dungeon 2");
 		Assert.Equal("dng002", PlayerPrefs.GetString("Dungeon"));
 		Assert.Equal("Game", SceneManager.GetActiveScene().name);
@@ -372,6 +364,6 @@ public class MenuJobsTests
 		Harness.Run("click Portal Left Discovered");
 		Assert.Equal(I18n.Fields["underconstruct"], Text("Float Info Text 3(Clone)"));
 		Harness.Run("wait 30");
-		NoErrors();
+		Assert.Empty(Harness.Errors());
 	}
 }

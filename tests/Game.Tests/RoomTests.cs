@@ -8,8 +8,7 @@ public class RoomTests
 	[Fact]
 	public void TileTapRunsItsItemOnce()
 	{
-		Harness.Boot();
-		Game_Controller gc = Harness.StartRun("barbar");
+		Game_Controller gc = Harness.NewRun();
 		Dungeon_Room room = GameObject.Find("Room").GetComponent<Dungeon_Room>();
 		GameObject tile = room.roomArrayV[5];
 		Tile_script ts = tile.GetComponent<Tile_script>();
@@ -36,8 +35,7 @@ public class RoomTests
 	[Fact]
 	public void ShowItemNeedsAHiddenItem()
 	{
-		Harness.Boot();
-		Harness.StartRun("barbar");
+		Harness.NewRun();
 		Dungeon_Room room = GameObject.Find("Room").GetComponent<Dungeon_Room>();
 		foreach (GameObject tile in room.roomArrayV)
 			tile.GetComponent<Tile_script>().itemsID = 0;

@@ -6,26 +6,9 @@ using Xunit;
 /// <summary>Slips of the first commit (issue 7) that no job's test catches, played through the scenes.</summary>
 public class SlipsTests
 {
-	// A fresh save, the barbar deck (15 cards at least) and card collection given, and the room dealt.
-	static Game_Controller StartRun (string deck, string coll = null)
-	{
-		Harness.Boot ();
-		PlayerPrefs.SetString ("cardsDeck1", deck);
-		if (coll != null)
-			PlayerPrefs.SetString ("cardsColl1", coll);
-		Game_Controller gc = Harness.StartRun ("barbar");
-		Harness.Run ("wait 3");
-		return gc;
-	}
-
 	static Card_Script[] Cards (Game_Controller gc, string name)
 	{
 		return gc.cardManager.deck.Select (c => c.GetComponent<Card_Script> ()).Where (c => c.name == name).ToArray ();
-	}
-
-	static Card_Script[] Hand (Game_Controller gc)
-	{
-		return gc.cardManager.deck.Select (c => c.GetComponent<Card_Script> ()).Where (c => c.cardPosition > 0 && !c.cardWasPlayed).ToArray ();
 	}
 
 	// A tap on a card in hand (the deck's cards share names, so the Player's click could pick an undealt one).
@@ -38,10 +21,10 @@ public class SlipsTests
 	[Fact]
 	public void CoinsUpAtLevel1PaysItsShareAboveTheMinimumOf1 ()
 	{
-		Game_Controller gc = StartRun (";;;;;;;;;;;;;;;");
+		Game_Controller gc = Harness.NewRun (";;;;;;;;;;;;;;;");
 		// 30% of 5 coins is 1, above level 1's minimum of 1.
 		PlayerPrefs.SetInt ("coins", 5);
-		Tap (Hand (gc)[0]);
+		Tap (Harness.Hand (gc)[0]);
 		Assert.Equal (6, PlayerPrefs.GetInt ("coins"));
 		Assert.Empty (Harness.Errors ());
 	}
@@ -49,23 +32,20 @@ public class SlipsTests
 	[Fact]
 	public void Paladin01RedealsFourCardsAndLosesNone ()
 	{
-		Game_Controller gc = StartRun ("CCCCCCCCCCCCCCC");
-		Tap (Hand (gc)[0]);
+		Game_Controller gc = Harness.NewRun ("CCCCCCCCCCCCCCC");
+		Tap (Harness.Hand (gc)[0]);
 		Assert.Equal (8, gc.cardManager.cardOnTop);
 		// Every card below cardOnTop was burnt or is in hand.
 		Assert.All (gc.cardManager.deck.Take (8), c => Assert.True (c.GetComponent<Card_Script> ().cardWasPlayed || c.GetComponent<Card_Script> ().cardPosition > 0));
-		Assert.Equal (4, Hand (gc).Length);
+		Assert.Equal (4, Harness.Hand (gc).Length);
 		Assert.Empty (Harness.Errors ());
 	}
 
 	[Fact]
 	public void BonusRollOf1OnlyTraps ()
 	{
-		Game_Controller gc = StartRun ("1246:;=ACHKLQRS");
-		Tile_script tile = GameObject.Find ("Room").GetComponent<Dungeon_Room> ().roomArrayV[0].GetComponent<Tile_script> ();
-		tile.itemsID = 26;
-		tile.keepItID = 26;
-		Harness.Run ("click " + tile.name);
+		Game_Controller gc = Harness.NewRun (GameJobsTests.SelfDeck);
+		Harness.Reveal (0, 26);
 		PlayerPrefs.SetInt ("SoundsOn", 1);
 		int seed = 0;
 		do {
@@ -94,11 +74,11 @@ public class SlipsTests
 	public void BaseAndTPChangeCardsCostTheirLevelsPrice ()
 	{
 		// BASE (card 1) at level 2 costs 20 coins; TPCHANGE (card 13) at level 3 costs 1.
-		Game_Controller gc = StartRun ("11111111111111=", "31111111111141111110000000000000000");
+		Game_Controller gc = Harness.NewRun ("11111111111111=", "31111111111141111110000000000000000");
 		Assert.All (Cards (gc, "Card BASE"), c => Assert.Equal (20, c.priceCoins));
 		Assert.Equal (1, Cards (gc, "Card TPCHANGE")[0].priceCoins);
 		PlayerPrefs.SetInt ("coins", 100);
-		Tap (Hand (gc).First (c => c.name == "Card BASE"));
+		Tap (Harness.Hand (gc).First (c => c.name == "Card BASE"));
 		Assert.Equal (80, PlayerPrefs.GetInt ("coins"));
 		Assert.Empty (Harness.Errors ());
 	}
