@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MusicPlayer : MonoBehaviour
 {
-    void Start()
+    public void Start()
     {
         // GetInt returns 0 for a missing key, so music stays off until "MusicOn" has been saved as
         // 1.

@@ -42,11 +42,18 @@ public class OptionsManager : MonoBehaviour
         }
     }
 
-    // Flips one setting ("MusicOn", "SoundsOn", "Tutorial" or "GPGSLog") between 0 and 1 and shows the marks again.
+    // Flips one setting ("MusicOn", "SoundsOn", "Tutorial" or "GPGSLog") between 0 and 1 and shows the marks again;
+    // any other key (a purchase such as "Noble") changes nothing. The music follows its switch at once.
     public void SwitchOption(string key)
     {
+        if (key != "MusicOn" && key != "SoundsOn" && key != "Tutorial" && key != "GPGSLog") {
+            return;
+        }
         SoundsFX.Instance.Play("confirm01");
         PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) == 1 ? 0 : 1);
         Start();
+        if (key == "MusicOn") {
+            FindObjectOfType<MusicPlayer>().Start();
+        }
     }
 }

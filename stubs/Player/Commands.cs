@@ -39,6 +39,7 @@ public static class Commands
 			case "call": Call (rest); break;
 			case "click": Click (rest); break;
 			case "hold": frames = Hold (rest); break;
+			case "swipe": Swipe (rest); break;
 			case "key": Key (rest); break;
 			case "wait": frames = false; Wait (rest); break;
 			case "show": Show (rest); break;
@@ -46,7 +47,7 @@ public static class Commands
 			case "scene": Print (SceneManager.GetActiveScene ().name); break;
 			case "quit": frames = false; Application.Quit (); break;
 			case "": frames = false; break;
-			default: Print ("error: unknown command \"" + verb + "\" (call, click, hold, key, wait, show, prefs, scene, quit)"); frames = false; break;
+			default: Print ("error: unknown command \"" + verb + "\" (call, click, hold, swipe, key, wait, show, prefs, scene, quit)"); frames = false; break;
 			}
 		} catch (Exception e) {
 			if (e is TargetInvocationException && e.InnerException != null)
@@ -188,6 +189,23 @@ public static class Commands
 		if (Tappable (b))
 			b[0].onClick.Invoke ();
 		return true;
+	}
+
+	// swipe X1 X2: mouse button 0 down at screen point (X1, 0), one frame, then up at (X2, 0).
+	static void Swipe (string rest)
+	{
+		string[] w = Words (rest);
+		float x1, x2;
+		if (w.Length != 2 || !float.TryParse (w[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x1)
+			|| !float.TryParse (w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x2)) {
+			Print ("error: swipe X1 X2");
+			return;
+		}
+		EngineHost.MousePosition = new Vector3 (x1, 0f, 0f);
+		EngineHost.MouseButton (0, true);
+		EngineHost.Frame ();
+		EngineHost.MousePosition = new Vector3 (x2, 0f, 0f);
+		EngineHost.MouseButton (0, false);
 	}
 
 	// An object's first Button takes taps while interactable and enabled.

@@ -137,8 +137,8 @@ public partial class Scenes
 	}
 
 	// "Trophies Menu" (trophy_show): a button per boss, the place the trophy shows, and the 16
-	// trophy prefabs (tag "trophy", Trophy_Script with its bossID; base bonus 0, the boss's
-	// bossNN key adds to it).
+	// trophy prefabs (tag "trophy", Trophy_Script with its bossID; the inspector's base bonus 5,
+	// the boss's bossNN key adds to it).
 	static void BuildTrophies (Menu_Manager menu, GameObject canvas)
 	{
 		GameObject tm = Obj ("Trophies Menu", canvas);
@@ -160,6 +160,7 @@ public partial class Scenes
 			t.tag = "trophy";
 			Trophy_Script ts = Add<Trophy_Script> (t);
 			ts.bossID = i;
+			ts.bonus = 5;
 			ts.container = Obj ("Container", t);
 			ts.shadow = Obj ("Shadow", t);
 			ts.canvasForButt = Obj ("Canvas For Button", t);

@@ -70,6 +70,7 @@ public class MenuJobsTests
 		Assert.True(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
 		Harness.Run("click Options Button");
 		Harness.Run("click Music Switch");
+		Assert.False(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
 		Harness.Run("click Sounds Switch");
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn"));
 		Assert.Equal(0, PlayerPrefs.GetInt("SoundsOn"));
@@ -124,6 +125,9 @@ public class MenuJobsTests
 		Assert.Equal(2, PlayerPrefs.GetInt("SelectedHero"));
 		Assert.True(Active("Button Sorcerer"));
 		Assert.False(Active("Button Thief"));
+		Harness.Run("swipe 400 250");
+		Harness.Run("swipe 400 100");
+		Assert.Equal(3, PlayerPrefs.GetInt("SelectedHero"));
 		Assert.Empty(Harness.Errors());
 	}
 
@@ -194,17 +198,17 @@ public class MenuJobsTests
 	{
 		Harness.Boot();
 		PlayerPrefs.SetString("bosses", "2000000000000000");
-		PlayerPrefs.SetInt("boss01", 5);
+		PlayerPrefs.SetInt("boss01", 3);
 		Harness.Run("click Trophies Button");
 		Harness.Run("click Boss 01");
 		Assert.True(Active("Trophy Boss 01(Clone)"));
-		Assert.Equal("+5", Text("Bonus Text"));
+		Assert.Equal("+8", Text("Bonus Text"));
 		Harness.Run("click Bonus Button(Clone)");
 		Harness.Run("wait 3");
-		Assert.Equal(105, PlayerPrefs.GetInt("gems"));
+		Assert.Equal(108, PlayerPrefs.GetInt("gems"));
 		Assert.Equal("3000000000000000", PlayerPrefs.GetString("bosses"));
 		Assert.Equal(0, PlayerPrefs.GetInt("boss01"));
-		Assert.Equal("105", Text("Gems Counter"));
+		Assert.Equal("108", Text("Gems Counter"));
 		Assert.False(Active("Bonus Button(Clone)"));
 		Harness.Run("click Boss 02");
 		Assert.False(Active("Trophy Boss 01(Clone)"));
@@ -216,6 +220,10 @@ public class MenuJobsTests
 	public void M6_ShopPurchasesAreGatedByTheStore()
 	{
 		Harness.Boot();
+		Harness.Run("click Options Button");
+		Harness.Run("call Options OptionsManager.SwitchOption Noble");
+		Harness.Run("call Options OptionsManager.SwitchOption Donated");
+		Harness.Run("click Close Options");
 		try
 		{
 			Harness.Run("click Shop Button");
