@@ -338,9 +338,9 @@ public class Boss_Skill_Script : MonoBehaviour
             }
         }
 
-        // This runs even when the sign is inactive, so a waitingTime of 0 fires UseSkill on any
-        // event.
-        if (waitingTime == 0)
+        // Only the skill's own event fires it, once, as its countdown ends: events raised by its
+        // effect (the life it takes) do not fire it again.
+        if ((bossSkillSign.activeSelf) && (goSkill) && (waitingTime == 0))
         {
             UseSkill();
         }

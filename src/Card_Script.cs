@@ -143,6 +143,9 @@ public class Card_Script : MonoBehaviour
 			GameObject tempGreen = Instantiate(goGreenPrice, transform);
 			tempGreen.GetComponentInChildren<Text>().text = "" + priceGreen;
 		}
+		// In a run the Level Up Button shows only while the card, at the level just read, can be levelled.
+		if (gControl != null)
+			levelUpButton.SetActive(CouldBeLeveled());
 	}
 
 	public int NextLevelPrice()
@@ -203,8 +206,8 @@ public class Card_Script : MonoBehaviour
 		{
 			//do nothing
 		}
-		// The gem total is saved without a lower bound. CouldBeLeveled is the only check shown
-		// that the player can afford the step.
+		// The gem total is saved without a lower bound: the Level Up Button shows only while
+		// CouldBeLeveled holds (CardLevel, Game_Controller.RefreshCards).
 		PlayerPrefs.SetInt("gems", theGems);
 		gControl.UpdateGems();
 		
@@ -230,6 +233,7 @@ public class Card_Script : MonoBehaviour
 		cardUnderAnvil.tag = "previewObject";
 		cardUnderAnvil.GetComponent<Image>().raycastTarget = false;
 		cardUnderAnvil.GetComponent<Button>().enabled = false;
+		cardUnderAnvil.levelUpButton.SetActive(false);
 
 		// Only "Card Level" frames parented directly to the clone are hidden. Level frames on
 		// other cards share the tag and stay visible.

@@ -155,6 +155,7 @@ public class Game_Controller : MonoBehaviour {
 	bool exchangeRunning; // an attack exchange is under way
 	bool heroStrikePending; // the hero's strike waits for the end of its attack animation
 	float exchangeStart;
+	int minionHired; // the frame the minion came in: it starts, and can act, from the next one
 	int merLifeMax;
 	Vector3 bossHome;
 	GameObject lifeText, bossLifeText, coinsText, gemsText;
@@ -558,12 +559,12 @@ public class Game_Controller : MonoBehaviour {
 		else HitMercenary(attack, false);
 	}
 
-	// The enemy in front strikes back once unless asleep, paralysed or dead: at the mercenary while one is hired, else at the hero.
+	// The enemy in front strikes back once unless asleep, paralysed, dead or a minion hired in this same frame (it has not started): at the mercenary while one is hired, else at the hero.
 	void EnemyAnswer () {
 		int attack;
 		bool byBoss = false;
 		if (minion) {
-			if (minionSleepTime > 0 || minionParalyzed > 0) return;
+			if (minionSleepTime > 0 || minionParalyzed > 0 || minionHired == Time.frameCount) return;
 			attack = minionAValue;
 			if (minionPrfb != null) minionPrfb.GetComponent<MinionAnimScript>().StartBossAnim("Attack");
 		}
@@ -748,14 +749,16 @@ public class Game_Controller : MonoBehaviour {
 		}
 	}
 
-	// A minion's death: a kill, 1 gem, its statuses cleared.
+	// A minion's death: a kill, 1 gem, its statuses cleared; its death plays, then it goes.
 	public void MinionIsDead () {
 		if (!minion) return;
 		gameKills++;
 		if (minionPrfb != null) minionPrfb.GetComponent<MinionAnimScript>().CharacterDeath();
 		sfxManager.StartCoroutine(sfxManager.MinionGemsBonus(PlayerPrefs.GetInt("gems"), 1));
 		GemsCalc(1);
-		RemoveMinion();
+		if (minionPrfb != null) Destroy(minionPrfb, 2f);
+		GameObject.Find("Minion").GetComponent<Minion_Script>().minionValues.SetActive(false);
+		ClearMinion();
 	}
 
 	void RemoveMinion () {
@@ -853,6 +856,7 @@ public class Game_Controller : MonoBehaviour {
 		minionPrfb = Instantiate(prefab, slot.transform);
 		minionPrfb.SetActive(true);
 		minion = true;
+		minionHired = Time.frameCount;
 		minionAValue = minionAValueMax;
 		minionDValue = minionDValueMax;
 		minionLifeAmount = minionLifeMax;
@@ -892,7 +896,7 @@ public class Game_Controller : MonoBehaviour {
 		reflectEffHero.SetActive(level > 0);
 	}
 
-	// After each reveal every other live bomb ticks down by 1; at 0 it blasts: everyone wakes, the hero loses 1 life, the mercenary, the minion and the visible boss 1 each through their BombExploded.
+	// After each reveal every other live bomb ticks down by 1; at 0 it blasts: everyone wakes, the hero loses 1 life, the mercenary, the minion (unless hired in this reveal: it has not started) and the visible boss 1 each through their BombExploded.
 	public void BombCheck (int buttNr) {
 		Transform revealed = itemsManager.room.roomArrayV[buttNr].transform;
 		foreach (GameObject item in GameObject.FindGameObjectsWithTag("item")) {
@@ -921,7 +925,7 @@ public class Game_Controller : MonoBehaviour {
 		GetComponent<CameraShake>().Shake(0.02f, 0.2f, 2f);
 		itemsManager.DeleteItem(bomb);
 
-		if (minion && minionPrfb != null) minionPrfb.GetComponent<MinionAnimScript>().BombExploded();
+		if (minion && minionPrfb != null && minionHired < Time.frameCount) minionPrfb.GetComponent<MinionAnimScript>().BombExploded();
 		if (!monsterHidden && !monsterDead) GameObject.FindGameObjectWithTag("boss").GetComponent<BossAnimScript>().BombExploded();
 		if (mercenary && mercenaryPrfb != null) mercenaryPrfb.GetComponent<SidekickAnimScript>().BombExploded();
 		ChangePlayerLife(-1, "bomb");
@@ -977,12 +981,13 @@ public class Game_Controller : MonoBehaviour {
 		return any;
 	}
 
-	// A hand card can be tapped only when its price can be paid; penalty cards (…DOWN) can always be played, and PALADIN01 costs whatever coins there are.
+	// A hand card can be tapped only when its price can be paid; penalty cards (…DOWN) can always be played, and PALADIN01 costs whatever coins there are. A card's Level Up Button shows only while it can be levelled.
 	public void RefreshCards () {
 		if (cardManager == null || cardManager.deck == null) return;
 		foreach (GameObject c in cardManager.deck) {
 			if (c == null) continue;
 			Card_Script card = c.GetComponent<Card_Script>();
+			card.levelUpButton.SetActive(card.CouldBeLeveled());
 			if (card.cardWasPlayed || card.cardPosition < 1 || card.cardPosition > 4) continue;
 			c.GetComponent<Button>().interactable = c.name.Contains("DOWN") || CanPay(card);
 		}

@@ -297,13 +297,20 @@ public class GameJobsTests
 	public void G12_LevelUpACardWithGems ()
 	{
 		Game_Controller gc = Harness.NewRun ();
+		gc.GemsCalc (500);
 		Card_Script card = Harness.Hand (gc)[0];
 		Assert.True (card.CouldBeLeveled ());
-		Run ("call " + card.name + " Card_Script.LevelUpCard");
+		Run ("click " + card.name + "/Level Up Button");
 		Run ("wait 2");
-		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
+		Assert.Equal (500, PlayerPrefs.GetInt ("gems"));
 		Assert.Equal ('2', PlayerPrefs.GetString ("cardsColl1")[card.cardID - 1]);
 		Assert.Equal (1, card.cardLevel);
+		// The copy under the anvil is for display only; the next level takes the last 500 gems, then no Level Up Button shows.
+		Assert.Contains ("no active object", Harness.Run ("click CardUnderMagicHammer/Level Up Button"));
+		Run ("click " + card.name + "/Level Up Button");
+		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
+		Assert.Contains ("no active object", Harness.Run ("click Level Up Button"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -337,9 +344,11 @@ public class GameJobsTests
 		int countdown = bomb.countdown, life = gc.playerLifeAmount;
 		Harness.Reveal (1, 5);
 		Assert.Equal (countdown - 1, bomb.countdown);
+		// The last reveal, a nest, hires a minion as the bomb blasts.
 		for (int i = 2; i <= countdown; i++)
-			Harness.Reveal (i, 5);
+			Harness.Reveal (i, i < countdown ? 5 : 15);
 		Assert.True (bomb == null);
+		Assert.True (gc.minion);
 		Assert.Equal (life - 1, gc.playerLifeAmount);
 		Assert.Empty (Harness.Errors ());
 	}

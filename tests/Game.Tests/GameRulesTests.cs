@@ -107,4 +107,62 @@ public class GameRulesTests
 		Assert.True(gc.exitToMainMenuButton.GetComponent<Button>().interactable);
 		Assert.Empty(Harness.Errors());
 	}
+
+	// The boss's skill sign switched to boss `id` (its countdown as ActivateSkill sets it).
+	static void BossSkill(Game_Controller gc, int id)
+	{
+		gc.bossSkill.DeactivateSkill();
+		gc.bossID = id;
+		gc.bossSkill.ActivateSkill(id);
+	}
+
+	[Fact]
+	public void BossSkill_TakesItsLifeOnce()
+	{
+		// Boss 4's skill: the third blow on the hero's shield takes 1 life, and the loss does not fire it again.
+		Game_Controller gc = RunWithBossInFront();
+		BossSkill(gc, 4);
+		gc.pDValue = 9;
+		gc.bDValue = 9;
+		int life = gc.playerLifeAmount;
+
+		for (int i = 0; i < 3; i++)
+			Harness.Run("click Attack Button");
+
+		Assert.Equal(life - 1, gc.playerLifeAmount);
+		Assert.Empty(Harness.Errors());
+	}
+
+	[Fact]
+	public void Attack_AMinionHiredInTheExchange_LetsTheTurnEnd()
+	{
+		// Boss 16's skill, its countdown at 1, fires on the hero's strike that the boss reflects onto the shield.
+		Game_Controller gc = RunWithBossInFront();
+		BossSkill(gc, 16);
+		gc.bossSkill.waitingTime = 1;
+		gc.reflectEffBoss.SetActive(true);
+		gc.pDValue = 9;
+
+		Harness.Run("click Attack Button");
+
+		Assert.True(gc.minion);
+		Assert.DoesNotContain("covers the screen", Harness.Run("click Attack Button"));
+		Assert.Empty(Harness.Errors());
+	}
+
+	[Fact]
+	public void Fireball_KillsTheMinion_ItsDeathPlays()
+	{
+		Game_Controller gc = Harness.NewRun("333333333333333");
+		Harness.Reveal(0, 15);
+
+		Harness.Run("click Card FIREBALL");
+		Assert.False(gc.minion);
+		Assert.Equal(1, gc.gameKills);
+		// It lies dying a moment, then goes.
+		Assert.NotNull(GameObject.FindGameObjectWithTag("minion"));
+		Harness.Run("wait 2");
+		Assert.Null(GameObject.FindGameObjectWithTag("minion"));
+		Assert.Empty(Harness.Errors());
+	}
 }
