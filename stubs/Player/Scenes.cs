@@ -164,6 +164,7 @@ public partial class Scenes
 		}
 		foreach (string kind in new string[] { "Gem", "Coins", "Red", "Yellow", "Blue", "Green" }) {
 			GameObject tag = Prefab (kind + " Price");
+			tag.tag = "cardlevel";
 			Label ("Amount", tag);
 			d[kind + " Price"] = tag;
 		}

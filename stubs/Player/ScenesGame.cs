@@ -35,7 +35,7 @@ public partial class Scenes
 	};
 
 	// Flying icons of SFX_Manager that carry Effect_Plus.
-	static readonly string[] effectIcons = { "healthIco", "attackIco", "deffenseIco", "redTPIco", "greenTPIco", "blueTPIco", "yellowTPIco", "coinIco", "gemIco" };
+	static readonly string[] effectIcons = { "healthIco", "attackIco", "deffenseIco", "redTPIco", "greenTPIco", "blueTPIco", "yellowTPIco", "coinIco", "gemIco", "zzzIco" };
 
 	// Counters and icons of the top bar and the fighters' stat boxes, found by name; each shows a Text.
 	static readonly string[] gameUiNames = {
@@ -159,10 +159,10 @@ public partial class Scenes
 		gc.bossSkill.skillEffect = Effect ("Skill Effect");
 		gc.bossSkill.skillUsedEffect = Effect ("Skill Used Effect");
 
-		// Hero skills: one button per class, shown by heroes_skill_manager.
+		// Hero skills: one button per class and the uses counter (not the boss skill's "SkillCounter"), shown by heroes_skill_manager.
 		GameObject hsmObj = Obj ("Heroes Skill Manager", ui);
 		heroes_skill_manager hsm = Add<heroes_skill_manager> (hsmObj);
-		hsm.skillCounter = GameObject.Find ("SkillCounter");
+		hsm.skillCounter = Number ("Hero Skill Counter", hsmObj, false);
 		hsm.skillCounterText = hsm.skillCounter.GetComponent<Text> ();
 		hsm.skillBarbar = Btn ("Barbar Skill", hsmObj, hsm.BarbarSkill).gameObject;
 		hsm.skillThief = Btn ("Thief Skill", hsmObj, hsm.ThiefSkill).gameObject;
@@ -178,7 +178,11 @@ public partial class Scenes
 		InfoManager (ui);
 
 		Btn ("Pause Button", ui, gc.PauseGame);
-		Obj<Tips> ("Tips", ui);
+		// The tips start hidden; Tips shows one at a time.
+		Tips tips = Obj<Tips> ("Tips", ui);
+		foreach (FieldInfo f in typeof (Tips).GetFields ())
+			if (f.FieldType == typeof (GameObject))
+				f.SetValue (tips, Inactive (f.Name, tips.gameObject));
 		Obj<Cloud> ("Cloud", ui);
 		ShareScreenshot share = Obj<ShareScreenshot> ("Share Button", ui);
 		Add<Button> (share.gameObject).onClick.AddListener (share.ShareBtnPress);
@@ -320,15 +324,17 @@ public partial class Scenes
 		Add<Text> (Obj ("Countdown", im.bomb01Icon));
 		Add<Counter> (im.idolIcon);
 		Add<Thief> (Obj<SkeletonAnimation> ("Thief Figure", im.thiefIcon).gameObject);
+		// The card and X-card icons are only a preview (CardPreview), never an item under a tile.
+		im.cardIcon.tag = im.xCardIcon.tag = "Untagged";
 		im.magicCloud = Effect ("Magic Cloud");
 		im.dustCloud = Effect ("Dust Cloud");
 		im.signalIcoSword = Prefab<Image> ("Signal Sword").gameObject;
 		im.signalIcoShield = Prefab<Image> ("Signal Shield").gameObject;
-		// Info panels start hidden; ShowInfoAbout opens the frame and the item's panel.
-		GameObject ui = GameObject.Find ("Game UI");
+		// Info panels start hidden inside the info frame; ShowInfoAbout opens the frame and the item's panel.
+		im.itemInfo = Inactive ("itemInfo", GameObject.Find ("Game UI"));
 		foreach (FieldInfo f in typeof (Items_Manager).GetFields ())
-			if (f.Name.EndsWith ("Info") && f.FieldType == typeof (GameObject))
-				f.SetValue (im, Inactive (f.Name, ui));
+			if (f.Name.EndsWith ("Info") && f.FieldType == typeof (GameObject) && f.Name != "itemInfo")
+				f.SetValue (im, Inactive (f.Name, im.itemInfo));
 		// A tap on the info frame closes it.
 		Add<Button> (im.itemInfo).onClick.AddListener (delegate { im.itemInfo.SetActive (false); });
 	}
@@ -371,6 +377,7 @@ public partial class Scenes
 		// The room map and the death map become tappable when unfolded (Rooms); the others always are.
 		r.mapBackground = FoldedMap ("Map", roomsObj, gc.NewRoom, false);
 		r.mapPause = FoldedMap ("Map Pause", roomsObj, gc.UnpauseGame, true);
+		Blockers.Add (r.mapPause);
 		r.mapBases = FoldedMap ("Map Bases", roomsObj, gc.UnpauseGame, true);
 		r.mapEnd = FoldedMap ("Map End", roomsObj, null, false);
 		r.mapOutro = FoldedMap ("Map Outro", roomsObj, null, true);

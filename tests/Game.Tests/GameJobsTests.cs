@@ -118,6 +118,15 @@ public class GameJobsTests
 		Assert.Equal (1, gc.gameLoot);
 		Assert.True (Harness.Tile (0).drained);
 		Assert.Null (GameObject.Find ("Chest(Clone)"));
+		// A moonstone puts the boss to sleep; a thief revealed just after a card tile steals the shield.
+		Harness.Reveal (1, 1);
+		Harness.Reveal (2, 19);
+		Run ("click Moonstone(Clone)");
+		Assert.True (gc.monsterSleep);
+		Harness.Reveal (3, 5);
+		Harness.Reveal (4, 14);
+		Harness.Reveal (5, 18);
+		Assert.Null (GameObject.Find ("Shield01(Clone)"));
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -130,6 +139,9 @@ public class GameJobsTests
 		Assert.True (gc.itemsManager.itemInfo.activeSelf);
 		Assert.True (gc.itemsManager.chestInfo.activeSelf);
 		Assert.False (gc.itemsManager.potionHealthInfo.activeSelf);
+		// Closing the frame closes the item's panel with it.
+		Run ("click itemInfo");
+		Assert.False (gc.itemsManager.chestInfo.activeInHierarchy);
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -234,13 +246,16 @@ public class GameJobsTests
 	[Fact]
 	public void G8_BarbarSkillCuresParalysis ()
 	{
-		Game_Controller gc = Harness.NewRun ();
+		Game_Controller gc = Harness.NewRun ("BBBBBBBBBBBBBBB");
 		Harness.Reveal (0, 12);
 		int paralysed = gc.pParalyzed;
 		Run ("wait 2");
 		Run ("click Barbar Skill");
 		Assert.Equal (paralysed - 1, gc.pParalyzed);
 		Assert.False (GameObject.Find ("Heroes Skill Manager").GetComponent<heroes_skill_manager> ().skillBarbar.activeSelf);
+		// SORCERER01 stops the boss skill after the hero's skill is spent.
+		Run ("click Card SORCERER01");
+		Assert.False (gc.bossSkill.bossSkillSign.activeSelf);
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -265,6 +280,12 @@ public class GameJobsTests
 	public void G10_DigATunnelWithGemsAndGoThroughIt ()
 	{
 		Game_Controller gc = Harness.NewRun ();
+		// The pause map covers the room's tiles.
+		Run ("click Pause Button");
+		Run ("wait 2");
+		Harness.Run ("click Tile 05");
+		Assert.True (Harness.Tile (5).GetComponent<Button> ().interactable);
+		Run ("click Map Pause");
 		gc.roomsCounter = 13;
 		ClearRoom (gc);
 		Assert.Equal (14, gc.roomsCounter);
@@ -304,6 +325,8 @@ public class GameJobsTests
 		Assert.Equal (0, PlayerPrefs.GetInt ("gems"));
 		Assert.Equal ('2', PlayerPrefs.GetString ("cardsColl1")[card.cardID - 1]);
 		Assert.Equal (1, card.cardLevel);
+		// The old price badges go with the old level frames.
+		Assert.DoesNotContain (gc.cardManager.deck, c => c.GetComponentsInChildren<Transform> ().Count (t => t.name == "Coins Price(Clone)") > 1);
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -405,10 +428,13 @@ public class GameJobsTests
 	[Fact]
 	public void G18_TipsAndCloudsCycle ()
 	{
-		Harness.NewRun ();
+		Harness.Boot ();
+		Harness.StartRun ("barbar");
 		Tips tips = UnityEngine.Object.FindObjectOfType<Tips> ();
 		Cloud cloud = UnityEngine.Object.FindObjectOfType<Cloud> ();
-		Run ("wait 1");
+		// No tip shows before the first one's turn.
+		Assert.False (tips.tip111.activeSelf || tips.tip421.activeSelf);
+		Run ("wait 3");
 		Assert.True (tips.tip111.activeSelf || tips.tip112.activeSelf);
 		int tip = tips.tipCounter, cloudTip = cloud.tipCounter;
 		Run ("wait 6");
