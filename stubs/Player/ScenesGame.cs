@@ -377,6 +377,7 @@ public partial class Scenes
 		// The room map and the death map become tappable when unfolded (Rooms); the others always are.
 		r.mapBackground = FoldedMap ("Map", roomsObj, gc.NewRoom, false);
 		r.mapPause = FoldedMap ("Map Pause", roomsObj, gc.UnpauseGame, true);
+		Blockers.Add (r.mapBackground);
 		Blockers.Add (r.mapPause);
 		r.mapBases = FoldedMap ("Map Bases", roomsObj, gc.UnpauseGame, true);
 		r.mapEnd = FoldedMap ("Map End", roomsObj, null, false);

@@ -266,6 +266,8 @@ public class GameJobsTests
 		int room = gc.roomsCounter;
 		ClearRoom (gc);
 		Assert.Equal (room + 1, gc.roomsCounter);
+		// The unfolded map covers the old room's tiles.
+		Assert.Contains ("covers the screen", Harness.Run ("click Tile 05"));
 		Assert.NotNull (GameObject.Find ("Mapico Fight(Clone)"));
 		Assert.Contains (GameObject.Find ("Window " + room.ToString ("00")).GetComponentsInChildren<Transform> (), t => t.name == "Mapico OK(Clone)");
 		Run ("click Map");
