@@ -560,11 +560,11 @@ public class Boss_Skill_Script : MonoBehaviour
             //Pomuze jen kdyz neco ma, jinak maximalne informuje hrace
             //Vyrandomizuje pole barev
             string[] tcolor = new string[4] { "red", "green", "blue", "yellow" };
-            // Fisher–Yates shuffle with an exclusive upper bound. Since Random.Range(0, i) never
-            // returns i, no element stays in place, so the order is biased.
+            // Fisher–Yates shuffle: Random.Range(0, i + 1) returns 0 to i, so every order is as
+            // likely.
             for (int i = tcolor.Length - 1; i > 0; i--)
             {
-                int r = Random.Range(0, i);
+                int r = Random.Range(0, i + 1);
                 string tmp = tcolor[i];
                 tcolor[i] = tcolor[r];
                 tcolor[r] = tmp;

@@ -33,6 +33,8 @@ public class Card_Script : MonoBehaviour
 	public bool removeFromDeck;
 
 	public Quaternion originalRotation;
+	// The HideCard run started last, so a deal can stop it.
+	IEnumerator hiding;
 	public Vector3 originalSize;
 
 	//Card level.
@@ -249,8 +251,8 @@ public class Card_Script : MonoBehaviour
 		}
 		
 
-		// cardLevel has not been reread since the upgrade, so the frame animation picked here is
-		// the one for the level the card had before it.
+		// ChangeCardStatus has reread cardLevel (SetCardLevels), so the frame animation picked
+		// here is the one for the new level.
 		if (cardLevel == 1)
 			Instantiate(cardManager.level1FrameAnim, cardUnderAnvil.transform);
 		else if (cardLevel == 2)
@@ -792,12 +794,11 @@ public class Card_Script : MonoBehaviour
 		cardPosition = position;
 		// A hidden card waits a sixth of the delay before it starts moving.
 		if (hide)
-			StartCoroutine(HideCard(delay/6));
+			StartCoroutine(hiding = HideCard(delay/6));
 		else
         {
-			// This StopCoroutine is handed a new iterator, not the one HideCard is running, so it
-			// does not cancel a hide that is in progress.
-			StopCoroutine(HideCard(0.001f));
+			// A hide still in progress is stopped, so it no longer snaps the card to the hideout.
+			if (hiding != null) StopCoroutine(hiding);
 			// The card is dealt from the hideout, upright, toward the slot at "where".
 			transform.position = GameObject.Find("Cards Hideout").transform.position;
 			transform.rotation = originalRotation;

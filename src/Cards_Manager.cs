@@ -1570,7 +1570,7 @@ public class Cards_Manager : MonoBehaviour
 
 		// At least one undealt card has to remain, because this card draws and discards the next
 		// one.
-		if ((cardOnTop + 1) < (deck.Length)) {
+		if (cardOnTop < deck.Length) {
 			card.GetComponent<Card_Script> ().CardPlayed ();
 
 			gControl.Transactions (card.name, false);

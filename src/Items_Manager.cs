@@ -1510,7 +1510,6 @@ public class Items_Manager : MonoBehaviour
 
 	public void HealthPotion(GameObject item, int buttNr)
 	{
-		gControl.gameLoot += 1;
 		// A potion does nothing for a dead player and is not used up at full life with no poison;
 		// only the fart sound plays.
 		if (gControl.playerLifeAmount > 0)
@@ -1519,6 +1518,7 @@ public class Items_Manager : MonoBehaviour
 			// needed.
 			if (gControl.playerLifeAmount < gControl.playerLifeAmountMax || gControl.pPoisoned > 0)
 			{
+				gControl.gameLoot += 1;
 				DeleteItem(item);
 				Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
 				StartCoroutine(sfxManager.HADeffects("H", GameObject.Find("Player Ico"), 1, GameObject.Find(room.roomArrayV[buttNr].name).transform.position));

@@ -61,9 +61,8 @@ public class Menu_Manager : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the key is held, unlike GetKeyDown, so this branch can run
-        // on several frames in a row.
-        if (Input.GetKey("escape"))
+        // GetKeyDown is true only on the frame the key goes down, so a held key acts once.
+        if (Input.GetKeyDown("escape"))
         {
             // While the deck view is open, escape returns to the main menu instead of quitting.
             if(cardsManagerUI.activeSelf == true) {
@@ -461,12 +460,12 @@ public class Menu_Manager : MonoBehaviour
 
     /// <summary>
     /// Gives five random tilts of up to 7 degrees, each eased back toward zero rotation for about
-    /// 0.2 seconds, and then restores the starting rotation.
+    /// 0.2 seconds, and then sets the rotation back to zero.
     /// </summary>
     public System.Collections.IEnumerator ItemShake(GameObject item) {
         Quaternion initialRot = item.transform.rotation;
-        // The easing target is the identity rotation, not initialRot; the exact starting rotation
-        // is restored only after the loop ends.
+        // The easing target is the identity rotation, not initialRot, which a shake still running
+        // may have tilted; the rotation is set to it after the loop ends.
         Quaternion originalRotation = Quaternion.identity;
         for (int n = 0; n < 5; n++) {
             item.transform.Rotate(0.0f, 0.0f, Random.Range(-7.0f, 7.0f));
@@ -480,7 +479,7 @@ public class Menu_Manager : MonoBehaviour
                 yield return null;
             } while (t < 0.2f); //delka jundani do stran
         }
-        item.transform.rotation = initialRot;
+        item.transform.rotation = originalRotation;
         yield return null;
     }
 

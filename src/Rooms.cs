@@ -246,8 +246,11 @@ public class Rooms : MonoBehaviour {
 
     public void RoomBase()
     {
-        // Saves the current room as this dungeon's base under a key named after the dungeon.
-        PlayerPrefs.SetInt(PlayerPrefs.GetString("Dungeon"), activeRoom);
+        // Saves the current room as this dungeon's base in the string of base rooms stored under a
+        // key named after the dungeon, as the BASE card does: its first character is the room plus 48.
+        StringBuilder bases = new StringBuilder(PlayerPrefs.GetString(PlayerPrefs.GetString("Dungeon")));
+        bases[0] = (char)(activeRoom + 48);
+        PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), bases.ToString());
 
         ShowWindows(false);
     }
@@ -288,8 +291,8 @@ public class Rooms : MonoBehaviour {
         bool noTunnel = true;
         for(int i = 0; i < usedTunnelss; i++)
         {
-            // Each tunnel skips rooms strictly between its bounds, e.g. tunnel 0 from room 2 to 13
-            // skips 3..12. The boundary rooms 13, 23, 33 and 41 are never skipped. usedTunnels
+            // Each tunnel is taken on entering its entry room, which it replaces, e.g. tunnel 0 from
+            // room 2 to 13 skips 2..12. The rooms 13, 23, 33 and 41 are never skipped. usedTunnels
             // needs at least five characters.
             if (usedTunnels[0] != '0' && i > 1 && i < 13) {noTunnel = false;}
 

@@ -520,6 +520,7 @@ public class Values_Manager_Script : MonoBehaviour {
     /// This hides every portrait and ends the level-up effect.
     /// </summary>
     public void LevelUpEffectOff () {
+        levelUp.SetActive(false);
 
         barbarPortret.SetActive(false);
         sorcererPortret.SetActive(false);

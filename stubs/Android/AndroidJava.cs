@@ -14,10 +14,13 @@ namespace UnityEngine
 		// Calls already shown by an earlier share sheet line.
 		static int logged;
 
-		// A new start of the app (EngineHost.Reset) forgets the calls.
+		// Only a test's own call sets it: calls of this method name throw, as a failing Java call does.
+		public static string FailingMethod;
+
+		// A new start of the app (EngineHost.Reset) forgets the calls and the failing method.
 		static AndroidJavaObject()
 		{
-			EngineHost.AfterReset += () => { Calls.Clear(); logged = 0; };
+			EngineHost.AfterReset += () => { Calls.Clear(); logged = 0; FailingMethod = null; };
 		}
 
 		public AndroidJavaObject(string className, params object[] args)
@@ -83,7 +86,14 @@ namespace UnityEngine
 		protected static void Record(string call)
 		{
 			Calls.Add(call);
+			if (FailingMethod != null && call.Contains("." + FailingMethod + "("))
+				throw new AndroidJavaException("java.lang.RuntimeException: " + call);
 		}
+	}
+
+	public class AndroidJavaException : System.Exception
+	{
+		public AndroidJavaException(string message) : base(message) { }
 	}
 
 	public partial class AndroidJavaClass : AndroidJavaObject

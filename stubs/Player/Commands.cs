@@ -214,13 +214,16 @@ public static class Commands
 		return b.Length > 0 && b[0].interactable && b[0].enabled;
 	}
 
+	// key NAME [FRAMES]: the key held down for FRAMES frames (1 if not given).
 	static void Key (string rest)
 	{
-		if (rest.Length == 0) {
-			Print ("error: key NAME");
+		string[] w = Words (rest);
+		int frames = 1;
+		if (w.Length == 0 || w.Length > 2 || (w.Length == 2 && (!int.TryParse (w[1], out frames) || frames < 1))) {
+			Print ("error: key NAME [FRAMES]");
 			return;
 		}
-		EngineHost.PressKey (rest);
+		EngineHost.PressKey (w[0], frames);
 	}
 
 	static void Wait (string rest)

@@ -110,7 +110,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void PressKey (string name) { Input.QueueKey (name); }
+		public static void PressKey (string name, int frames = 1) { Input.QueueKey (name, frames); }
 		public static void MouseButton (int button, bool down) { Input.QueueMouse (button, down); }
 
 		// ================= logging =================

@@ -104,6 +104,11 @@ public class GameJobsTests
 		Assert.NotNull (GameObject.Find ("Door Closed(Clone)"));
 		Assert.Equal (tp + powersOnTiles, TilePowers (gc));
 		Assert.Equal (0, Harness.Tile (0).itemsID);
+		// An idol buffs the minion on the field, not the boss still hidden.
+		int bossAttack = gc.bAValue, minionAttack = gc.minionAValue;
+		Harness.Reveal (6, 25);
+		Assert.Equal (minionAttack + 1, gc.minionAValue);
+		Assert.Equal (bossAttack, gc.bAValue);
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -313,6 +318,10 @@ public class GameJobsTests
 		Assert.Equal (2, gc.roomsCounter);
 		Assert.True (gc.buildShrine);
 		Assert.NotNull (GameObject.Find ("Mapico Base(Clone)"));
+		// Saving the room as a base keeps the string of bases, and the map still marks it.
+		Run ("call Rooms Rooms.RoomBase");
+		Assert.Equal ("2///", PlayerPrefs.GetString ("dng001"));
+		Assert.NotNull (GameObject.Find ("Mapico Base(Clone)"));
 		Assert.Empty (Harness.Errors ());
 	}
 
@@ -458,10 +467,17 @@ public class GameJobsTests
 	public void G19_ShareAScreenshot ()
 	{
 		Harness.NewRun ();
+		// A share whose Java call fails lets a later press share again.
+		AndroidJavaObject.FailingMethod = "startActivity";
+		Run ("click Share Button");
+		Run ("wait 2");
+		Assert.Single (Harness.Errors ());
+		AndroidJavaObject.FailingMethod = null;
+		AndroidJavaObject.Calls.Clear ();
 		Run ("click Share Button");
 		Run ("wait 2");
 		Assert.True (File.Exists (Path.Combine (Application.persistentDataPath, "screenshot.png")));
 		Assert.Contains (AndroidJavaObject.Calls, c => c.Contains ("startActivity"));
-		Assert.Empty (Harness.Errors ());
+		Assert.Single (Harness.Errors ());
 	}
 }

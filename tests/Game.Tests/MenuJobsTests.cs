@@ -144,6 +144,8 @@ public class MenuJobsTests
 		Assert.Equal(";10010000", PlayerPrefs.GetString("thiefLevels"));
 		Assert.Equal(I18n.Fields["valueLevel"] + " 2", Text("Level Title"));
 		Assert.Equal(I18n.Fields["valueLevel"] + " 2", Text("Thief Level"));
+		Harness.Run("click Level Up");
+		Assert.False(Active("Level Up"));
 
 		Assert.Contains("not interactable", Harness.Run("click Attack Plus"));
 		Harness.Run("call Thief Bag Values_Manager_Script.AddPoint attack");
@@ -309,9 +311,11 @@ public class MenuJobsTests
 		Harness.Boot();
 		Harness.Run("click Cards Button");
 		Assert.True(Active("Deck View"));
-		Harness.Run("key escape");
+		// Held for a few frames, the key acts once.
+		Harness.Run("key escape 3");
 		Assert.False(Active("Deck View"));
 		Assert.True(Active("Main Menu"));
+		Assert.False(EngineHost.QuitRequested);
 		Harness.Run("key escape");
 		Assert.True(EngineHost.QuitRequested);
 
