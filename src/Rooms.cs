@@ -74,8 +74,8 @@ public class Rooms : MonoBehaviour {
 
     public void ResetActiveRoom()
     {
-        // The saved key is the dungeon name, so this reads the base room stored by RoomBase for
-        // the current dungeon.
+        // The saved key is the dungeon name, which holds the string of base rooms (RoomBase), so
+        // this reads 0; ShowWindows then takes the room from the controller's counter.
         activeRoom = PlayerPrefs.GetInt(PlayerPrefs.GetString("Dungeon"));
         windows = GameObject.FindGameObjectsWithTag("window").OrderBy(go => go.name).ToArray();
 
