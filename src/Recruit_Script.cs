@@ -20,9 +20,13 @@ public class Recruit_Script : MonoBehaviour {
         // random size of recruits
         float rndScale = Random.Range(0.6f, 1f);
         Vector3 tmpScale = transform.localScale;
-        // The new scale is 75 to 100 percent of the current x scale. The z scale is kept.
-        float newScale = Random.Range(tmpScale.x * 0.75f, tmpScale.x);
-        transform.localScale = new Vector3(newScale, newScale, tmpScale.z);
+        // The new scale is 75 to 100 percent of the current x scale. The z scale is kept. It is
+        // drawn on the first run only: Recruits_Manager runs Start again once the ID is set.
+        if (rManager == null)
+        {
+            float newScale = Random.Range(tmpScale.x * 0.75f, tmpScale.x);
+            transform.localScale = new Vector3(newScale, newScale, tmpScale.z);
+        }
 
         speed = Random.Range(0.005f, 0.007f); // random speed
 
