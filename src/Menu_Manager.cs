@@ -463,9 +463,8 @@ public class Menu_Manager : MonoBehaviour
     /// 0.2 seconds, and then sets the rotation back to zero.
     /// </summary>
     public System.Collections.IEnumerator ItemShake(GameObject item) {
-        Quaternion initialRot = item.transform.rotation;
-        // The easing target is the identity rotation, not initialRot, which a shake still running
-        // may have tilted; the rotation is set to it after the loop ends.
+        // The easing target is the identity rotation, not the rotation at the start, which a shake
+        // still running may have tilted; the rotation is set to it after the loop ends.
         Quaternion originalRotation = Quaternion.identity;
         for (int n = 0; n < 5; n++) {
             item.transform.Rotate(0.0f, 0.0f, Random.Range(-7.0f, 7.0f));
