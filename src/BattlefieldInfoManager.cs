@@ -45,7 +45,7 @@ public class BattlefieldInfoManager : MonoBehaviour
     {
         // Spawned at the given position before parenting. SetParent keeps the world position, so
         // textPosition must already be in the canvas's world space.
-        var text = Instantiate(floatInfoText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatInfoText, textPosition, Quaternion.identity);
 
         text.GetComponent<Text>().text = infoText;
         // White is forced here, so any colour set on the floatInfoText prefab is overridden.
@@ -55,21 +55,21 @@ public class BattlefieldInfoManager : MonoBehaviour
 
     public void CreateInfoText2(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatInfoText2, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatInfoText2, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.transform.SetParent(canvasTransform);
     }
 
     public void CreateInfoText3(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatInfoText3, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatInfoText3, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.transform.SetParent(canvasTransform);
     }
 
     public void CreateInfoText4(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatInfoText4, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatInfoText4, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.transform.SetParent(canvasTransform);
     }
@@ -79,7 +79,7 @@ public class BattlefieldInfoManager : MonoBehaviour
     /// </summary>
     public void CreateSmallText(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatSmallText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatSmallText, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.GetComponent<Text>().color = Color.yellow;
         text.transform.SetParent(canvasTransform);
@@ -90,7 +90,7 @@ public class BattlefieldInfoManager : MonoBehaviour
     /// </summary>
     public void CreateRedText(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatSmallText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatSmallText, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.GetComponent<Text>().color = Color.red;
         text.transform.SetParent(canvasTransform);
@@ -98,7 +98,7 @@ public class BattlefieldInfoManager : MonoBehaviour
 
     public void CreateTopRowMinusText(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(topRowMinusText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(topRowMinusText, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.transform.SetParent(canvasTransform);
     }
@@ -106,7 +106,7 @@ public class BattlefieldInfoManager : MonoBehaviour
     public void CreateTopRowInfoText(string infoText, Vector3 textPosition)
     {
         print("Delam nahore inftext "+ infoText);
-        var text = Instantiate(topRowInfoText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(topRowInfoText, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.transform.SetParent(canvasTransform);
     }
@@ -116,7 +116,7 @@ public class BattlefieldInfoManager : MonoBehaviour
     /// </summary>
     public void CreateBigText(string infoText, Vector3 textPosition)
     {
-        var text = Instantiate(floatBigText, textPosition, Quaternion.identity) as GameObject;
+        var text = Instantiate(floatBigText, textPosition, Quaternion.identity);
         text.GetComponent<Text>().text = infoText;
         text.GetComponent<Text>().color = Color.yellow;
         text.transform.SetParent(canvasTransform);
