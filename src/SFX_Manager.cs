@@ -62,27 +62,24 @@ public class SFX_Manager : MonoBehaviour
         {
             GameObject signalH = Instantiate(healthIco, transform);
             signalH.transform.position = from;
-            Vector3 whereH = where.transform.position;
-            signalH.GetComponent<Effect_Plus>().where = whereH;
+            signalH.GetComponent<Effect_Plus>().where = where.transform.position;
             // The icon's own coroutine runs on this manager, so it keeps running while this
             // coroutine ends a frame later.
             StartCoroutine(signalH.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("A"))
         {
-            GameObject signalH = Instantiate(attackIco, transform);
-            signalH.transform.position = from;
-            Vector3 whereH = where.transform.position;
-            signalH.GetComponent<Effect_Plus>().where = whereH;
-            StartCoroutine(signalH.GetComponent<Effect_Plus>().EffectPlus(howmuch));
+            GameObject signalA = Instantiate(attackIco, transform);
+            signalA.transform.position = from;
+            signalA.GetComponent<Effect_Plus>().where = where.transform.position;
+            StartCoroutine(signalA.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("D"))
         {
-            GameObject signalH = Instantiate(deffenseIco, transform);
-            signalH.transform.position = from;
-            Vector3 whereH = where.transform.position;
-            signalH.GetComponent<Effect_Plus>().where = whereH;
-            StartCoroutine(signalH.GetComponent<Effect_Plus>().EffectPlus(howmuch));
+            GameObject signalD = Instantiate(deffenseIco, transform);
+            signalD.transform.position = from;
+            signalD.GetComponent<Effect_Plus>().where = where.transform.position;
+            StartCoroutine(signalD.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         yield return null;
     }
@@ -99,8 +96,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("RedTPIco");
             GameObject signal = Instantiate(redTPIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("G"))
@@ -108,8 +104,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("GreenTPIco");
             GameObject signal = Instantiate(greenTPIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("B"))
@@ -117,8 +112,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("BlueTPIco");
             GameObject signal = Instantiate(blueTPIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("Y"))
@@ -126,8 +120,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("YellowTPIco");
             GameObject signal = Instantiate(yellowTPIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         
@@ -144,8 +137,7 @@ public class SFX_Manager : MonoBehaviour
             // Icons start at the counter and fly out to the given point, the reverse of
             // TPupEffects.
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
         if (what.Contains("G"))
@@ -153,8 +145,7 @@ public class SFX_Manager : MonoBehaviour
             from = GameObject.Find("GreenTPIco");
             GameObject signal = Instantiate(greenTPIco, transform);
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
         if (what.Contains("B"))
@@ -162,8 +153,7 @@ public class SFX_Manager : MonoBehaviour
             from = GameObject.Find("BlueTPIco");
             GameObject signal = Instantiate(blueTPIco, transform);
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
         if (what.Contains("Y"))
@@ -171,8 +161,7 @@ public class SFX_Manager : MonoBehaviour
             from = GameObject.Find("YellowTPIco");
             GameObject signal = Instantiate(yellowTPIco, transform);
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
 
@@ -187,8 +176,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("CoinIco");
             GameObject signal = Instantiate(coinIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         if (what.Contains("E"))
@@ -196,8 +184,7 @@ public class SFX_Manager : MonoBehaviour
             where = GameObject.Find("GemsIco");
             GameObject signal = Instantiate(gemIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         }
         yield return null;
@@ -211,8 +198,7 @@ public class SFX_Manager : MonoBehaviour
         where = GameObject.Find("GemsIco Graves");
             GameObject signal = Instantiate(gemIco, transform);
             signal.transform.position = from;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlus(howmuch));
         
         yield return null;
@@ -233,8 +219,7 @@ public class SFX_Manager : MonoBehaviour
             from = GameObject.Find("CoinIco");
             GameObject signal = Instantiate(coinIco, transform);
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
 
@@ -246,8 +231,7 @@ public class SFX_Manager : MonoBehaviour
             from = GameObject.Find("GemsIco");
             GameObject signal = Instantiate(gemIco, transform);
             signal.transform.position = from.transform.position;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectMinus(howmuch));
         }
 
@@ -364,9 +348,8 @@ public class SFX_Manager : MonoBehaviour
             from.x = randomx;
 
             GameObject signal = Instantiate(gemIco, transform);
-            signal.transform.position = from; ;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.transform.position = from;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectGemsFromEnemy());
             // A random 0 to 0.2 second gap between gems spreads them out; 20 gems take up to about
             // 4 seconds.
@@ -392,9 +375,8 @@ public class SFX_Manager : MonoBehaviour
             from.x = randomx;
 
             GameObject signal = Instantiate(gemIco, transform);
-            signal.transform.position = from; ;
-            Vector3 wherePos = where;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.transform.position = from;
+            signal.GetComponent<Effect_Plus>().where = where;
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectGemsFromEnemy());
             yield return new WaitForSeconds(Random.Range(0f, 0.2f));
         }
