@@ -68,8 +68,7 @@ public class Blocking_Canvas_Script : MonoBehaviour
     {
         enterButton.SetActive(false);
 
-        GameObject game_Controller = GameObject.Find("Game Controller");
-        game_Controller.GetComponent<Game_Controller>().EnterDoor();
+        GameObject.Find("Game Controller").GetComponent<Game_Controller>().EnterDoor();
     }
 
 

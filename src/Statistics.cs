@@ -166,9 +166,7 @@ public class Statistics : MonoBehaviour
             signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI";
             signal.GetComponent<SpriteRenderer>().sortingOrder     = 5;
 
-            Vector3 wherePos      = where.transform.position;
-
-            signal.GetComponent<Effect_Plus>().where              = wherePos;
+            signal.GetComponent<Effect_Plus>().where              = where.transform.position;
 
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlusStatistics ());
 

@@ -10,9 +10,7 @@ public class SystemTools : MonoBehaviour
     /// </summary>
     public int BiggestNumber(int a, int b, int c)
     {
-        int result;
-        result = System.Math.Max(System.Math.Max(a, b), c);
-        return result;
+        return System.Math.Max(System.Math.Max(a, b), c);
     }
 
 
