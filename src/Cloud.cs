@@ -89,7 +89,7 @@ public class Cloud : MonoBehaviour
         if (tipCounter == 116 && time < Time.time)
         {
             HideAllTips();
-            tipCounter = tipCounter = 121;
+            tipCounter = 121;
             time = Time.time + showTimePause;
         }
     }
