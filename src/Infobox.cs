@@ -105,11 +105,10 @@ public class Infobox : MonoBehaviour
 
     public void HideAllPreview()
     {  
-        GameObject[] cardsPreiew2;
-        cardsPreiew2 = GameObject.FindGameObjectsWithTag("cardpreview");
-        for (int i = 0; i < cardsPreiew2.Length; i++)
+        GameObject[] shownPreviews = GameObject.FindGameObjectsWithTag("cardpreview");
+        for (int i = 0; i < shownPreviews.Length; i++)
         {
-            cardsPreiew2[i].SetActive(false);
+            shownPreviews[i].SetActive(false);
         }
     }
 
