@@ -151,8 +151,6 @@ public class Outro_Manager : MonoBehaviour
 
         GameObject heroChar = GameObject.FindGameObjectWithTag("hero");
 
-        Vector3 startpos = heroChar.transform.position;
-
         float t = 0.0f;
 
         // The step is applied once per frame, so the distance covered depends on frame rate. For
