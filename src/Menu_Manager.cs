@@ -330,27 +330,27 @@ public class Menu_Manager : MonoBehaviour
     public void SelectHero(string hero)
     {
         PlayerPrefs.SetString("hero", hero);
-        int aaa = 0;
+        int deckSize = 0;
         if (hero == "barbar")
         {
-            aaa = NoZerosInString(PlayerPrefs.GetString("cardsDeck1"));
+            deckSize = NoZerosInString(PlayerPrefs.GetString("cardsDeck1"));
         }
         if (hero == "thief")
         {
-            aaa = NoZerosInString(PlayerPrefs.GetString("cardsDeck2"));
+            deckSize = NoZerosInString(PlayerPrefs.GetString("cardsDeck2"));
         }
         if (hero == "sorcerer")
         {
-            aaa = NoZerosInString(PlayerPrefs.GetString("cardsDeck3"));
+            deckSize = NoZerosInString(PlayerPrefs.GetString("cardsDeck3"));
         }       
         if (hero == "paladin")
         {
-            aaa = NoZerosInString(PlayerPrefs.GetString("cardsDeck4"));
+            deckSize = NoZerosInString(PlayerPrefs.GetString("cardsDeck4"));
         }
 
         // At least 15 cards are needed; a hero name that matches none of the four branches leaves
-        // aaa at 0 and fails the check.
-        if (aaa > 14)
+        // deckSize at 0 and fails the check.
+        if (deckSize > 14)
         {
             GameObject.Find("Select Hero").GetComponent<Select_Hero_Manager>().selected = true;
             SoundsFX.Instance.Play("dooropen02");
@@ -394,12 +394,12 @@ public class Menu_Manager : MonoBehaviour
     /// Counts the characters that are not '0', which is taken as the number of cards in the deck
     /// string. An empty string gives 0.
     /// </summary>
-    public int NoZerosInString(string abc)
+    public int NoZerosInString(string deck)
     {
         int nozeros = 0;
-        for (int i = 0; i < abc.Length; i++)
+        for (int i = 0; i < deck.Length; i++)
         {
-            if (abc[i] != '0')
+            if (deck[i] != '0')
             {
                 nozeros++;
             }
@@ -465,20 +465,20 @@ public class Menu_Manager : MonoBehaviour
     public System.Collections.IEnumerator ItemShake(GameObject item) {
         // The easing target is the identity rotation, not the rotation at the start, which a shake
         // still running may have tilted; the rotation is set to it after the loop ends.
-        Quaternion originalRotation = Quaternion.identity;
+        Quaternion uprightRotation = Quaternion.identity;
         for (int n = 0; n < 5; n++) {
             item.transform.Rotate(0.0f, 0.0f, Random.Range(-7.0f, 7.0f));
             float t = 0.0f;
             do
             {
                 if (item) { //kvuli pripadne destrukci predku. APPLICATION WAS EXITED PREMATURELY -> pokud by uplynul cas coroutinw a object by byl zničen.
-                    item.transform.rotation = Quaternion.Lerp(item.transform.rotation, originalRotation, 0.1f);
+                    item.transform.rotation = Quaternion.Lerp(item.transform.rotation, uprightRotation, 0.1f);
                 }
                 t += Time.deltaTime * 1f; // delka otaceni
                 yield return null;
             } while (t < 0.2f); //delka jundani do stran
         }
-        item.transform.rotation = originalRotation;
+        item.transform.rotation = uprightRotation;
         yield return null;
     }
 
