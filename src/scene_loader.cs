@@ -8,7 +8,7 @@ public class scene_loader : MonoBehaviour {
 	public GameObject loadingScreen;
 	public Spine.Unity.SkeletonAnimation skeleton;
 	public Text progressText;
-	public void LoadScene(string sceneIndex)
+	public void LoadScene(string sceneName)
 	{
 		progressText.text = string.Empty;
 		loadingScreen.SetActive (true);
@@ -46,7 +46,7 @@ public class scene_loader : MonoBehaviour {
 				skeleton.state.AddAnimation(0, "Walk",true,0);
 		}
 
-		StartCoroutine(LoadAsynchronously(sceneIndex));
+		StartCoroutine(LoadAsynchronously(sceneName));
 	}
 
 	IEnumerator LoadAsynchronously(string scene)
