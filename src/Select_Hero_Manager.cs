@@ -113,12 +113,12 @@ public class Select_Hero_Manager : MonoBehaviour
 
                 // Only horizontal movement counts, and it must exceed 199 pixels. Shorter drags
                 // and taps do nothing.
-                float value = Mathf.Abs(screenPointA.x - screenPointB.x);
-                if (screenPointA.x > screenPointB.x && value > 199)
+                float swipeLength = Mathf.Abs(screenPointA.x - screenPointB.x);
+                if (screenPointA.x > screenPointB.x && swipeLength > 199)
                 {//aktualni=A / Swipe do leva
                     SwitchHero("left");
                 }
-                else if (screenPointA.x < screenPointB.x && value > 199)
+                else if (screenPointA.x < screenPointB.x && swipeLength > 199)
                 {//aktualni=B / Swipe do prava
                     SwitchHero("right");
                 }
