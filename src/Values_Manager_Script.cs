@@ -449,9 +449,9 @@ public class Values_Manager_Script : MonoBehaviour {
         print("Na" + whatLevelIs);
 
    
-        StringBuilder heroLevels = new StringBuilder(heroLevelsString);
-        heroLevels[posision] = (char)whatLevelIs;
-        heroLevelsString = heroLevels.ToString();
+        StringBuilder levels = new StringBuilder(heroLevelsString);
+        levels[posision] = (char)whatLevelIs;
+        heroLevelsString = levels.ToString();
 
         // The new level is saved before payment, but the fields used by ShowPrice still hold the
         // levels from the last Start. The price charged below is therefore the one for the tier
