@@ -131,8 +131,8 @@ public class Recruit_Script : MonoBehaviour {
 		}
 		else if (recruitActivity == 2) { // Unexpected activity
 			// Half the time the scare is skipped and the recruit just goes back to idling.
-			int activeScale = Random.Range(1, 3);
-			if (activeScale == 1) { // Return to start
+			int coinFlip = Random.Range(1, 3);
+			if (coinFlip == 1) { // Return to start
 				recruitActivity = 0;
 				DoSomething();
 				return;
@@ -153,8 +153,8 @@ public class Recruit_Script : MonoBehaviour {
             }
 		}
 		else if (recruitActivity == 3) { // They are scared to death
-			int activeScale = Random.Range(1, 3);
-			if (activeScale == 1) {
+			int coinFlip = Random.Range(1, 3);
+			if (coinFlip == 1) {
 				setAnimation = "Run01";
 			}
 			else {
