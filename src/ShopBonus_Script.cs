@@ -53,8 +53,7 @@ public class ShopBonus_Script : MonoBehaviour
             signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI";
             signal.GetComponent<SpriteRenderer>().sortingOrder = 15;
 
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
             // Each icon flies to a copy of the target position taken in this loop pass.
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlusTrophies());
             keepGems++;

@@ -35,10 +35,9 @@ public class Trophy_Script : MonoBehaviour
             timer = Time.time;
             timer += 0.1f;
 
-            var gemsInt = PlayerPrefs.GetInt("gems");
             // Starts the animated count at the saved value. Update then counts up to any later
             // saved increase.
-            gems = gemsInt;
+            gems = PlayerPrefs.GetInt("gems");
 
             GameObject.Find("Gems Counter").GetComponent<UnityEngine.UI.Text>().text = "" +
 
@@ -351,8 +350,7 @@ public class Trophy_Script : MonoBehaviour
             signal.transform.position = transform.position;
             signal.GetComponent<SpriteRenderer>().sortingLayerName = "Top UI";
             signal.GetComponent<SpriteRenderer>().sortingOrder = 15;
-            Vector3 wherePos = where.transform.position;
-            signal.GetComponent<Effect_Plus>().where = wherePos;
+            signal.GetComponent<Effect_Plus>().where = where.transform.position;
 
             StartCoroutine(signal.GetComponent<Effect_Plus>().EffectPlusTrophies());
             keepGems++;
