@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The run jobs G1-G19, each played through typed commands in the Game scene as the Player builds it.</summary>
+/// <summary>A run in the Game scene as the Player builds it, each test played through typed commands.</summary>
 public class GameJobsTests
 {
 	// Fifteen cards a fresh room accepts (given coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
@@ -59,7 +59,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G1_RunStartsWithFourCardsAndTheHerosStats ()
+	public void RunStartsWithFourCardsAndTheHerosStats ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		string levels = PlayerPrefs.GetString ("barbarLevels");
@@ -83,7 +83,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G2_RevealedItemsChangeTheRun ()
+	public void RevealedItemsChangeTheRun ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		int life = gc.playerLifeAmount, deck = gc.cardManager.deck.Length, tp = TilePowers (gc);
@@ -113,7 +113,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G3_UsingARevealedChestPaysCoins ()
+	public void UsingARevealedChestPaysCoins ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		Harness.Reveal (0, 3);
@@ -136,7 +136,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G4_LongPressShowsTheItemsInfo ()
+	public void LongPressShowsTheItemsInfo ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		Harness.Reveal (0, 3);
@@ -151,7 +151,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G5_PlayedCardsChangeTheRunAndTheHandRefills ()
+	public void PlayedCardsChangeTheRunAndTheHandRefills ()
 	{
 		Game_Controller gc = Harness.NewRun (SelfDeck, levels: ">10d15555");
 		Card_Script[] hand = Harness.Hand (gc).OrderBy (c => c.name == "Card PALADIN01").ToArray ();
@@ -184,7 +184,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G5_ACardWithoutATargetIsRefused ()
+	public void ACardWithoutATargetIsRefused ()
 	{
 		Game_Controller gc = Harness.NewRun (TargetDeck);
 		// (A card the hero cannot pay for is not even tappable.)
@@ -201,7 +201,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G6_MercenaryIsHiredUpgradedAndDrained ()
+	public void MercenaryIsHiredUpgradedAndDrained ()
 	{
 		// MERCENARY, MERCENARYPLUS, WENDIGO and twelve cards a fresh room accepts (BASE only to fill the deck:
 		// its map pauses the fight).
@@ -232,7 +232,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G7_AnAttackKillsTheMinion ()
+	public void AnAttackKillsTheMinion ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		Harness.Reveal (0, 15);
@@ -249,7 +249,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G8_BarbarSkillCuresParalysis ()
+	public void BarbarSkillCuresParalysis ()
 	{
 		Game_Controller gc = Harness.NewRun ("BBBBBBBBBBBBBBB");
 		Harness.Reveal (0, 12);
@@ -265,7 +265,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G9_KeyDoorAndTheNextRoom ()
+	public void KeyDoorAndTheNextRoom ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		int room = gc.roomsCounter;
@@ -284,7 +284,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G10_DigATunnelWithGemsAndGoThroughIt ()
+	public void DigATunnelWithGemsAndGoThroughIt ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		// The pause map covers the room's tiles.
@@ -310,7 +310,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G11_BaseRoomBuildsTheShrineWhenEnteredAgain ()
+	public void BaseRoomBuildsTheShrineWhenEnteredAgain ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		PlayerPrefs.SetString ("dng001", "2///");
@@ -326,7 +326,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G12_LevelUpACardWithGems ()
+	public void LevelUpACardWithGems ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		gc.GemsCalc (500);
@@ -349,7 +349,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G13_BossSkillTriggersOnItsEventAndNestsSummonMinions ()
+	public void BossSkillTriggersOnItsEventAndNestsSummonMinions ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		Boss_Skill_Script skill = gc.bossSkill;
@@ -370,7 +370,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G14_BombCountsDownOnRevealsAndBlasts ()
+	public void BombCountsDownOnRevealsAndBlasts ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		Harness.Reveal (0, 10);
@@ -388,7 +388,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G15_DeathShowsTheStatisticsAndPaysGems ()
+	public void DeathShowsTheStatisticsAndPaysGems ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		gc.playerLifeAmount = 1;
@@ -409,7 +409,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G16_VictoryInTheFinalRoomPlaysTheOutro ()
+	public void VictoryInTheFinalRoomPlaysTheOutro ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		gc.roomsCounter = 49;
@@ -430,7 +430,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G17_ARunIsSavedAndContinued ()
+	public void ARunIsSavedAndContinued ()
 	{
 		Game_Controller gc = Harness.NewRun ();
 		ClearRoom (gc);
@@ -446,7 +446,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G18_TipsAndCloudsCycle ()
+	public void TipsAndCloudsCycle ()
 	{
 		Harness.Boot ();
 		Harness.StartRun ("barbar");
@@ -464,7 +464,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void G19_ShareAScreenshot ()
+	public void ShareAScreenshot ()
 	{
 		Harness.NewRun ();
 		// A share whose Java call fails lets a later press share again.

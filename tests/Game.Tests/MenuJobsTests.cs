@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The Initial and Menu jobs (J1-J3, M1-M13), each played through typed commands.</summary>
+/// <summary>The Initial and Menu scenes, each test played through typed commands.</summary>
 public class MenuJobsTests
 {
 	static bool Active(string name)
@@ -26,7 +26,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void J1_FirstStartSeedsTheSave_SecondStartKeepsIt()
+	public void FirstStartSeedsTheSave_SecondStartKeepsIt()
 	{
 		Harness.NewSave();
 		Commands.Start();
@@ -50,7 +50,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void J2_LabelsShowText()
+	public void LabelsShowText()
 	{
 		BootWithoutTutorial();
 		string shown = Harness.Run("show");
@@ -64,7 +64,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void J3_MusicAndSoundsFollowTheSettings()
+	public void MusicAndSoundsFollowTheSettings()
 	{
 		Harness.Boot();
 		Assert.True(GameObject.Find("Music").GetComponent<AudioSource>().isPlaying);
@@ -82,7 +82,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M1_FullDeckStartsTheGame()
+	public void FullDeckStartsTheGame()
 	{
 		BootWithoutTutorial();
 		Harness.Run("click Play");
@@ -97,7 +97,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M1_SmallDeckIsRefused()
+	public void SmallDeckIsRefused()
 	{
 		BootWithoutTutorial();
 		PlayerPrefs.SetString("cardsDeck2", "123456789:;<=>00000000000000000000");
@@ -116,7 +116,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M1_SwipeChoosesTheNextHero()
+	public void SwipeChoosesTheNextHero()
 	{
 		BootWithoutTutorial();
 		Harness.Run("click Play");
@@ -132,7 +132,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M2_UpgradeIsPaid_ThenRefusedWhenGemsAreShort()
+	public void UpgradeIsPaid_ThenRefusedWhenGemsAreShort()
 	{
 		BootWithoutTutorial();
 		Harness.Run("click Play");
@@ -156,7 +156,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M3_TutorialEndReturnsToTheHeroList()
+	public void TutorialEndReturnsToTheHeroList()
 	{
 		Harness.Boot();
 		Harness.Run("click Play");
@@ -170,7 +170,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M4_ContinueOrClearASavedRun()
+	public void ContinueOrClearASavedRun()
 	{
 		BootWithoutTutorial();
 		PlayerPrefs.SetInt("saveContinue", 3);
@@ -196,7 +196,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M5_TrophyBonusIsClaimed()
+	public void TrophyBonusIsClaimed()
 	{
 		Harness.Boot();
 		PlayerPrefs.SetString("bosses", "2000000000000000");
@@ -219,7 +219,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M6_ShopPurchasesAreGatedByTheStore()
+	public void ShopPurchasesAreGatedByTheStore()
 	{
 		Harness.Boot();
 		Harness.Run("click Options Button");
@@ -254,7 +254,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M7_ShopGemBonus()
+	public void ShopGemBonus()
 	{
 		Harness.Boot();
 		Harness.Run("click Shop Button");
@@ -269,7 +269,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M8_OptionsSwitchTheirKeys()
+	public void OptionsSwitchTheirKeys()
 	{
 		Harness.Boot();
 		Harness.Run("click Options Button");
@@ -288,7 +288,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M9_ResetAllKeepsNobleAndDonated()
+	public void ResetAllKeepsNobleAndDonated()
 	{
 		Harness.Boot();
 		PlayerPrefs.SetInt("Noble", 2);
@@ -306,7 +306,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M10_BackKeyClosesTheDeckView_ThenQuits()
+	public void BackKeyClosesTheDeckView_ThenQuits()
 	{
 		Harness.Boot();
 		Harness.Run("click Cards Button");
@@ -326,7 +326,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M11_CardCollection()
+	public void CardCollection()
 	{
 		Harness.Boot();
 		PlayerPrefs.SetString("cardsColl1", "12111111111111111110000000000000000");
@@ -345,7 +345,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M12_MapScene()
+	public void MapScene()
 	{
 		Harness.Boot();
 		Harness.Run("click Map Button");
@@ -365,7 +365,7 @@ public class MenuJobsTests
 	}
 
 	[Fact]
-	public void M13_AmbientMenuRunsWithoutFaults()
+	public void AmbientMenuRunsWithoutFaults()
 	{
 		Harness.Boot();
 		Harness.Run("wait 30");
