@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>The Initial and Menu scenes, each test played through typed commands.</summary>
-public class MenuJobsTests
+public class MenuSceneTests
 {
 	static bool Active(string name)
 	{
@@ -92,7 +92,7 @@ public class MenuJobsTests
 		Harness.Run("click Button Thief");
 		Assert.Equal("thief", PlayerPrefs.GetString("hero"));
 		Assert.Equal("dng001", PlayerPrefs.GetString("Dungeon"));
-		// The Game scene's own jobs are GameJobsTests'; here the run only has to start.
+		// The Game scene's own tests are GameSceneTests'; here the run only has to start.
 		Harness.RunUntilScene("Game");
 	}
 

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Slips of the first commit (issue 7) that no job's test catches, played through the scenes.</summary>
-public class SlipsTests
+/// <summary>Edge cases the scene tests leave out (card prices and effects, a bonus roll, the left portal), played through the scenes.</summary>
+public class EdgeCaseTests
 {
 	static Card_Script[] Cards (Game_Controller gc, string name)
 	{
@@ -44,7 +44,7 @@ public class SlipsTests
 	[Fact]
 	public void BonusRollOf1OnlyTraps ()
 	{
-		Game_Controller gc = Harness.NewRun (GameJobsTests.SelfDeck);
+		Game_Controller gc = Harness.NewRun (GameSceneTests.SelfDeck);
 		Harness.Reveal (0, 26);
 		PlayerPrefs.SetInt ("SoundsOn", 1);
 		int seed = 0;

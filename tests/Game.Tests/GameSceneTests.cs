@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>A run in the Game scene as the Player builds it, each test played through typed commands.</summary>
-public class GameJobsTests
+public class GameSceneTests
 {
 	// Fifteen cards a fresh room accepts (given coins and tile powers to pay): BASE, ATTACK, MAGIC SHIELD,
 	// DETECTION, MERCENARY, COINSUP, TPCHANGE, THIEF01, PALADIN01, EVILBLOOD, CARDSHRED, MAXLIFEUP,
