@@ -163,10 +163,10 @@ public partial class Scenes
 			d["Card Level " + i] = frame;
 		}
 		foreach (string kind in new string[] { "Gem", "Coins", "Red", "Yellow", "Blue", "Green" }) {
-			GameObject tag = Prefab (kind + " Price");
-			tag.tag = "cardlevel";
-			Label ("Amount", tag);
-			d[kind + " Price"] = tag;
+			GameObject price = Prefab (kind + " Price");
+			price.tag = "cardlevel";
+			Label ("Amount", price);
+			d[kind + " Price"] = price;
 		}
 		// The anvil that levels a card up: its animation, the card's new name, and a canvas for the card.
 		GameObject anvil = Prefab ("Anvil");
@@ -201,8 +201,7 @@ public partial class Scenes
 	{
 		GameObject go = Prefab (name);
 		Add<Text> (go);
-		T script = Add<T> (go);
-		InfoText01 info = script as InfoText01;
+		InfoText01 info = Add<T> (go) as InfoText01;
 		if (info != null)
 			info.timeToFade = 1f;
 		return go;

@@ -55,10 +55,8 @@ public partial class Scenes
 		GameObject gcObj = Obj ("Game Controller");
 		Game_Controller gc = Add<Game_Controller> (gcObj);
 		Add<CameraShake> (gcObj);
-		Tilepowers_manager tpm = Add<Tilepowers_manager> (gcObj);
-		SystemTools tools = Add<SystemTools> (gcObj);
-		gc.tilesManager = tpm;
-		gc.systemTools = tools;
+		gc.tilesManager = Add<Tilepowers_manager> (gcObj);
+		gc.systemTools = Add<SystemTools> (gcObj);
 
 		GameObject ui = Obj ("Game UI");
 		Add<Canvas> (ui);
@@ -78,8 +76,7 @@ public partial class Scenes
 		GameObject boss = Obj ("Boss", null, "boss");
 		Add<SkeletonAnimation> (boss);
 		Add<BossAnimScript> (boss);
-		GameObject minionSlot = Obj ("Minion");
-		Minion_Script ms = Add<Minion_Script> (minionSlot);
+		Minion_Script ms = Obj<Minion_Script> ("Minion");
 		for (int i = 1; i <= 5; i++)
 			SetField (ms, "minion0" + i, Fighter ("Minion0" + i, "minion"));
 		for (int i = 1; i <= 15; i++)
@@ -142,8 +139,7 @@ public partial class Scenes
 		BuildRoom ();
 		gc.rooms = BuildDungeonMap (gc);
 
-		GameObject sfx = Obj ("SFX Manager");
-		SFX_Manager sm = Add<SFX_Manager> (sfx);
+		SFX_Manager sm = Obj<SFX_Manager> ("SFX Manager");
 		foreach (string f in effectIcons)
 			SetField (sm, f, EffectIcon (f));
 		gc.sfxManager = sm;

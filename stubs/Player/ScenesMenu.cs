@@ -243,12 +243,12 @@ public partial class Scenes
 		Btn ("Close Options", opt, menu.OptionsMenuOnOff, "close");
 		string[] keys = { "MusicOn", "SoundsOn", "Tutorial", "GPGSLog" };
 		string[] names = { "Music", "Sounds", "Tutorial", "GPGS" };
-		string[] keys2 = { "music", "sounds", "tutorial", "gpgs" };
+		string[] textIds = { "music", "sounds", "tutorial", "gpgs" };
 		string[] fields = { "musicOn", "soundsOn", "tutorialOn", "gpgsiOn" };
 		for (int i = 0; i < 4; i++) {
 			string key = keys[i];
 			Button sw = Btn (names[i] + " Switch", opt, () => om.SwitchOption (key));
-			Label (names[i] + " Label", sw.gameObject, keys2[i]);
+			Label (names[i] + " Label", sw.gameObject, textIds[i]);
 			SetField (om, fields[i], Obj (names[i] + " On", sw.gameObject));
 		}
 		Btn ("Reset All", opt, menu.ResetAll, "reset");
