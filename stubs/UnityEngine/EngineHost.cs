@@ -625,7 +625,7 @@ namespace UnityEngine
 			co.readyFrame = Time.frameCount + 1;
 			WaitForSeconds ws = y as WaitForSeconds;
 			if (ws != null) co.resumeTime = Time.timeD + ws.seconds;
-			else if (y is WaitForSecondsRealtime) { bool unused = ((WaitForSecondsRealtime)y).keepWaiting; }
+			else if (y is WaitForSecondsRealtime) { _ = ((WaitForSecondsRealtime)y).keepWaiting; }
 			else if (y is WaitForEndOfFrame) {
 				co.endOfFrame = true;
 				co.readyFrame = inFrame && !endOfFrameStarted ? Time.frameCount : Time.frameCount + 1;
