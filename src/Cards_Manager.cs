@@ -151,213 +151,213 @@ public class Cards_Manager : MonoBehaviour
             {
                 // The character value picks the prefab: 1 builds cardBase, and so on up to 35,
                 // which builds cardGodMode.
-                deck[ccc] = Instantiate(cardBase, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardBase, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position;                   // INICIALIZACIA KAZDEJ UNIKATNEJ KARTY
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 2) 
             {
-                deck[ccc] = Instantiate(cardAttack, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardAttack, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 3) 
             {
-                deck[ccc] = Instantiate(cardFireball, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardFireball, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 4) 
             {
-                deck[ccc] = Instantiate(cardMagicShield, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardMagicShield, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 5) 
             {
-                deck[ccc] = Instantiate(cardBarrier, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardBarrier, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 6) 
             {
-                deck[ccc] = Instantiate(cardDetection, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardDetection, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 7) 
             {
-                deck[ccc] = Instantiate(cardSleep, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardSleep, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 8) 
             {
-                deck[ccc] = Instantiate(cardRegeneration, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardRegeneration, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 9) 
             {
-                deck[ccc] = Instantiate(cardVampirise, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardVampirise, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 10) 
             {
-                deck[ccc] = Instantiate(cardMercenary, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardMercenary, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 11) 
             {
-                deck[ccc] = Instantiate(cardCoinsup, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardCoinsup, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 12) 
             {
-                deck[ccc] = Instantiate(cardReflection, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardReflection, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 13) 
             {
-                deck[ccc] = Instantiate(cardTPChange, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardTPChange, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
             else if (NumberOfCard(deckString[i]) == 14) 
             {
-                deck[ccc] = Instantiate(cardBossAttack, this.transform) as GameObject;
+                deck[ccc] = Instantiate(cardBossAttack, this.transform);
                 deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
                 ccc++;
             }
 
 		else if (NumberOfCard(deckString[i]) == 15) 
 		{
-			deck[ccc] = Instantiate(cardBossDeff, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardBossDeff, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 16) 
 		{
-			deck[ccc] = Instantiate(cardBarbar01, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardBarbar01, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 17) 
 		{
-			deck[ccc] = Instantiate(cardThief01, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardThief01, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 18) 
 		{
-			deck[ccc] = Instantiate(cardSorcerer01, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardSorcerer01, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 19) 
 		{
-			deck[ccc] = Instantiate(cardPaladin01, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardPaladin01, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 
 		else if (NumberOfCard(deckString[i]) == 20) 
 		{
-			deck[ccc] = Instantiate(cardPoisonStab, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardPoisonStab, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 21) 
 		{
-			deck[ccc] = Instantiate(cardDeadArm, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardDeadArm, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 22) 
 		{
-			deck[ccc] = Instantiate(cardParalyze, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardParalyze, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 23) 
 		{
-			deck[ccc] = Instantiate(cardSwap, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardSwap, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 24) 
 		{
-			deck[ccc] = Instantiate(cardEvilBlood, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardEvilBlood, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 25) 
 		{
-			deck[ccc] = Instantiate(cardMercenaryPlus, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardMercenaryPlus, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 26) 
 		{
-			deck[ccc] = Instantiate(cardNightShadow, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardNightShadow, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 27) 
 		{
-			deck[ccc] = Instantiate(cardCardShred, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardCardShred, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 28) 
 		{
-			deck[ccc] = Instantiate(cardMaxLifeUp, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardMaxLifeUp, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 29) 
 		{
-			deck[ccc] = Instantiate(cardMinionFatalKill, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardMinionFatalKill, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 30) 
 		{
-			deck[ccc] = Instantiate(cardWendigo, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardWendigo, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 31) 
 		{
-			deck[ccc] = Instantiate(cardBackup, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardBackup, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 32) 
 		{
-			deck[ccc] = Instantiate(cardFairPlay, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardFairPlay, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 33) 
 		{
-			deck[ccc] = Instantiate(cardHealingSpree, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardHealingSpree, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 34) 
 		{
-			deck[ccc] = Instantiate(cardBalance, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardBalance, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
 		else if (NumberOfCard(deckString[i]) == 35) 
 		{
-			deck[ccc] = Instantiate(cardGodMode, this.transform) as GameObject;
+			deck[ccc] = Instantiate(cardGodMode, this.transform);
 			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
 			ccc++;
 		}
@@ -388,7 +388,7 @@ public class Cards_Manager : MonoBehaviour
 	{
 		// The delay grows by 0.05 s per card, so the cards leave one after another instead of all
 		// at once.
-		GameObject[] hiding = GameObject.FindGameObjectsWithTag("card") as GameObject[];
+		GameObject[] hiding = GameObject.FindGameObjectsWithTag("card");
 		float wTime = 0f;
 		foreach (GameObject card in hiding) {
 			card.GetComponent<Card_Script>().MoveCard (true, wTime, cardsHideout.transform.position, 0);
@@ -1077,7 +1077,7 @@ public class Cards_Manager : MonoBehaviour
 
             gControl.UpdateMinionAttack(-(quantity));
 
-            GameObject efekt = Instantiate(gControl.swordCrack, GameObject.Find("Minion").transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.swordCrack, GameObject.Find("Minion").transform);
 
             efekt.transform.position = GameObject.FindGameObjectWithTag("minion").transform.position;
 
@@ -1126,7 +1126,7 @@ public class Cards_Manager : MonoBehaviour
 
             gControl.UpdateBossAttack(-(quantity));
 
-            GameObject efekt = Instantiate(gControl.swordCrack, gControl.monsterIco.transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.swordCrack, gControl.monsterIco.transform);
 
             efekt.transform.position = GameObject.FindGameObjectWithTag("boss").transform.position;
             SoundsFX.Instance.Play("break01");
@@ -1192,7 +1192,7 @@ public class Cards_Manager : MonoBehaviour
             }
 
             gControl.UpdateMinionDeffense(-(quantity));
-            GameObject efekt = Instantiate(gControl.shieldBlock, GameObject.Find("Minion").transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.shieldBlock, GameObject.Find("Minion").transform);
             efekt.transform.position = GameObject.FindGameObjectWithTag("minion").transform.position;
             SoundsFX.Instance.Play("break01");
 			gControl.Transactions(card.name, false);
@@ -1237,7 +1237,7 @@ public class Cards_Manager : MonoBehaviour
             }
 
             gControl.UpdateBossDeffense(-(quantity));
-            GameObject efekt = Instantiate(gControl.shieldBlock, gControl.monsterIco.transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.shieldBlock, gControl.monsterIco.transform);
             efekt.transform.position = GameObject.FindGameObjectWithTag("boss").transform.position;
             SoundsFX.Instance.Play("break01");
 			gControl.Transactions(card.name, false);
@@ -2679,7 +2679,7 @@ public class Cards_Manager : MonoBehaviour
             BattlefieldInfoManager.Instance.CreateInfoText3(I18n.Fields["thiefSkillActivated"], GameObject.Find("Heroes Skill Manager").transform.position);
 			gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Block ();
 			// This copy exists only to show the top card. The real top card is left undealt.
-			GameObject bio = Instantiate (deck[cardOnTop], this.transform) as GameObject;
+			GameObject bio = Instantiate (deck[cardOnTop], this.transform);
 			bio.GetComponent<Button>().enabled = false;
 			bio.GetComponent<Card_Script> ().cardWasPlayed = true;
 			bio.GetComponent<Card_Script> ().cardPosition = 0;
@@ -2796,7 +2796,7 @@ public class Cards_Manager : MonoBehaviour
 	public void SetCardLevels()
 	{
 		// Old level badges are destroyed before CardLevel draws new ones, so badges never stack.
-		GameObject[] cOldLevels = GameObject.FindGameObjectsWithTag ("cardlevel") as GameObject[];
+		GameObject[] cOldLevels = GameObject.FindGameObjectsWithTag ("cardlevel");
 		for (int i = 0; i < cOldLevels.Length; i++) 
 		{
 			Destroy (cOldLevels [i]);
@@ -2814,7 +2814,7 @@ public class Cards_Manager : MonoBehaviour
 		// '1', shows the unlock and unlocks the matching achievement.
 		if (PlayerPrefs.GetString ("cardsColl1") [cardID] == 48) 
 		{
-			GameObject novaKarta = Instantiate (card, GameObject.Find ("Game UI").transform) as GameObject;
+			GameObject novaKarta = Instantiate (card, GameObject.Find ("Game UI").transform);
 			novaKarta.transform.position = GameObject.Find ("Cards Mid Hideout").transform.position;
 			novaKarta.transform.rotation = Quaternion.identity;
 			StartCoroutine (novaKarta.GetComponent<Card_Script> ().CardNowOwned ());
@@ -2898,7 +2898,7 @@ public class Cards_Manager : MonoBehaviour
         if (whichAnim == "trashcanbite")
         {
             SoundsFX.Instance.Play("bite01");
-            GameObject animObject = Instantiate(trashCanAnim, GameObject.Find("Drop Card Position").transform) as GameObject;
+            GameObject animObject = Instantiate(trashCanAnim, GameObject.Find("Drop Card Position").transform);
             animObject.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "Bite1", false).Complete += (TrackEntry a) =>
             { Destroy(animObject); };
         }
