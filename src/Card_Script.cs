@@ -186,25 +186,25 @@ public class Card_Script : MonoBehaviour
 		SoundsFX.Instance.Play("magic01");
 
 		string cardsColl = PlayerPrefs.GetString("cardsColl1");
-		int cardIdFixed = cardID - 1;
-		char decodeLevel = cardsColl[cardIdFixed];
+		int index = cardID - 1;
+		char levelChar = cardsColl[index];
 		int theGems = PlayerPrefs.GetInt("gems");
 
 		// Gems are charged by the character stored before the upgrade: '0' or '1' costs
 		// level1Price, '2' costs level2Price, '3' costs level3Price. A '4' costs nothing.
-		if (decodeLevel == '0' || decodeLevel == '1')
+		if (levelChar == '0' || levelChar == '1')
 		{
-			decodeLevel = '1';
+			levelChar = '1';
 			theGems -= level1Price;
 		}
-		else if (decodeLevel == '2')
+		else if (levelChar == '2')
 		{
 			theGems -= level2Price;
 		}
-		else if (decodeLevel == '3')
+		else if (levelChar == '3')
 		{
 			theGems -= level3Price;
-		} else if (decodeLevel == '4') //already level 4 card
+		} else if (levelChar == '4') //already level 4 card
 		{
 			//do nothing
 		}
@@ -215,9 +215,9 @@ public class Card_Script : MonoBehaviour
 		
 		// The level character is bumped by its character code, so '2' (50) becomes '3' (51). A '0'
 		// is first turned into '1', so it is stored as '2', the same as a '1'.
-		int asciiTemp = decodeLevel;
-		asciiTemp++;
-		cardManager.ChangeCardStatus("collection1", cardIdFixed, asciiTemp);
+		int newLevelChar = levelChar;
+		newLevelChar++;
+		cardManager.ChangeCardStatus("collection1", index, newLevelChar);
 
 		GameObject anvil = Instantiate(fireworks01, GameObject.Find("Game UI").transform);
 		anvil.GetComponent<Canvas>().overrideSorting = true;
@@ -230,7 +230,7 @@ public class Card_Script : MonoBehaviour
 		// raycasts and button leaves it for display only.
 		Card_Script cardUnderAnvil = Instantiate(this, cardOnCanvas.transform);
 		cardUnderAnvil.name = "CardUnderMagicHammer";
-		cardUnderAnvil.GetComponent<Card_Script>().enabled = false;
+		cardUnderAnvil.enabled = false;
 		cardUnderAnvil.transform.position = new Vector3(0, 0, 0);
 		cardUnderAnvil.tag = "previewObject";
 		cardUnderAnvil.GetComponent<Image>().raycastTarget = false;
@@ -239,14 +239,14 @@ public class Card_Script : MonoBehaviour
 
 		// Only "Card Level" frames parented directly to the clone are hidden. Level frames on
 		// other cards share the tag and stay visible.
-		GameObject[] allCards = GameObject.FindGameObjectsWithTag("cardlevel");
+		GameObject[] levelFrames = GameObject.FindGameObjectsWithTag("cardlevel");
 		
-		for (int i = 0; i < allCards.Length; i++)
+		for (int i = 0; i < levelFrames.Length; i++)
 		{
-			if (allCards[i].transform.parent.name == cardUnderAnvil.name)
+			if (levelFrames[i].transform.parent.name == cardUnderAnvil.name)
 			{
-				if (allCards[i].name.Contains("Card Level"))
-					allCards[i].SetActive(false);
+				if (levelFrames[i].name.Contains("Card Level"))
+					levelFrames[i].SetActive(false);
 			}
 		}
 		
@@ -298,7 +298,7 @@ public class Card_Script : MonoBehaviour
 			// The name comes from the clone's cardLevel. In the menu that is the level read in
 			// Start, before any upgrade.
 			anvil.GetComponentInChildren<Text>().text = GameObject.Find("Card Collection Manager").GetComponent<CardCollectionManager>().
-			CardName(cardID, cardUnderAnvil.GetComponent<Card_Script>().cardLevel);
+			CardName(cardID, cardUnderAnvil.cardLevel);
 		};
 
 		anvil.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Level Up1", false).Complete += update;
@@ -1146,9 +1146,9 @@ public class Card_Script : MonoBehaviour
 		return allPrices;
 	}
 
-	public IEnumerator HideCard(float delays)
+	public IEnumerator HideCard(float delay)
 	{
-		yield return new WaitForSeconds(delays);
+		yield return new WaitForSeconds(delay);
 		float timer = 0f;
 		do
 		{
@@ -1162,13 +1162,13 @@ public class Card_Script : MonoBehaviour
 		yield return null;
 	}
 
-	public IEnumerator ShowCard(float delays, Vector3 where)
+	public IEnumerator ShowCard(float delay, Vector3 where)
 	{
 		// The button is locked during the deal, and the value saved here is restored once the card
 		// lands.
 		bool isInteractable = GetComponent<Button>().interactable;
 		GetComponent<Button>().interactable = false;
-		yield return new WaitForSeconds(delays);
+		yield return new WaitForSeconds(delay);
 		transform.Rotate(0f, 0f, Random.Range(-5f, 5f));
 		SoundsFX.Instance.Play("card01");
 		float timer = 0f;
