@@ -108,17 +108,17 @@ public class Cards_Manager : MonoBehaviour
 
 		// Every card image is reset to opaque white before any copies are made, so each instance
 		// starts untinted.
-		for (int j2 = 0; j2 < allCards.Length; j2++) 
+		for (int i = 0; i < allCards.Length; i++) 
 		{
-			Color imagecolor = allCards[j2].GetComponent<Image>().color;
+			Color imagecolor = allCards[i].GetComponent<Image>().color;
 			imagecolor.a = 1;
 			imagecolor.r = 1;
 			imagecolor.g = 1;
 			imagecolor.b = 1;
-			allCards[j2].GetComponent<Image>().color = imagecolor;
+			allCards[i].GetComponent<Image>().color = imagecolor;
 		}
 
-		int cc = 0;
+		int cardCount = 0;
 		// Each saved deck string holds one character per card slot. The barbar deck is also the
 		// fallback for any other heroType.
 		string deckString = PlayerPrefs.GetString("cardsDeck1");
@@ -138,10 +138,10 @@ public class Cards_Manager : MonoBehaviour
         {
             if (NumberOfCard(deckString[i]) != 0) 
             {                                                           // INICIALIZACIA POCTU KARIET
-                cc++;
+                cardCount++;
             }
         }
-		deck = new GameObject[cc];
+		deck = new GameObject[cardCount];
 
         int ccc = 0;
 
@@ -366,11 +366,9 @@ public class Cards_Manager : MonoBehaviour
 		// Card names are used as transaction keys and compared in CardTPUp, so the "(Clone)"
 		// suffix Unity adds has to go.
 		string strToRemove = "(Clone)";
-		for (int pp = 0; pp < deck.Length; pp++) 
+		for (int i = 0; i < deck.Length; i++) 
 		{
-            string sName = deck[pp].name;
-            string newName = sName.Replace(strToRemove, string.Empty);
-			deck[pp].name = newName;
+			deck[i].name = deck[i].name.Replace(strToRemove, string.Empty);
 		}
 
 		// A room is only started once the deck exists.
@@ -388,11 +386,11 @@ public class Cards_Manager : MonoBehaviour
 	{
 		// The delay grows by 0.05 s per card, so the cards leave one after another instead of all
 		// at once.
-		GameObject[] hiding = GameObject.FindGameObjectsWithTag("card");
-		float wTime = 0f;
-		foreach (GameObject card in hiding) {
-			card.GetComponent<Card_Script>().MoveCard (true, wTime, cardsHideout.transform.position, 0);
-			wTime += 0.05f;
+		GameObject[] cards = GameObject.FindGameObjectsWithTag("card");
+		float delay = 0f;
+		foreach (GameObject card in cards) {
+			card.GetComponent<Card_Script>().MoveCard (true, delay, cardsHideout.transform.position, 0);
+			delay += 0.05f;
 		}
     }
 
@@ -427,13 +425,13 @@ public class Cards_Manager : MonoBehaviour
         bool opened = false;
         // The key for the current dungeon's opened-room string is itself stored under "Dungeon".
         // Each character is a room number plus 48.
-        string opened1 = PlayerPrefs.GetString ( PlayerPrefs.GetString("Dungeon") );
-		for (int ii = 0; ii < opened1.Length; ii++) 
+        string openedRooms = PlayerPrefs.GetString ( PlayerPrefs.GetString("Dungeon") );
+		for (int i = 0; i < openedRooms.Length; i++) 
 		{
 			// Subtracting 48 turns a digit character back into its room number, so '3' becomes
 			// room 3.
-			int jj = Convert.ToInt32 (opened1[ii]) - 48;
-			if (jj == roomControl.activeRoom) 
+			int openedRoom = Convert.ToInt32 (openedRooms[i]) - 48;
+			if (openedRoom == roomControl.activeRoom) 
 			{
 				// room is opened, nothing happens
 				opened = true;
@@ -446,13 +444,13 @@ public class Cards_Manager : MonoBehaviour
 		{
             // Adding 48 encodes the room as a digit character, so room 5 becomes '5'. This assumes
             // rooms 0 to 9 stay single digits.
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-			PlayerPrefs.SetString (PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+			PlayerPrefs.SetString (PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -472,19 +470,19 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 1) 
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]) };       // ak bol doteraz odkaz z jednej izby, teraz ide odkaz z 2 izieb
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]) };       // ak bol doteraz odkaz z jednej izby, teraz ide odkaz z 2 izieb
             print(temp[0] + " " + temp[1]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -502,20 +500,20 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 2)
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]), Convert.ToInt32(opened1[2]) };
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]), Convert.ToInt32(openedRooms[2]) };
             print(temp[0] + " " + temp[1] + " " + temp[2]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1] + " " + temp[2]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
             sb[2] = (char)(temp[2]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -533,21 +531,21 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 3) 
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]), Convert.ToInt32(opened1[2]), Convert.ToInt32(opened1[3]) };
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]), Convert.ToInt32(openedRooms[2]), Convert.ToInt32(openedRooms[3]) };
             print(temp[0] + " " + temp[1] + " " + temp[2] + " " + temp[3]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1] + " " + temp[2] + " " + temp[3]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
             sb[2] = (char)(temp[2]);
             sb[3] = (char)(temp[3]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
