@@ -680,9 +680,9 @@ public class Cards_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("collect01");
 				// Only attack above 1 can be taken. Example: minion attack 4 with a budget of 2
 				// takes 2 and leaves the minion at 2.
-				int valueReview1 = gControl.minionAValue - 1;
-				if (valueReview1 <= totalValueA) {
-					quantity = valueReview1;
+				int available = gControl.minionAValue - 1;
+				if (available <= totalValueA) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueA;
@@ -696,9 +696,9 @@ public class Cards_Manager : MonoBehaviour
 
 			if (gControl.bAValue > 1 && !gControl.monsterHidden && totalValueA > 0) {
 				SoundsFX.Instance.Play("collect01");
-				int valueReview1 = gControl.bAValue - 1;
-				if (valueReview1 <= totalValueA) {
-					quantity = valueReview1;
+				int available = gControl.bAValue - 1;
+				if (available <= totalValueA) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueA;
@@ -712,9 +712,9 @@ public class Cards_Manager : MonoBehaviour
 			if (gControl.minionDValue > 0 && gControl.minion) {
                 SoundsFX.Instance.Play("shield01");
                 // Defense can be drained all the way to 0.
-                int valueReview1 = gControl.minionDValue;
-				if (valueReview1 <= totalValueD) {
-					quantity = valueReview1;
+                int available = gControl.minionDValue;
+				if (available <= totalValueD) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueD;
@@ -727,9 +727,9 @@ public class Cards_Manager : MonoBehaviour
             
 			if (gControl.bDValue > 0 && !gControl.monsterHidden && totalValueD > 0) {
                 SoundsFX.Instance.Play("shield01");
-                int valueReview1 = gControl.bDValue;
-				if (valueReview1 <= totalValueD) {
-					quantity = valueReview1;
+                int available = gControl.bDValue;
+				if (available <= totalValueD) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueD;
@@ -856,13 +856,13 @@ public class Cards_Manager : MonoBehaviour
         if ((gControl.playerLifeAmount < gControl.playerLifeAmountMax && gControl.bossLifeAmount > 0 && !gControl.monsterHidden) || (gControl.playerLifeAmount < gControl.playerLifeAmountMax && gControl.minion))
 		{
 			card.GetComponent<Card_Script>().CardPlayed ();
-			int valueReview1;
+			int available;
             if (gControl.minion)
             {
-                valueReview1 = gControl.minionLifeAmount;
-                if (valueReview1 <= quantity)
+                available = gControl.minionLifeAmount;
+                if (available <= quantity)
                 {
-                    bite = valueReview1;
+                    bite = available;
                 }
                 else
                 {
@@ -878,10 +878,10 @@ public class Cards_Manager : MonoBehaviour
 
             if (quantity > 0 && !gControl.monsterHidden && !gControl.monsterDead)
             {
-                valueReview1 = gControl.bossLifeAmount;
-                if (valueReview1 <= quantity)
+                available = gControl.bossLifeAmount;
+                if (available <= quantity)
                 {
-                    bite = valueReview1;
+                    bite = available;
                 }
                 else
                 {
@@ -927,15 +927,15 @@ public class Cards_Manager : MonoBehaviour
 		// and a minimum makes sure even a player with no coins earns something.
 		int cardUse = card.GetComponent<Card_Script>().cardLevel + 1;
 
-        float ceof = 0.3f;                            // pocet mincii pre kartu je 30% zo sumy u hraca
+        float share = 0.3f;                            // pocet mincii pre kartu je 30% zo sumy u hraca
 
-        if (cardUse == 1) { ceof = 0.3f; }
-        else if (cardUse == 2) { ceof = 0.5f; }
-        else if (cardUse == 3) { ceof = 0.8f; }
-        else if (cardUse == 4) { ceof = 1f; }
+        if (cardUse == 1) { share = 0.3f; }
+        else if (cardUse == 2) { share = 0.5f; }
+        else if (cardUse == 3) { share = 0.8f; }
+        else if (cardUse == 4) { share = 1f; }
 
-        // Example: 10 saved coins at level 2 gives ceof 0.5, so the card earns 5.
-        int coinsEarn = (int)(PlayerPrefs.GetInt("coins") * ceof);
+        // Example: 10 saved coins at level 2 gives share 0.5, so the card earns 5.
+        int coinsEarn = (int)(PlayerPrefs.GetInt("coins") * share);
 
         // The minimum payout is 1, 2, 3 or 4 for levels 1 to 4. A player with 0 coins at level 3
         // earns 3.
@@ -1034,7 +1034,7 @@ public class Cards_Manager : MonoBehaviour
 
         if (gControl.minion && minionAttack > 1)
         {
-            int valueReview1 = minionAttack - 1;
+            int available = minionAttack - 1;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1067,9 +1067,9 @@ public class Cards_Manager : MonoBehaviour
             }
 
             // This cap keeps the resulting attack at 1 or more.
-            if (quantity > valueReview1) 
+            if (quantity > available) 
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
 
@@ -1086,7 +1086,7 @@ public class Cards_Manager : MonoBehaviour
         }
 		else if (!gControl.monsterHidden && bossAttack > 1 && ((!gControl.minion || minionAttack <= 1))) 
 		{
-            int valueReview1 = bossAttack - 1;
+            int available = bossAttack - 1;
 
             card.GetComponent<Card_Script>().CardPlayed();
 
@@ -1116,9 +1116,9 @@ public class Cards_Manager : MonoBehaviour
                 quantity = (bossAttack - 1);
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
 
@@ -1152,7 +1152,7 @@ public class Cards_Manager : MonoBehaviour
         
         if (gControl.minion && minionDeffense > 0)
         {
-            int valueReview1 = minionDeffense;
+            int available = minionDeffense;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1184,9 +1184,9 @@ public class Cards_Manager : MonoBehaviour
                 }
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
             gControl.UpdateMinionDeffense(-(quantity));
@@ -1199,7 +1199,7 @@ public class Cards_Manager : MonoBehaviour
         else
 		if (!gControl.monsterHidden && bossDeffense > 0 && ((!gControl.minion || minionDeffense <= 0)))
         {
-            int valueReview1 = bossDeffense;
+            int available = bossDeffense;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1229,9 +1229,9 @@ public class Cards_Manager : MonoBehaviour
                 }
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
             gControl.UpdateBossDeffense(-(quantity));
