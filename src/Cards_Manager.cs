@@ -2345,8 +2345,8 @@ public class Cards_Manager : MonoBehaviour
         SoundsFX.Instance.Play("burning01");
         if (!deck[cardOnPos1].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition1.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition1.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition1.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos1].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos1].GetComponent<Card_Script>().cardPosition = 0;
@@ -2355,8 +2355,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos2].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition2.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition2.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition2.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos2].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos2].GetComponent<Card_Script>().cardPosition = 0;
@@ -2365,8 +2365,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos3].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition3.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition3.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition3.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos3].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos3].GetComponent<Card_Script>().cardPosition = 0;
@@ -2375,8 +2375,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos4].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition4.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition4.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition4.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos4].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos4].GetComponent<Card_Script>().cardPosition = 0;
@@ -2391,22 +2391,22 @@ public class Cards_Manager : MonoBehaviour
 	public void ShuffleDeck()
 	{
 		gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Block ();
-		int CONTROLcardOnTop = 0;
+		int keptCount = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
-			CONTROLcardOnTop++;
+			keptCount++;
 			if (deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				CONTROLcardOnTop--;
+				keptCount--;
 			}
 		}
 		// refreshed holds exactly the kept cards, so every entry is filled.
-		GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-		int ii = 0;
+		GameObject[] refreshed = new GameObject[keptCount];
+		int next = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
 			if (!deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			} else {
 				Destroy (deck [i]);
 			}
@@ -2462,21 +2462,21 @@ public class Cards_Manager : MonoBehaviour
 	/// </summary>
 	public void ReshuffleBackup()
 	{
-		int CONTROLcardOnTop = 0;
+		int keptCount = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
-			CONTROLcardOnTop++;
+			keptCount++;
 			if (deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				CONTROLcardOnTop--;
+				keptCount--;
 			}
 		}
-		GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-		int ii = 0;
+		GameObject[] refreshed = new GameObject[keptCount];
+		int next = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
 			if (!deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			} else {
 				Destroy (deck [i]);
 			}
@@ -2526,21 +2526,21 @@ public class Cards_Manager : MonoBehaviour
 
 		// The new buffer counts the undealt cards plus 4 hand slots. Example: 12 cards with
 		// cardOnTop 6 gives 6 + 4 = 10.
-		int CONTROLcardOnTop = deck.Length - cardOnTop;
-		if (CONTROLcardOnTop > 0) {
-			CONTROLcardOnTop += 4;
+		int unplayedCount = deck.Length - cardOnTop;
+		if (unplayedCount > 0) {
+			unplayedCount += 4;
 		}
 
 		// Nothing happens unless at least one undealt card remains.
-		if (CONTROLcardOnTop >= 5) {
-			GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-			int ii = 0;
+		if (unplayedCount >= 5) {
+			GameObject[] refreshed = new GameObject[unplayedCount];
+			int next = 0;
 			for (int i = 0; i < deck.Length; i++) {
 				deck [i].transform.position = cardsHideout.transform.position;
 				if (!deck [i].GetComponent<Card_Script> ().cardWasPlayed) {
 					deck [i].GetComponent<Card_Script> ().cardPosition = 0;
-					refreshed [ii] = deck [i];
-					ii++;
+					refreshed [next] = deck [i];
+					next++;
 				} 
 			}
 			for (int i = refreshed.Length - 1; i > 0; i--)
@@ -2553,11 +2553,11 @@ public class Cards_Manager : MonoBehaviour
 
 			// Shuffled unplayed cards go back only into unplayed positions, so played cards keep
 			// their indices.
-			ii = 0; 
+			next = 0; 
 			for (int i = 0; i < deck.Length; i++) {
 				if (!deck [i].GetComponent<Card_Script> ().cardWasPlayed) {
-					deck [i] = refreshed [ii];
-					ii++;
+					deck [i] = refreshed [next];
+					next++;
 				}
 			}
 
@@ -2583,14 +2583,14 @@ public class Cards_Manager : MonoBehaviour
 	/// </summary>
 	public void ShuffleUndealed()
 	{
-		int CONTROLcardOnTop = deck.Length - cardOnTop;
+		int undealtCount = deck.Length - cardOnTop;
 
-		if (CONTROLcardOnTop > 1) {
-			GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-			int ii = 0;
+		if (undealtCount > 1) {
+			GameObject[] refreshed = new GameObject[undealtCount];
+			int next = 0;
 			for (int i = cardOnTop; i < deck.Length; i++) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			}
 			for (int i = refreshed.Length - 1; i > 0; i--)
 			{
@@ -2600,10 +2600,10 @@ public class Cards_Manager : MonoBehaviour
 				refreshed[n] = tmp;
 			}
 
-			ii = 0; 
+			next = 0; 
 			for (int i = cardOnTop; i < deck.Length; i++) {
-				deck [i] = refreshed [ii];
-				ii++;
+				deck [i] = refreshed [next];
+				next++;
 			}
 		}
 	}
@@ -2677,14 +2677,14 @@ public class Cards_Manager : MonoBehaviour
             BattlefieldInfoManager.Instance.CreateInfoText3(I18n.Fields["thiefSkillActivated"], GameObject.Find("Heroes Skill Manager").transform.position);
 			gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Block ();
 			// This copy exists only to show the top card. The real top card is left undealt.
-			GameObject bio = Instantiate (deck[cardOnTop], this.transform);
-			bio.GetComponent<Button>().enabled = false;
-			bio.GetComponent<Card_Script> ().cardWasPlayed = true;
-			bio.GetComponent<Card_Script> ().cardPosition = 0;
-			bio.GetComponent<Image>().raycastTarget = false;
+			GameObject preview = Instantiate (deck[cardOnTop], this.transform);
+			preview.GetComponent<Button>().enabled = false;
+			preview.GetComponent<Card_Script> ().cardWasPlayed = true;
+			preview.GetComponent<Card_Script> ().cardPosition = 0;
+			preview.GetComponent<Image>().raycastTarget = false;
 			SoundsFX.Instance.Play("magic01");
-			print (bio.name);
-			StartCoroutine (bio.GetComponent<Card_Script> ().ShowNextCard ());
+			print (preview.name);
+			StartCoroutine (preview.GetComponent<Card_Script> ().ShowNextCard ());
 		} else
 		{
             BattlefieldInfoManager.Instance.CreateInfoText3(I18n.Fields["thiefSkillUnavailable"], GameObject.Find("Heroes Skill Manager").transform.position);
