@@ -143,7 +143,7 @@ public class Cards_Manager : MonoBehaviour
         }
 		deck = new GameObject[cardCount];
 
-        int ccc = 0;
+        int deckIndex = 0;
 
 		for (int i = 0; i < deckString.Length; i++) 
         {
@@ -151,215 +151,215 @@ public class Cards_Manager : MonoBehaviour
             {
                 // The character value picks the prefab: 1 builds cardBase, and so on up to 35,
                 // which builds cardGodMode.
-                deck[ccc] = Instantiate(cardBase, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position;                   // INICIALIZACIA KAZDEJ UNIKATNEJ KARTY
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBase, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position;                   // INICIALIZACIA KAZDEJ UNIKATNEJ KARTY
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 2) 
             {
-                deck[ccc] = Instantiate(cardAttack, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardAttack, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 3) 
             {
-                deck[ccc] = Instantiate(cardFireball, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardFireball, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 4) 
             {
-                deck[ccc] = Instantiate(cardMagicShield, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardMagicShield, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 5) 
             {
-                deck[ccc] = Instantiate(cardBarrier, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBarrier, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 6) 
             {
-                deck[ccc] = Instantiate(cardDetection, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardDetection, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 7) 
             {
-                deck[ccc] = Instantiate(cardSleep, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardSleep, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 8) 
             {
-                deck[ccc] = Instantiate(cardRegeneration, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardRegeneration, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 9) 
             {
-                deck[ccc] = Instantiate(cardVampirise, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardVampirise, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 10) 
             {
-                deck[ccc] = Instantiate(cardMercenary, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardMercenary, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 11) 
             {
-                deck[ccc] = Instantiate(cardCoinsup, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardCoinsup, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 12) 
             {
-                deck[ccc] = Instantiate(cardReflection, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardReflection, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 13) 
             {
-                deck[ccc] = Instantiate(cardTPChange, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardTPChange, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 14) 
             {
-                deck[ccc] = Instantiate(cardBossAttack, this.transform);
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBossAttack, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
 
 		else if (NumberOfCard(deckString[i]) == 15) 
 		{
-			deck[ccc] = Instantiate(cardBossDeff, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBossDeff, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 16) 
 		{
-			deck[ccc] = Instantiate(cardBarbar01, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBarbar01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 17) 
 		{
-			deck[ccc] = Instantiate(cardThief01, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardThief01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 18) 
 		{
-			deck[ccc] = Instantiate(cardSorcerer01, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardSorcerer01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 19) 
 		{
-			deck[ccc] = Instantiate(cardPaladin01, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardPaladin01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 
 		else if (NumberOfCard(deckString[i]) == 20) 
 		{
-			deck[ccc] = Instantiate(cardPoisonStab, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardPoisonStab, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 21) 
 		{
-			deck[ccc] = Instantiate(cardDeadArm, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardDeadArm, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 22) 
 		{
-			deck[ccc] = Instantiate(cardParalyze, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardParalyze, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 23) 
 		{
-			deck[ccc] = Instantiate(cardSwap, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardSwap, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 24) 
 		{
-			deck[ccc] = Instantiate(cardEvilBlood, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardEvilBlood, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 25) 
 		{
-			deck[ccc] = Instantiate(cardMercenaryPlus, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMercenaryPlus, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 26) 
 		{
-			deck[ccc] = Instantiate(cardNightShadow, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardNightShadow, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 27) 
 		{
-			deck[ccc] = Instantiate(cardCardShred, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardCardShred, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 28) 
 		{
-			deck[ccc] = Instantiate(cardMaxLifeUp, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMaxLifeUp, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 29) 
 		{
-			deck[ccc] = Instantiate(cardMinionFatalKill, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMinionFatalKill, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 30) 
 		{
-			deck[ccc] = Instantiate(cardWendigo, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardWendigo, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 31) 
 		{
-			deck[ccc] = Instantiate(cardBackup, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBackup, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 32) 
 		{
-			deck[ccc] = Instantiate(cardFairPlay, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardFairPlay, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 33) 
 		{
-			deck[ccc] = Instantiate(cardHealingSpree, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardHealingSpree, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 34) 
 		{
-			deck[ccc] = Instantiate(cardBalance, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBalance, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 35) 
 		{
-			deck[ccc] = Instantiate(cardGodMode, this.transform);
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardGodMode, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		}
 
