@@ -108,17 +108,17 @@ public class Cards_Manager : MonoBehaviour
 
 		// Every card image is reset to opaque white before any copies are made, so each instance
 		// starts untinted.
-		for (int j2 = 0; j2 < allCards.Length; j2++) 
+		for (int i = 0; i < allCards.Length; i++) 
 		{
-			Color imagecolor = allCards[j2].GetComponent<Image>().color;
+			Color imagecolor = allCards[i].GetComponent<Image>().color;
 			imagecolor.a = 1;
 			imagecolor.r = 1;
 			imagecolor.g = 1;
 			imagecolor.b = 1;
-			allCards[j2].GetComponent<Image>().color = imagecolor;
+			allCards[i].GetComponent<Image>().color = imagecolor;
 		}
 
-		int cc = 0;
+		int cardCount = 0;
 		// Each saved deck string holds one character per card slot. The barbar deck is also the
 		// fallback for any other heroType.
 		string deckString = PlayerPrefs.GetString("cardsDeck1");
@@ -138,12 +138,12 @@ public class Cards_Manager : MonoBehaviour
         {
             if (NumberOfCard(deckString[i]) != 0) 
             {                                                           // INICIALIZACIA POCTU KARIET
-                cc++;
+                cardCount++;
             }
         }
-		deck = new GameObject[cc];
+		deck = new GameObject[cardCount];
 
-        int ccc = 0;
+        int deckIndex = 0;
 
 		for (int i = 0; i < deckString.Length; i++) 
         {
@@ -151,226 +151,224 @@ public class Cards_Manager : MonoBehaviour
             {
                 // The character value picks the prefab: 1 builds cardBase, and so on up to 35,
                 // which builds cardGodMode.
-                deck[ccc] = Instantiate(cardBase, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position;                   // INICIALIZACIA KAZDEJ UNIKATNEJ KARTY
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBase, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position;                   // INICIALIZACIA KAZDEJ UNIKATNEJ KARTY
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 2) 
             {
-                deck[ccc] = Instantiate(cardAttack, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardAttack, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 3) 
             {
-                deck[ccc] = Instantiate(cardFireball, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardFireball, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 4) 
             {
-                deck[ccc] = Instantiate(cardMagicShield, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardMagicShield, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 5) 
             {
-                deck[ccc] = Instantiate(cardBarrier, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBarrier, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 6) 
             {
-                deck[ccc] = Instantiate(cardDetection, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardDetection, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 7) 
             {
-                deck[ccc] = Instantiate(cardSleep, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardSleep, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 8) 
             {
-                deck[ccc] = Instantiate(cardRegeneration, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardRegeneration, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 9) 
             {
-                deck[ccc] = Instantiate(cardVampirise, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardVampirise, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 10) 
             {
-                deck[ccc] = Instantiate(cardMercenary, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardMercenary, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 11) 
             {
-                deck[ccc] = Instantiate(cardCoinsup, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardCoinsup, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 12) 
             {
-                deck[ccc] = Instantiate(cardReflection, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardReflection, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 13) 
             {
-                deck[ccc] = Instantiate(cardTPChange, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardTPChange, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
             else if (NumberOfCard(deckString[i]) == 14) 
             {
-                deck[ccc] = Instantiate(cardBossAttack, this.transform) as GameObject;
-                deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-                ccc++;
+                deck[deckIndex] = Instantiate(cardBossAttack, this.transform);
+                deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+                deckIndex++;
             }
 
 		else if (NumberOfCard(deckString[i]) == 15) 
 		{
-			deck[ccc] = Instantiate(cardBossDeff, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBossDeff, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 16) 
 		{
-			deck[ccc] = Instantiate(cardBarbar01, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBarbar01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 17) 
 		{
-			deck[ccc] = Instantiate(cardThief01, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardThief01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 18) 
 		{
-			deck[ccc] = Instantiate(cardSorcerer01, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardSorcerer01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 19) 
 		{
-			deck[ccc] = Instantiate(cardPaladin01, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardPaladin01, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 
 		else if (NumberOfCard(deckString[i]) == 20) 
 		{
-			deck[ccc] = Instantiate(cardPoisonStab, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardPoisonStab, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 21) 
 		{
-			deck[ccc] = Instantiate(cardDeadArm, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardDeadArm, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 22) 
 		{
-			deck[ccc] = Instantiate(cardParalyze, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardParalyze, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 23) 
 		{
-			deck[ccc] = Instantiate(cardSwap, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardSwap, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 24) 
 		{
-			deck[ccc] = Instantiate(cardEvilBlood, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardEvilBlood, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 25) 
 		{
-			deck[ccc] = Instantiate(cardMercenaryPlus, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMercenaryPlus, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 26) 
 		{
-			deck[ccc] = Instantiate(cardNightShadow, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardNightShadow, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 27) 
 		{
-			deck[ccc] = Instantiate(cardCardShred, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardCardShred, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 28) 
 		{
-			deck[ccc] = Instantiate(cardMaxLifeUp, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMaxLifeUp, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 29) 
 		{
-			deck[ccc] = Instantiate(cardMinionFatalKill, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardMinionFatalKill, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 30) 
 		{
-			deck[ccc] = Instantiate(cardWendigo, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardWendigo, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 31) 
 		{
-			deck[ccc] = Instantiate(cardBackup, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBackup, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 32) 
 		{
-			deck[ccc] = Instantiate(cardFairPlay, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardFairPlay, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 33) 
 		{
-			deck[ccc] = Instantiate(cardHealingSpree, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardHealingSpree, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 34) 
 		{
-			deck[ccc] = Instantiate(cardBalance, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardBalance, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		else if (NumberOfCard(deckString[i]) == 35) 
 		{
-			deck[ccc] = Instantiate(cardGodMode, this.transform) as GameObject;
-			deck[ccc].transform.position = GameObject.Find("Hide Card Place").transform.position; 
-			ccc++;
+			deck[deckIndex] = Instantiate(cardGodMode, this.transform);
+			deck[deckIndex].transform.position = GameObject.Find("Hide Card Place").transform.position; 
+			deckIndex++;
 		}
 		}
 
 		// Card names are used as transaction keys and compared in CardTPUp, so the "(Clone)"
 		// suffix Unity adds has to go.
 		string strToRemove = "(Clone)";
-		for (int pp = 0; pp < deck.Length; pp++) 
+		for (int i = 0; i < deck.Length; i++) 
 		{
-            string sName = deck[pp].name;
-            string newName = sName.Replace(strToRemove, string.Empty);
-			deck[pp].name = newName;
+			deck[i].name = deck[i].name.Replace(strToRemove, string.Empty);
 		}
 
 		// A room is only started once the deck exists.
@@ -388,11 +386,11 @@ public class Cards_Manager : MonoBehaviour
 	{
 		// The delay grows by 0.05 s per card, so the cards leave one after another instead of all
 		// at once.
-		GameObject[] hiding = GameObject.FindGameObjectsWithTag("card") as GameObject[];
-		float wTime = 0f;
-		foreach (GameObject card in hiding) {
-			card.GetComponent<Card_Script>().MoveCard (true, wTime, cardsHideout.transform.position, 0);
-			wTime += 0.05f;
+		GameObject[] cards = GameObject.FindGameObjectsWithTag("card");
+		float delay = 0f;
+		foreach (GameObject card in cards) {
+			card.GetComponent<Card_Script>().MoveCard (true, delay, cardsHideout.transform.position, 0);
+			delay += 0.05f;
 		}
     }
 
@@ -427,13 +425,13 @@ public class Cards_Manager : MonoBehaviour
         bool opened = false;
         // The key for the current dungeon's opened-room string is itself stored under "Dungeon".
         // Each character is a room number plus 48.
-        string opened1 = PlayerPrefs.GetString ( PlayerPrefs.GetString("Dungeon") );
-		for (int ii = 0; ii < opened1.Length; ii++) 
+        string openedRooms = PlayerPrefs.GetString ( PlayerPrefs.GetString("Dungeon") );
+		for (int i = 0; i < openedRooms.Length; i++) 
 		{
 			// Subtracting 48 turns a digit character back into its room number, so '3' becomes
 			// room 3.
-			int jj = Convert.ToInt32 (opened1[ii]) - 48;
-			if (jj == roomControl.activeRoom) 
+			int openedRoom = Convert.ToInt32 (openedRooms[i]) - 48;
+			if (openedRoom == roomControl.activeRoom) 
 			{
 				// room is opened, nothing happens
 				opened = true;
@@ -446,13 +444,13 @@ public class Cards_Manager : MonoBehaviour
 		{
             // Adding 48 encodes the room as a digit character, so room 5 becomes '5'. This assumes
             // rooms 0 to 9 stay single digits.
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-			PlayerPrefs.SetString (PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+			PlayerPrefs.SetString (PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -472,19 +470,19 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 1) 
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]) };       // ak bol doteraz odkaz z jednej izby, teraz ide odkaz z 2 izieb
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]) };       // ak bol doteraz odkaz z jednej izby, teraz ide odkaz z 2 izieb
             print(temp[0] + " " + temp[1]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -502,20 +500,20 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 2)
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]), Convert.ToInt32(opened1[2]) };
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]), Convert.ToInt32(openedRooms[2]) };
             print(temp[0] + " " + temp[1] + " " + temp[2]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1] + " " + temp[2]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
             sb[2] = (char)(temp[2]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -533,21 +531,21 @@ public class Cards_Manager : MonoBehaviour
         }
         else if (!opened && cardUse == 3) 
 		{
-            int[] temp = { Convert.ToInt32(opened1[0]), Convert.ToInt32(opened1[1]), Convert.ToInt32(opened1[2]), Convert.ToInt32(opened1[3]) };
+            int[] temp = { Convert.ToInt32(openedRooms[0]), Convert.ToInt32(openedRooms[1]), Convert.ToInt32(openedRooms[2]), Convert.ToInt32(openedRooms[3]) };
             print(temp[0] + " " + temp[1] + " " + temp[2] + " " + temp[3]);
             temp = gControl.systemTools.SortArray(temp);
             print(temp[0] + " " + temp[1] + " " + temp[2] + " " + temp[3]);
-            int pem = roomControl.activeRoom + 48;
-            System.Text.StringBuilder sb = new System.Text.StringBuilder(opened1);
+            int roomChar = roomControl.activeRoom + 48;
+            System.Text.StringBuilder sb = new System.Text.StringBuilder(openedRooms);
             print("Strpred=" + sb);
             sb[0] = (char)(temp[0]);
             sb[1] = (char)(temp[1]);
             sb[2] = (char)(temp[2]);
             sb[3] = (char)(temp[3]);
-            sb[0] = (char)(pem);
+            sb[0] = (char)(roomChar);
             print("Strpo=" + sb);
-            opened1 = sb.ToString();
-            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), opened1);
+            openedRooms = sb.ToString();
+            PlayerPrefs.SetString(PlayerPrefs.GetString("Dungeon"), openedRooms);
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -682,9 +680,9 @@ public class Cards_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("collect01");
 				// Only attack above 1 can be taken. Example: minion attack 4 with a budget of 2
 				// takes 2 and leaves the minion at 2.
-				int valueReview1 = gControl.minionAValue - 1;
-				if (valueReview1 <= totalValueA) {
-					quantity = valueReview1;
+				int available = gControl.minionAValue - 1;
+				if (available <= totalValueA) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueA;
@@ -698,9 +696,9 @@ public class Cards_Manager : MonoBehaviour
 
 			if (gControl.bAValue > 1 && !gControl.monsterHidden && totalValueA > 0) {
 				SoundsFX.Instance.Play("collect01");
-				int valueReview1 = gControl.bAValue - 1;
-				if (valueReview1 <= totalValueA) {
-					quantity = valueReview1;
+				int available = gControl.bAValue - 1;
+				if (available <= totalValueA) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueA;
@@ -714,9 +712,9 @@ public class Cards_Manager : MonoBehaviour
 			if (gControl.minionDValue > 0 && gControl.minion) {
                 SoundsFX.Instance.Play("shield01");
                 // Defense can be drained all the way to 0.
-                int valueReview1 = gControl.minionDValue;
-				if (valueReview1 <= totalValueD) {
-					quantity = valueReview1;
+                int available = gControl.minionDValue;
+				if (available <= totalValueD) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueD;
@@ -729,9 +727,9 @@ public class Cards_Manager : MonoBehaviour
             
 			if (gControl.bDValue > 0 && !gControl.monsterHidden && totalValueD > 0) {
                 SoundsFX.Instance.Play("shield01");
-                int valueReview1 = gControl.bDValue;
-				if (valueReview1 <= totalValueD) {
-					quantity = valueReview1;
+                int available = gControl.bDValue;
+				if (available <= totalValueD) {
+					quantity = available;
 				}
 				else {
 					quantity = totalValueD;
@@ -858,13 +856,13 @@ public class Cards_Manager : MonoBehaviour
         if ((gControl.playerLifeAmount < gControl.playerLifeAmountMax && gControl.bossLifeAmount > 0 && !gControl.monsterHidden) || (gControl.playerLifeAmount < gControl.playerLifeAmountMax && gControl.minion))
 		{
 			card.GetComponent<Card_Script>().CardPlayed ();
-			int valueReview1;
+			int available;
             if (gControl.minion)
             {
-                valueReview1 = gControl.minionLifeAmount;
-                if (valueReview1 <= quantity)
+                available = gControl.minionLifeAmount;
+                if (available <= quantity)
                 {
-                    bite = valueReview1;
+                    bite = available;
                 }
                 else
                 {
@@ -880,10 +878,10 @@ public class Cards_Manager : MonoBehaviour
 
             if (quantity > 0 && !gControl.monsterHidden && !gControl.monsterDead)
             {
-                valueReview1 = gControl.bossLifeAmount;
-                if (valueReview1 <= quantity)
+                available = gControl.bossLifeAmount;
+                if (available <= quantity)
                 {
-                    bite = valueReview1;
+                    bite = available;
                 }
                 else
                 {
@@ -929,15 +927,15 @@ public class Cards_Manager : MonoBehaviour
 		// and a minimum makes sure even a player with no coins earns something.
 		int cardUse = card.GetComponent<Card_Script>().cardLevel + 1;
 
-        float ceof = 0.3f;                            // pocet mincii pre kartu je 30% zo sumy u hraca
+        float share = 0.3f;                            // pocet mincii pre kartu je 30% zo sumy u hraca
 
-        if (cardUse == 1) { ceof = 0.3f; }
-        else if (cardUse == 2) { ceof = 0.5f; }
-        else if (cardUse == 3) { ceof = 0.8f; }
-        else if (cardUse == 4) { ceof = 1f; }
+        if (cardUse == 1) { share = 0.3f; }
+        else if (cardUse == 2) { share = 0.5f; }
+        else if (cardUse == 3) { share = 0.8f; }
+        else if (cardUse == 4) { share = 1f; }
 
-        // Example: 10 saved coins at level 2 gives ceof 0.5, so the card earns 5.
-        int coinsEarn = (int)(PlayerPrefs.GetInt("coins") * ceof);
+        // Example: 10 saved coins at level 2 gives share 0.5, so the card earns 5.
+        int coinsEarn = (int)(PlayerPrefs.GetInt("coins") * share);
 
         // The minimum payout is 1, 2, 3 or 4 for levels 1 to 4. A player with 0 coins at level 3
         // earns 3.
@@ -1036,7 +1034,7 @@ public class Cards_Manager : MonoBehaviour
 
         if (gControl.minion && minionAttack > 1)
         {
-            int valueReview1 = minionAttack - 1;
+            int available = minionAttack - 1;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1069,15 +1067,15 @@ public class Cards_Manager : MonoBehaviour
             }
 
             // This cap keeps the resulting attack at 1 or more.
-            if (quantity > valueReview1) 
+            if (quantity > available) 
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
 
             gControl.UpdateMinionAttack(-(quantity));
 
-            GameObject efekt = Instantiate(gControl.swordCrack, GameObject.Find("Minion").transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.swordCrack, GameObject.Find("Minion").transform);
 
             efekt.transform.position = GameObject.FindGameObjectWithTag("minion").transform.position;
 
@@ -1088,7 +1086,7 @@ public class Cards_Manager : MonoBehaviour
         }
 		else if (!gControl.monsterHidden && bossAttack > 1 && ((!gControl.minion || minionAttack <= 1))) 
 		{
-            int valueReview1 = bossAttack - 1;
+            int available = bossAttack - 1;
 
             card.GetComponent<Card_Script>().CardPlayed();
 
@@ -1118,15 +1116,15 @@ public class Cards_Manager : MonoBehaviour
                 quantity = (bossAttack - 1);
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
 
             gControl.UpdateBossAttack(-(quantity));
 
-            GameObject efekt = Instantiate(gControl.swordCrack, gControl.monsterIco.transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.swordCrack, gControl.monsterIco.transform);
 
             efekt.transform.position = GameObject.FindGameObjectWithTag("boss").transform.position;
             SoundsFX.Instance.Play("break01");
@@ -1154,7 +1152,7 @@ public class Cards_Manager : MonoBehaviour
         
         if (gControl.minion && minionDeffense > 0)
         {
-            int valueReview1 = minionDeffense;
+            int available = minionDeffense;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1186,13 +1184,13 @@ public class Cards_Manager : MonoBehaviour
                 }
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
             gControl.UpdateMinionDeffense(-(quantity));
-            GameObject efekt = Instantiate(gControl.shieldBlock, GameObject.Find("Minion").transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.shieldBlock, GameObject.Find("Minion").transform);
             efekt.transform.position = GameObject.FindGameObjectWithTag("minion").transform.position;
             SoundsFX.Instance.Play("break01");
 			gControl.Transactions(card.name, false);
@@ -1201,7 +1199,7 @@ public class Cards_Manager : MonoBehaviour
         else
 		if (!gControl.monsterHidden && bossDeffense > 0 && ((!gControl.minion || minionDeffense <= 0)))
         {
-            int valueReview1 = bossDeffense;
+            int available = bossDeffense;
 
 			card.GetComponent<Card_Script>().CardPlayed ();
 
@@ -1231,13 +1229,13 @@ public class Cards_Manager : MonoBehaviour
                 }
             }
 
-            if (quantity > valueReview1)
+            if (quantity > available)
             {
-                quantity = valueReview1;
+                quantity = available;
             }
 
             gControl.UpdateBossDeffense(-(quantity));
-            GameObject efekt = Instantiate(gControl.shieldBlock, gControl.monsterIco.transform) as GameObject;
+            GameObject efekt = Instantiate(gControl.shieldBlock, gControl.monsterIco.transform);
             efekt.transform.position = GameObject.FindGameObjectWithTag("boss").transform.position;
             SoundsFX.Instance.Play("break01");
 			gControl.Transactions(card.name, false);
@@ -2347,8 +2345,8 @@ public class Cards_Manager : MonoBehaviour
         SoundsFX.Instance.Play("burning01");
         if (!deck[cardOnPos1].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition1.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition1.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition1.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos1].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos1].GetComponent<Card_Script>().cardPosition = 0;
@@ -2357,8 +2355,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos2].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition2.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition2.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition2.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos2].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos2].GetComponent<Card_Script>().cardPosition = 0;
@@ -2367,8 +2365,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos3].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition3.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition3.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition3.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos3].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos3].GetComponent<Card_Script>().cardPosition = 0;
@@ -2377,8 +2375,8 @@ public class Cards_Manager : MonoBehaviour
 
 		if (!deck[cardOnPos4].GetComponent<Card_Script>().cardWasPlayed) {
 			Instantiate (sfxManager.ash01, cardPosition4.transform);
-			GameObject aoa = Instantiate (sfxManager.flames01, cardPosition4.transform);
-			aoa.transform.localScale *= 2;
+			GameObject flames = Instantiate (sfxManager.flames01, cardPosition4.transform);
+			flames.transform.localScale *= 2;
 		}
 		deck[cardOnPos4].GetComponent<Card_Script>().cardWasPlayed = true;
 		deck[cardOnPos4].GetComponent<Card_Script>().cardPosition = 0;
@@ -2393,22 +2391,22 @@ public class Cards_Manager : MonoBehaviour
 	public void ShuffleDeck()
 	{
 		gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Block ();
-		int CONTROLcardOnTop = 0;
+		int keptCount = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
-			CONTROLcardOnTop++;
+			keptCount++;
 			if (deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				CONTROLcardOnTop--;
+				keptCount--;
 			}
 		}
 		// refreshed holds exactly the kept cards, so every entry is filled.
-		GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-		int ii = 0;
+		GameObject[] refreshed = new GameObject[keptCount];
+		int next = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
 			if (!deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			} else {
 				Destroy (deck [i]);
 			}
@@ -2464,21 +2462,21 @@ public class Cards_Manager : MonoBehaviour
 	/// </summary>
 	public void ReshuffleBackup()
 	{
-		int CONTROLcardOnTop = 0;
+		int keptCount = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
-			CONTROLcardOnTop++;
+			keptCount++;
 			if (deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				CONTROLcardOnTop--;
+				keptCount--;
 			}
 		}
-		GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-		int ii = 0;
+		GameObject[] refreshed = new GameObject[keptCount];
+		int next = 0;
 		for (int i = 0; i < deck.Length; i++) 
 		{
 			if (!deck [i].GetComponent<Card_Script> ().removeFromDeck) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			} else {
 				Destroy (deck [i]);
 			}
@@ -2528,21 +2526,21 @@ public class Cards_Manager : MonoBehaviour
 
 		// The new buffer counts the undealt cards plus 4 hand slots. Example: 12 cards with
 		// cardOnTop 6 gives 6 + 4 = 10.
-		int CONTROLcardOnTop = deck.Length - cardOnTop;
-		if (CONTROLcardOnTop > 0) {
-			CONTROLcardOnTop += 4;
+		int unplayedCount = deck.Length - cardOnTop;
+		if (unplayedCount > 0) {
+			unplayedCount += 4;
 		}
 
 		// Nothing happens unless at least one undealt card remains.
-		if (CONTROLcardOnTop >= 5) {
-			GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-			int ii = 0;
+		if (unplayedCount >= 5) {
+			GameObject[] refreshed = new GameObject[unplayedCount];
+			int next = 0;
 			for (int i = 0; i < deck.Length; i++) {
 				deck [i].transform.position = cardsHideout.transform.position;
 				if (!deck [i].GetComponent<Card_Script> ().cardWasPlayed) {
 					deck [i].GetComponent<Card_Script> ().cardPosition = 0;
-					refreshed [ii] = deck [i];
-					ii++;
+					refreshed [next] = deck [i];
+					next++;
 				} 
 			}
 			for (int i = refreshed.Length - 1; i > 0; i--)
@@ -2555,11 +2553,11 @@ public class Cards_Manager : MonoBehaviour
 
 			// Shuffled unplayed cards go back only into unplayed positions, so played cards keep
 			// their indices.
-			ii = 0; 
+			next = 0; 
 			for (int i = 0; i < deck.Length; i++) {
 				if (!deck [i].GetComponent<Card_Script> ().cardWasPlayed) {
-					deck [i] = refreshed [ii];
-					ii++;
+					deck [i] = refreshed [next];
+					next++;
 				}
 			}
 
@@ -2585,14 +2583,14 @@ public class Cards_Manager : MonoBehaviour
 	/// </summary>
 	public void ShuffleUndealed()
 	{
-		int CONTROLcardOnTop = deck.Length - cardOnTop;
+		int undealtCount = deck.Length - cardOnTop;
 
-		if (CONTROLcardOnTop > 1) {
-			GameObject[] refreshed = new GameObject[CONTROLcardOnTop];
-			int ii = 0;
+		if (undealtCount > 1) {
+			GameObject[] refreshed = new GameObject[undealtCount];
+			int next = 0;
 			for (int i = cardOnTop; i < deck.Length; i++) {
-				refreshed [ii] = deck [i];
-				ii++;
+				refreshed [next] = deck [i];
+				next++;
 			}
 			for (int i = refreshed.Length - 1; i > 0; i--)
 			{
@@ -2602,10 +2600,10 @@ public class Cards_Manager : MonoBehaviour
 				refreshed[n] = tmp;
 			}
 
-			ii = 0; 
+			next = 0; 
 			for (int i = cardOnTop; i < deck.Length; i++) {
-				deck [i] = refreshed [ii];
-				ii++;
+				deck [i] = refreshed [next];
+				next++;
 			}
 		}
 	}
@@ -2679,14 +2677,14 @@ public class Cards_Manager : MonoBehaviour
             BattlefieldInfoManager.Instance.CreateInfoText3(I18n.Fields["thiefSkillActivated"], GameObject.Find("Heroes Skill Manager").transform.position);
 			gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Block ();
 			// This copy exists only to show the top card. The real top card is left undealt.
-			GameObject bio = Instantiate (deck[cardOnTop], this.transform) as GameObject;
-			bio.GetComponent<Button>().enabled = false;
-			bio.GetComponent<Card_Script> ().cardWasPlayed = true;
-			bio.GetComponent<Card_Script> ().cardPosition = 0;
-			bio.GetComponent<Image>().raycastTarget = false;
+			GameObject preview = Instantiate (deck[cardOnTop], this.transform);
+			preview.GetComponent<Button>().enabled = false;
+			preview.GetComponent<Card_Script> ().cardWasPlayed = true;
+			preview.GetComponent<Card_Script> ().cardPosition = 0;
+			preview.GetComponent<Image>().raycastTarget = false;
 			SoundsFX.Instance.Play("magic01");
-			print (bio.name);
-			StartCoroutine (bio.GetComponent<Card_Script> ().ShowNextCard ());
+			print (preview.name);
+			StartCoroutine (preview.GetComponent<Card_Script> ().ShowNextCard ());
 		} else
 		{
             BattlefieldInfoManager.Instance.CreateInfoText3(I18n.Fields["thiefSkillUnavailable"], GameObject.Find("Heroes Skill Manager").transform.position);
@@ -2796,7 +2794,7 @@ public class Cards_Manager : MonoBehaviour
 	public void SetCardLevels()
 	{
 		// Old level badges are destroyed before CardLevel draws new ones, so badges never stack.
-		GameObject[] cOldLevels = GameObject.FindGameObjectsWithTag ("cardlevel") as GameObject[];
+		GameObject[] cOldLevels = GameObject.FindGameObjectsWithTag ("cardlevel");
 		for (int i = 0; i < cOldLevels.Length; i++) 
 		{
 			Destroy (cOldLevels [i]);
@@ -2814,7 +2812,7 @@ public class Cards_Manager : MonoBehaviour
 		// '1', shows the unlock and unlocks the matching achievement.
 		if (PlayerPrefs.GetString ("cardsColl1") [cardID] == 48) 
 		{
-			GameObject novaKarta = Instantiate (card, GameObject.Find ("Game UI").transform) as GameObject;
+			GameObject novaKarta = Instantiate (card, GameObject.Find ("Game UI").transform);
 			novaKarta.transform.position = GameObject.Find ("Cards Mid Hideout").transform.position;
 			novaKarta.transform.rotation = Quaternion.identity;
 			StartCoroutine (novaKarta.GetComponent<Card_Script> ().CardNowOwned ());
@@ -2898,7 +2896,7 @@ public class Cards_Manager : MonoBehaviour
         if (whichAnim == "trashcanbite")
         {
             SoundsFX.Instance.Play("bite01");
-            GameObject animObject = Instantiate(trashCanAnim, GameObject.Find("Drop Card Position").transform) as GameObject;
+            GameObject animObject = Instantiate(trashCanAnim, GameObject.Find("Drop Card Position").transform);
             animObject.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "Bite1", false).Complete += (TrackEntry a) =>
             { Destroy(animObject); };
         }
