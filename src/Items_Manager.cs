@@ -156,8 +156,8 @@ public class Items_Manager : MonoBehaviour
 		if (id == 9)
 		{
 			Transform hide = room.roomArrayV[buttNr].transform;
-			bool szm = false;
-			bool szs = false;
+			bool shieldTaken = false;
+			bool swordTaken = false;
 			// One fifth of attack, truncated and at least 1. For example, attack 7 gives 1 and
 			// attack 12 gives 2.
 			int pmec = (int)(gControl.pAValue * 0.2f);
@@ -176,7 +176,7 @@ public class Items_Manager : MonoBehaviour
 			// below 1 by this check alone. With attack 2 and pmec 1 it ends at 1.
 			if (gControl.pAValue > 1)
 			{
-				szs = true;
+				swordTaken = true;
 				gControl.UpdatePlayerAttack(-pmec);
 				gControl.UpdateBossAttack(pmec);
 				SoundsFX.Instance.Play("magic01");
@@ -185,15 +185,15 @@ public class Items_Manager : MonoBehaviour
 			// pstit 1 it ends at 0.
 			if (gControl.pDValue > 0)
 			{
-				szm = true;
+				shieldTaken = true;
 				gControl.UpdatePlayerDeffense(-pstit);
 				gControl.UpdateBossDeffense(pstit);
 				SoundsFX.Instance.Play("magic01");
 			}
 			// The flight animation runs only if something was actually moved to the boss.
-			if (szm || szs)
+			if (shieldTaken || swordTaken)
 			{
-				StartCoroutine(sfxManager.MagnetVisual(szm, szs, "boss", hide.transform.position));
+				StartCoroutine(sfxManager.MagnetVisual(shieldTaken, swordTaken, "boss", hide.transform.position));
 			}
 
 
@@ -1094,27 +1094,27 @@ public class Items_Manager : MonoBehaviour
 		int rndNr = Random.Range(1, 9);
 		if (rndNr == 1)
 		{
-			bool szm = false;
-			bool szs = false;
+			bool shieldTaken = false;
+			bool swordTaken = false;
 			// A 1 takes a single point each of attack and defense, with the same floors as on
 			// reveal: attack stays at least 1 and defense stays at least 0.
 			if (gControl.pAValue > 1)
 			{
-				szs = true;
+				swordTaken = true;
 				gControl.UpdatePlayerAttack(-1);
 				gControl.UpdateBossAttack(1);
 				SoundsFX.Instance.Play("shield01");
 			}
 			if (gControl.pDValue > 0)
 			{
-				szm = true;
+				shieldTaken = true;
 				gControl.UpdatePlayerDeffense(-1);
 				gControl.UpdateBossDeffense(1);
 				SoundsFX.Instance.Play("shield01");
 			}
-			if (szm || szs)
+			if (shieldTaken || swordTaken)
 			{
-				StartCoroutine(sfxManager.MagnetVisual(szm, szs, "boss", item.transform.position));
+				StartCoroutine(sfxManager.MagnetVisual(shieldTaken, swordTaken, "boss", item.transform.position));
 			}
 			else
 			{
@@ -1899,7 +1899,7 @@ public class Items_Manager : MonoBehaviour
 		gControl.gameLoot += 1;
 		if (gControl.monsterHidden == false && gControl.monsterDead == false || gControl.minion)
 		{
-			bool ws = false;
+			bool stabbed = false;
 			if (gControl.bossLifeAmount > 0 && gControl.monsterHidden == false)
 			{
 				item.GetComponent<Button>().interactable = false;
@@ -1908,20 +1908,20 @@ public class Items_Manager : MonoBehaviour
 				// The boss takes damage equal to its own attack, and the minion to its own attack
 				// value.
 				gControl.ChangeBossLife(-gControl.bAValue, "");
-				ws = true;
+				stabbed = true;
 			}
 			if (gControl.minionLifeAmount > 0 && gControl.minion)
 			{
-				if (!ws)
+				if (!stabbed)
 				{
 					item.GetComponent<Button>().interactable = false;
 					item.GetComponent<Image>().raycastTarget = false;
 				}
 				gControl.ChangeMinionLife(-gControl.minionAValue, "");
 				Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-				ws = true;
+				stabbed = true;
 			}
-			if (ws)
+			if (stabbed)
 			{
 				SoundsFX.Instance.Play("roar01");
 				// The doll is removed only when the stab animation ends; clicks are disabled
