@@ -379,41 +379,41 @@ public class Items_Manager : MonoBehaviour
 
 
 			// An even coin flip chooses whether the hole takes coins or gems.
-			int coins = Random.Range(0, 2);
-			if (coins == 0)
+			int coinFlip = Random.Range(0, 2);
+			if (coinFlip == 0)
 			{
-				int Coins = PlayerPrefs.GetInt("coins");
+				int coinLoss = PlayerPrefs.GetInt("coins");
 				// The coin loss is a truncated fifth of the saved total; with fewer than 5 coins
 				// nothing is taken. For example, 23 coins lose 4 and leave 19.
-				Coins = (int)(Coins * 0.2f);
-				if (Coins > 0)
+				coinLoss = (int)(coinLoss * 0.2f);
+				if (coinLoss > 0)
 				{
-					int AllCoins = PlayerPrefs.GetInt("coins") - Coins;
-					PlayerPrefs.SetInt("coins", AllCoins);
+					int coinsLeft = PlayerPrefs.GetInt("coins") - coinLoss;
+					PlayerPrefs.SetInt("coins", coinsLeft);
 					gControl.UpdateCoins();
 
-					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + Coins, GameObject.Find("Coins Text").transform.position);
-					StartCoroutine(sfxManager.CGdownEffects("C", Coins, room.roomArrayV[buttNr].transform.position));
+					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + coinLoss, GameObject.Find("Coins Text").transform.position);
+					StartCoroutine(sfxManager.CGdownEffects("C", coinLoss, room.roomArrayV[buttNr].transform.position));
 				}
 			}
 			else
 			{
-				int gems = PlayerPrefs.GetInt("gems");
+				int gemLoss = PlayerPrefs.GetInt("gems");
 				// The gem loss is a truncated tenth but at least 1 whenever the player has any
 				// gems. For example, 7 gems lose 1 and 25 gems lose 2.
-				gems = (int)(gems * 0.1f);
-				if (gems < 1 && PlayerPrefs.GetInt("gems") > 0)
+				gemLoss = (int)(gemLoss * 0.1f);
+				if (gemLoss < 1 && PlayerPrefs.GetInt("gems") > 0)
 				{
-					gems = 1;
+					gemLoss = 1;
 				}
-				if (gems > 0)
+				if (gemLoss > 0)
 				{
-					int AllCoins = PlayerPrefs.GetInt("gems") - gems;
-					PlayerPrefs.SetInt("gems", AllCoins);
+					int gemsLeft = PlayerPrefs.GetInt("gems") - gemLoss;
+					PlayerPrefs.SetInt("gems", gemsLeft);
 					gControl.UpdateGems();
 
-					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + gems, GameObject.Find("Gems Text").transform.position);
-					StartCoroutine(sfxManager.CGdownEffects("G", gems, room.roomArrayV[buttNr].transform.position));
+					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + gemLoss, GameObject.Find("Gems Text").transform.position);
+					StartCoroutine(sfxManager.CGdownEffects("G", gemLoss, room.roomArrayV[buttNr].transform.position));
 				}
 			}
 		}
@@ -2213,23 +2213,23 @@ public class Items_Manager : MonoBehaviour
 
 	//Animace gemu ze donu
 
-	public IEnumerator GemsUp(int coins, int nr)
+	public IEnumerator GemsUp(int gems, int nr)
 	{
-		int allCoins = PlayerPrefs.GetInt("gems", 0);
-		allCoins += coins;
+		int allGems = PlayerPrefs.GetInt("gems", 0);
+		allGems += gems;
 		// Gems are added to gameTeeth, the run counter this method uses for gems.
-		gControl.gameTeeth += coins;
-		PlayerPrefs.SetInt("gems", allCoins);
+		gControl.gameTeeth += gems;
+		PlayerPrefs.SetInt("gems", allGems);
 		gControl.UpdateGems();
 		SoundsFX.Instance.Play("magic01");
 
-		BattlefieldInfoManager.Instance.CreateSmallText("+" + coins, GameObject.Find(room.roomArrayV[nr].name).transform.position);
+		BattlefieldInfoManager.Instance.CreateSmallText("+" + gems, GameObject.Find(room.roomArrayV[nr].name).transform.position);
 
-		if (coins > 3)
+		if (gems > 3)
 		{
-			coins = 3;
+			gems = 3;
 		}
-		for (int i = 1; i <= coins; i += 1)
+		for (int i = 1; i <= gems; i += 1)
 		{
 			Instantiate(gem, GameObject.Find(room.roomArrayV[nr].name).transform);
 			Instantiate(magicCloud, GameObject.Find("GemsIco").transform);
