@@ -206,14 +206,14 @@ public class Items_Manager : MonoBehaviour
 		//Bomba
 		if (id == 10)
 		{
-			GameObject boomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
-			boomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(boomb.gameObject, buttNr); });
+			GameObject bomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
+			bomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(bomb.gameObject, buttNr); });
 			// Item info matching looks for "bomb" in the object name, so this rename is what makes
 			// the bomb description appear.
-			boomb.name = "bomb";
+			bomb.name = "bomb";
 			// Integer range excludes 6, so a fresh bomb starts with a countdown of 3 to 5.
-			boomb.GetComponent<BombItem>().countdown = Random.Range(3, 6);
-			boomb.GetComponentInChildren<Text>().text = "" + boomb.GetComponent<BombItem>().countdown;
+			bomb.GetComponent<BombItem>().countdown = Random.Range(3, 6);
+			bomb.GetComponentInChildren<Text>().text = "" + bomb.GetComponent<BombItem>().countdown;
 		}
 
 		//Kokon
@@ -578,8 +578,8 @@ public class Items_Manager : MonoBehaviour
 			{
 				// The horn reveals every key and nest tile in the room at once, whether or not it
 				// was opened.
-				int sit = room.roomArrayV[item].GetComponent<Tile_script>().itemsID;
-				if (sit == 1 || sit == 15)
+				int hiddenID = room.roomArrayV[item].GetComponent<Tile_script>().itemsID;
+				if (hiddenID == 1 || hiddenID == 15)
 				{
 
 					// ThisButtPress reveals the tile, and the ID is then cleared here so the
@@ -589,7 +589,7 @@ public class Items_Manager : MonoBehaviour
 					SoundsFX.Instance.Play("minus01");
 					// A living boss is woken and brought forward, and its attempt counter is reset
 					// to 0.
-					if (sit == 1 && gControl.monsterDead == false)
+					if (hiddenID == 1 && gControl.monsterDead == false)
 					{
 						gControl.monsterSleep = false;
 						gControl.monsterHidden = false;
@@ -609,7 +609,7 @@ public class Items_Manager : MonoBehaviour
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
 						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
 					}
-					else if (sit == 1 && gControl.monsterDead == true && gControl.key == false)
+					else if (hiddenID == 1 && gControl.monsterDead == true && gControl.key == false)
 					{
 						int buttNrInA = item;
 						GameObject boss = Instantiate(bossIcon, room.roomArrayV[item].transform);
@@ -617,7 +617,7 @@ public class Items_Manager : MonoBehaviour
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
 						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
 					}
-					else if (sit == 15)
+					else if (hiddenID == 15)
 					{
 						gControl.MinionControl("hire");
 						GameObject nest = Instantiate(minion01Icon, room.roomArrayV[item].transform);
@@ -1413,9 +1413,8 @@ public class Items_Manager : MonoBehaviour
 			}
 
 			odecitani = false;
-			Transform bmb = item.transform.parent;
 			SoundsFX.Instance.Play("explosion01");
-			Instantiate(gControl.detonation, bmb);
+			Instantiate(gControl.detonation, item.transform.parent);
 			gControl.GetComponent<CameraShake>().Shake(0.02f, 0.2f, 2f);
 			// The bomb is destroyed directly, so its tile is not marked drained as DeleteItem
 			// would do.
@@ -2163,17 +2162,17 @@ public class Items_Manager : MonoBehaviour
 	public void DeleteTileGlow(int buttNr)
 	{
 		Transform par = room.roomArrayV[buttNr].transform;
-		GameObject tp = null;
+		GameObject glow = null;
 		for (int gamIt = 0; gamIt < par.childCount; gamIt++)
 		{
 			if (par.GetChild(gamIt).gameObject.tag == "tileglow")
 			{
-				tp = par.GetChild(gamIt).gameObject;
+				glow = par.GetChild(gamIt).gameObject;
 
 			}
 		}
 		room.roomArrayV[buttNr].GetComponent<Tile_script>().drained = true;
-		Destroy(tp);
+		Destroy(glow);
 	}
 
 	//Unici predmet i s efektem
@@ -2370,8 +2369,8 @@ public class Items_Manager : MonoBehaviour
 		signal.GetComponent<Button>().interactable = false;
 		signal.tag = "Untagged";
 		signal.transform.SetAsLastSibling();
-		GameObject dra = Instantiate(sfxManager.detected, button.transform);
-		Destroy(dra, 3f);
+		GameObject detectedEffect = Instantiate(sfxManager.detected, button.transform);
+		Destroy(detectedEffect, 3f);
 		Instantiate(magicCloud, button.transform);
 		SoundsFX.Instance.Play("goat01");
 		yield return new WaitForSeconds(0.5f);
