@@ -49,9 +49,9 @@ public class Minion_Script : MonoBehaviour
         
         // Only one "minion"-tagged object is removed per call, so at most one enemy is expected in
         // the scene at a time.
-        GameObject obj_PC_check = GameObject.FindGameObjectWithTag("minion"); // Je znepratelsky objekt v ramci levelu?
-        if (obj_PC_check != null) {
-			Destroy(obj_PC_check); // Objekt monster byl nalezen, takže odstraníme
+        GameObject oldMinion = GameObject.FindGameObjectWithTag("minion"); // Je znepratelsky objekt v ramci levelu?
+        if (oldMinion != null) {
+			Destroy(oldMinion); // Objekt monster byl nalezen, takže odstraníme
 		}
 
         // Urci objekt monster na zaklade mistnosti
@@ -149,19 +149,19 @@ public class Minion_Script : MonoBehaviour
     /// </summary>
     public GameObject MinionBorn() {
         // Destroy child
-        GameObject obj_PC_check = GameObject.FindGameObjectWithTag("minion"); // Существа ли monster в игре ? 
-        if (obj_PC_check != null) { // Да, обнаружен monster,  значит это просто смена компаньона
+        GameObject oldMinion = GameObject.FindGameObjectWithTag("minion"); // Существа ли monster в игре ? 
+        if (oldMinion != null) { // Да, обнаружен monster,  значит это просто смена компаньона
             // The value display is hidden before the old enemy is destroyed, so it does not keep
             // showing the previous enemy's numbers.
             minionValues.SetActive(false);
-            Destroy(obj_PC_check); // Объект monster найден, значит нужно его удалить
+            Destroy(oldMinion); // Объект monster найден, значит нужно его удалить
         }
         /* Apply minion */
-        GameObject moninionToInstantiate = null;
+        GameObject minionToInstantiate = null;
         // Find which minion should be used
         if (gControl.roomsCounter < 10) {
             // This band covers every room below 10, including 0 and negative counters.
-            moninionToInstantiate = minion01;
+            minionToInstantiate = minion01;
             // Initial hodnoty pro minion01
             gControl.minionAValueMax = 1;
 			gControl.minionDValueMax = 0;
@@ -169,7 +169,7 @@ public class Minion_Script : MonoBehaviour
 
         }
 		else if (gControl.roomsCounter > 9 && gControl.roomsCounter < 19) {
-			moninionToInstantiate = minion02;
+			minionToInstantiate = minion02;
             // Initial hodnoty pro minion02
             gControl.minionAValueMax = 2;
 			gControl.minionDValueMax = 1;
@@ -177,21 +177,21 @@ public class Minion_Script : MonoBehaviour
 
         }
         else if (gControl.roomsCounter > 18 && gControl.roomsCounter < 29) {
-			moninionToInstantiate = minion03;
+			minionToInstantiate = minion03;
             // Initial hodnoty pro minion03
             gControl.minionAValueMax = 2;
 			gControl.minionDValueMax = 2;
 			gControl.minionLifeMax = 2;
 		}
 		else if (gControl.roomsCounter > 28 && gControl.roomsCounter < 39) {
-			moninionToInstantiate = minion04;
+			minionToInstantiate = minion04;
             // Initial hodnoty pro minion04
             gControl.minionAValueMax = 3;
 			gControl.minionDValueMax = 2;
 			gControl.minionLifeMax = 3;
 		}
 		else if (gControl.roomsCounter > 38 && gControl.roomsCounter < 49) {
-			moninionToInstantiate = minion05;
+			minionToInstantiate = minion05;
             // Initial hodnoty pro minion05
             gControl.minionAValueMax = 3;
 			gControl.minionDValueMax = 3;
@@ -201,49 +201,49 @@ public class Minion_Script : MonoBehaviour
 			// Rolls 1 to 15. The same roll picks the boss and sets its attack.
 			int finalpawnRandom = Random.Range(1, 16);
 			if (finalpawnRandom == 1) {
-				moninionToInstantiate = finalminion01;  // Kultista
+				minionToInstantiate = finalminion01;  // Kultista
 			}
 			else if (finalpawnRandom == 2) {
-				moninionToInstantiate = finalminion02;  // Listonos
+				minionToInstantiate = finalminion02;  // Listonos
 			}
 			else if (finalpawnRandom == 3) {
-				moninionToInstantiate = finalminion03;  // Tkadlebda
+				minionToInstantiate = finalminion03;  // Tkadlebda
 			}
 			else if (finalpawnRandom == 4) {
-				moninionToInstantiate = finalminion04;  // Netopyr
+				minionToInstantiate = finalminion04;  // Netopyr
 			}
 			else if (finalpawnRandom == 5) {
-				moninionToInstantiate = finalminion05;  // Vládcova pomocnice
+				minionToInstantiate = finalminion05;  // Vládcova pomocnice
 			}
 			else if (finalpawnRandom == 6) {
-				moninionToInstantiate = finalminion06;  // Pirát
+				minionToInstantiate = finalminion06;  // Pirát
 			}
 			else if (finalpawnRandom == 7) {
-				moninionToInstantiate = finalminion07;  // Drahokamný rytier
+				minionToInstantiate = finalminion07;  // Drahokamný rytier
 			}
 			else if (finalpawnRandom == 8) {
-				moninionToInstantiate = finalminion08;  // Dušičko
+				minionToInstantiate = finalminion08;  // Dušičko
 			}
 			else if (finalpawnRandom == 9) {
-				moninionToInstantiate = finalminion09;  // Knihomol
+				minionToInstantiate = finalminion09;  // Knihomol
 			}
 			else if (finalpawnRandom == 10) {
-				moninionToInstantiate = finalminion10;  // Holoubci
+				minionToInstantiate = finalminion10;  // Holoubci
 			}
 			else if (finalpawnRandom == 11) {
-				moninionToInstantiate = finalminion11;  // Singl
+				minionToInstantiate = finalminion11;  // Singl
 			}
 			else if (finalpawnRandom == 12) {
-				moninionToInstantiate = finalminion12;  // Horolezec
+				minionToInstantiate = finalminion12;  // Horolezec
 			}
 			else if (finalpawnRandom == 13) {
-				moninionToInstantiate = finalminion13;  // Skladateľ
+				minionToInstantiate = finalminion13;  // Skladateľ
 			}
 			else if (finalpawnRandom == 14) {
-				moninionToInstantiate = finalminion14;  // Doktor
+				minionToInstantiate = finalminion14;  // Doktor
 			}
 			else if (finalpawnRandom == 15) {
-				moninionToInstantiate = finalminion15;  // Umelec
+				minionToInstantiate = finalminion15;  // Umelec
 			}
             // Initial hodnoty final player
             gControl.minionAValueMax = 5 + finalpawnRandom;
@@ -253,7 +253,7 @@ public class Minion_Script : MonoBehaviour
 
         // For rooms above 49 no band matches, so this returns null and the previous maximum values
         // stay as they were.
-        return moninionToInstantiate;
+        return minionToInstantiate;
     }
 
     /// <summary>
@@ -262,11 +262,11 @@ public class Minion_Script : MonoBehaviour
     /// </summary>
     public void DestroyMinion() {
         // Destroy minion
-        GameObject obj_PC_check = GameObject.FindGameObjectWithTag("minion");
-        if (obj_PC_check != null) { // Да, обнаружен monster,  значит это просто смена компаньона
+        GameObject minion = GameObject.FindGameObjectWithTag("minion");
+        if (minion != null) { // Да, обнаружен monster,  значит это просто смена компаньона
             minionValues.SetActive(false);
             gControl.reflectEffMinion.SetActive(false);
-            Destroy(obj_PC_check); // Объект monster найден, значит нужно его удалить
+            Destroy(minion); // Объект monster найден, значит нужно его удалить
             gControl.minion = false;
         }
     }
