@@ -382,19 +382,19 @@ public class Boss_Skill_Script : MonoBehaviour
         }
         else if (bossID == 2)
         {
-            int cl = PlayerPrefs.GetInt("coins");
+            int kept = PlayerPrefs.GetInt("coins");
 
             // Integer halving rounds down, so the hero keeps the smaller half. With 7 coins, 3 are
             // kept and "-4" is shown.
-            cl /= 2;
+            kept /= 2;
 
-            int tc = PlayerPrefs.GetInt("coins") - cl;
+            int taken = PlayerPrefs.GetInt("coins") - kept;
 
-            PlayerPrefs.SetInt("coins", cl);
+            PlayerPrefs.SetInt("coins", kept);
             gControl.UpdateCoins();
-            BattlefieldInfoManager.Instance.CreateSmallText("-" + tc, GameObject.Find("CoinIco").transform.position);
+            BattlefieldInfoManager.Instance.CreateSmallText("-" + taken, GameObject.Find("CoinIco").transform.position);
 
-            StartCoroutine(CoinsTheft(tc));
+            StartCoroutine(CoinsTheft(taken));
 
 
             waitingTime = 3;
@@ -430,18 +430,18 @@ public class Boss_Skill_Script : MonoBehaviour
 
 
                 GameObject bite1 = Instantiate(sfxManager.vampireBite, gControl.playerIco.transform);
-                Quaternion nPos1 = bite1.transform.rotation;
+                Quaternion rotation1 = bite1.transform.rotation;
                 // This sets the raw quaternion component y, not Euler degrees, so 180 is not a
                 // 180° turn.
-                nPos1.y = 180;
-                bite1.transform.rotation = nPos1;
+                rotation1.y = 180;
+                bite1.transform.rotation = rotation1;
 
                 //Ubere hraci
-                int hPlus = gControl.playerLifeAmount;
+                int targetLife = gControl.playerLifeAmount;
 
-                if (hPlus <= addHealth)
+                if (targetLife <= addHealth)
                 {
-                    getHealth = hPlus;
+                    getHealth = targetLife;
                 }
                 else
                 {
@@ -459,16 +459,16 @@ public class Boss_Skill_Script : MonoBehaviour
                 {
                     GameObject bite2 = Instantiate(sfxManager.vampireBite, gControl.mercenaryPrfb.transform);
                     // The rotation is copied from bite1, not bite2.
-                    Quaternion nPos2 = bite1.transform.rotation;
-                    nPos2.y = 180;
-                    bite2.transform.rotation = nPos2;
+                    Quaternion rotation2 = bite1.transform.rotation;
+                    rotation2.y = 180;
+                    bite2.transform.rotation = rotation2;
 
                     //Ubere mercovi
-                    hPlus = gControl.merLifeAmount;
+                    targetLife = gControl.merLifeAmount;
 
-                    if (hPlus <= addHealth)
+                    if (targetLife <= addHealth)
                     {
-                        getHealth = hPlus;
+                        getHealth = targetLife;
                     }
                     else
                     {
@@ -657,8 +657,8 @@ public class Boss_Skill_Script : MonoBehaviour
             }
             print(gControl.pDValue);
             // The loss grows with defence: pD 0–19 loses 1, 20–39 loses 2, and 45 loses 3.
-            int pv = (gControl.pDValue / 20) + 1;
-            gControl.UpdatePlayerDeffense(-pv);
+            int loss = (gControl.pDValue / 20) + 1;
+            gControl.UpdatePlayerDeffense(-loss);
             waitingTime = 1;
 
         }
@@ -681,9 +681,9 @@ public class Boss_Skill_Script : MonoBehaviour
             print(gControl.pAValue);
             // The loss is a quarter of attack plus 1, cast down. Attack 2 loses 1, 4 loses 2, and
             // 9 loses 3.
-            float pv = ((float)gControl.pAValue * 0.25f) + 1f;
-            print(pv);
-            gControl.UpdatePlayerAttack(-(int)pv);
+            float loss = (gControl.pAValue * 0.25f) + 1f;
+            print(loss);
+            gControl.UpdatePlayerAttack(-(int)loss);
             waitingTime = 1;
 
         }
