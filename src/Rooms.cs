@@ -115,9 +115,9 @@ public class Rooms : MonoBehaviour {
 
         for (int i = 0; i < segments.Length; i++)
         {
-            int x = Convert.ToInt32(segments[i]) - 48;
+            int baseRoom = Convert.ToInt32(segments[i]) - 48;
 
-            if (x == activeRoom)
+            if (baseRoom == activeRoom)
             {
                 print("NEMOCNICE BUDE!");
                 this.gControl.buildShrine = true;
@@ -182,17 +182,17 @@ public class Rooms : MonoBehaviour {
 
         GameObject okMark = Instantiate(roomOk, windows[aRoom-1].transform);
         okMark.transform.rotation = mapBackground.transform.localRotation;
-        var spritee = okMark.GetComponent<SpriteRenderer>();
-        Color roomColor = spritee.color;
+        var okSprite = okMark.GetComponent<SpriteRenderer>();
+        Color roomColor = okSprite.color;
         roomColor = Color.red;
         roomColor.a = 0;
-        spritee.color = roomColor;
+        okSprite.color = roomColor;
         float timer = 0;
         // timer grows by deltaTime/0.5, so the green mark fades in over about half a second.
         while (timer < 1)
         {
             Color newColor = new Color(0f, (float)0.7, 0f, Mathf.Lerp(roomColor.a, 1, timer));
-            spritee.color = newColor;
+            okSprite.color = newColor;
  
             yield return null;
  
@@ -286,10 +286,8 @@ public class Rooms : MonoBehaviour {
 
         // Every room below the current one is marked cleared unless it lies inside a range skipped
         // by a used tunnel.
-        int usedTunnelss = activeRoom;
-
         bool noTunnel = true;
-        for(int i = 0; i < usedTunnelss; i++)
+        for(int i = 0; i < activeRoom; i++)
         {
             // Each tunnel is taken on entering its entry room, which it replaces, e.g. tunnel 0 from
             // room 2 to 13 skips 2..12. The rooms 13, 23, 33 and 41 are never skipped. usedTunnels
@@ -306,8 +304,8 @@ public class Rooms : MonoBehaviour {
 
             if (noTunnel)
             {
-                GameObject roomOkk = Instantiate(roomOk, windows[i].transform);
-                roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                GameObject okMark = Instantiate(roomOk, windows[i].transform);
+                okMark.transform.rotation = mapBackground.transform.localRotation;
 
             }
             noTunnel = true;
@@ -325,28 +323,28 @@ public class Rooms : MonoBehaviour {
 
                 if (i == 0)
                 {
-                    GameObject roomOkk = Instantiate(roomOk, tunnel01_01.transform);
-                    roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                    GameObject okMark = Instantiate(roomOk, tunnel01_01.transform);
+                    okMark.transform.rotation = mapBackground.transform.localRotation;
                         
                 } else if (i == 1) {
 
-                    GameObject roomOkk = Instantiate(roomOk, tunnel01_02.transform);
-                    roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                    GameObject okMark = Instantiate(roomOk, tunnel01_02.transform);
+                    okMark.transform.rotation = mapBackground.transform.localRotation;
 
                 } else if (i == 2) {
 
-                    GameObject roomOkk = Instantiate(roomOk, tunnel01_03.transform);
-                    roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                    GameObject okMark = Instantiate(roomOk, tunnel01_03.transform);
+                    okMark.transform.rotation = mapBackground.transform.localRotation;
 
                 } else if (i == 3) {
 
-                    GameObject roomOkk = Instantiate(roomOk, tunnel01_04.transform);
-                    roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                    GameObject okMark = Instantiate(roomOk, tunnel01_04.transform);
+                    okMark.transform.rotation = mapBackground.transform.localRotation;
 
                 } else if (i == 4) {
 
-                    GameObject roomOkk = Instantiate(roomOk, tunnel01_05.transform);
-                    roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                    GameObject okMark = Instantiate(roomOk, tunnel01_05.transform);
+                    okMark.transform.rotation = mapBackground.transform.localRotation;
                 }
             }
         }
@@ -361,18 +359,18 @@ public class Rooms : MonoBehaviour {
         {
             // Negative results come from characters below '0' and are skipped; digits above the
             // window count would overflow windows.
-            int x = Convert.ToInt32(segments[i]) - 48; 
+            int baseRoom = Convert.ToInt32(segments[i]) - 48; 
 
-            if (x >= 0)
+            if (baseRoom >= 0)
             {
-                GameObject roomOkk = Instantiate(roomBase, windows[x].transform);
-                roomOkk.transform.rotation = mapBackground.transform.localRotation;
+                GameObject baseMark = Instantiate(roomBase, windows[baseRoom].transform);
+                baseMark.transform.rotation = mapBackground.transform.localRotation;
             }
         }
 
         // Drawn last so the current room has the fight icon even if it is also a base.
-        GameObject roomFightt = Instantiate(roomFight, windows[activeRoom].transform);
-        roomFightt.transform.rotation = mapBackground.transform.localRotation;
+        GameObject fightMark = Instantiate(roomFight, windows[activeRoom].transform);
+        fightMark.transform.rotation = mapBackground.transform.localRotation;
 
         //DRAWING BARRICIDES
 
@@ -435,39 +433,39 @@ public class Rooms : MonoBehaviour {
                 GameObject digIt01 = Instantiate(this.digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 digIt01.transform.position = tunnel01_01.transform.position;
                 digIt01.GetComponentInChildren<UnityEngine.UI.Text>().text = I18n.Fields["dig_price"] + " " + PlayerPrefs.GetInt("gems");
-                Vector3 myTransform01 = digIt01.transform.position;
+                Vector3 position = digIt01.transform.position;
                 // z of -1 places the button in front of the map so it gets clicks and draws on
                 // top.
-                myTransform01.z =  -1.0f;
-                digIt01.transform.position = myTransform01;
+                position.z =  -1.0f;
+                digIt01.transform.position = position;
             } else if (this.gControl.roomsCounter == 24 && barricades[1] == '0') {
                 GameObject digIt01 = Instantiate(this.digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 digIt01.transform.position = tunnel01_02.transform.position;
                 digIt01.GetComponentInChildren<UnityEngine.UI.Text>().text = I18n.Fields["dig_price"] + " " + PlayerPrefs.GetInt("gems");
-                Vector3 myTransform01 = digIt01.transform.position;
-                myTransform01.z =  -1.0f;
-                digIt01.transform.position = myTransform01;
+                Vector3 position = digIt01.transform.position;
+                position.z =  -1.0f;
+                digIt01.transform.position = position;
             } else if (this.gControl.roomsCounter == 34 && barricades[2] == '0') {
                 GameObject digIt01 = Instantiate(this.digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 digIt01.transform.position = tunnel01_03.transform.position;
                 digIt01.GetComponentInChildren<UnityEngine.UI.Text>().text = I18n.Fields["dig_price"] + " " + PlayerPrefs.GetInt("gems");
-                Vector3 myTransform01 = digIt01.transform.position;
-                myTransform01.z =  -1.0f;
-                digIt01.transform.position = myTransform01;
+                Vector3 position = digIt01.transform.position;
+                position.z =  -1.0f;
+                digIt01.transform.position = position;
             } else if (this.gControl.roomsCounter == 42 && barricades[3] == '0') {
                 GameObject digIt01 = Instantiate(this.digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 digIt01.transform.position = tunnel01_04.transform.position;
                 digIt01.GetComponentInChildren<UnityEngine.UI.Text>().text = I18n.Fields["dig_price"] + " " + PlayerPrefs.GetInt("gems");
-                Vector3 myTransform01 = digIt01.transform.position;
-                myTransform01.z =  -1.0f;
-                digIt01.transform.position = myTransform01;
+                Vector3 position = digIt01.transform.position;
+                position.z =  -1.0f;
+                digIt01.transform.position = position;
             } else if (this.gControl.roomsCounter == 48 && barricades[4] == '0') {
                 GameObject digIt01 = Instantiate(this.digIt, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 digIt01.transform.position = tunnel01_05.transform.position;
                 digIt01.GetComponentInChildren<UnityEngine.UI.Text>().text = I18n.Fields["dig_price"] + " " + PlayerPrefs.GetInt("gems");
-                Vector3 myTransform01 = digIt01.transform.position;
-                myTransform01.z =  -1.0f;
-                digIt01.transform.position = myTransform01;
+                Vector3 position = digIt01.transform.position;
+                position.z =  -1.0f;
+                digIt01.transform.position = position;
             }
         }
 
@@ -482,38 +480,38 @@ public class Rooms : MonoBehaviour {
                 print("muzes jit tunelem 1");
                 GameObject goThru01 = Instantiate(this.goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 goThru01.transform.position = tunnel01_01.transform.position;
-                Vector3 myTransform01 = goThru01.transform.position;
-                myTransform01.z =  -1.0f;
-                goThru01.transform.position = myTransform01;
+                Vector3 position = goThru01.transform.position;
+                position.z =  -1.0f;
+                goThru01.transform.position = position;
             } else if (this.gControl.roomsCounter == 14 && barricades[1] != '0') {
                 print("muzes jit tunelem 2");
                 GameObject goThru01 = Instantiate(this.goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 goThru01.transform.position = tunnel01_02.transform.position;
-                Vector3 myTransform01 = goThru01.transform.position;
-                myTransform01.z =  -1.0f;
-                goThru01.transform.position = myTransform01;            
+                Vector3 position = goThru01.transform.position;
+                position.z =  -1.0f;
+                goThru01.transform.position = position;            
             } else if (this.gControl.roomsCounter == 24 && barricades[2] != '0') {
                 print("muzes jit tunelem 3");
                 GameObject goThru01 = Instantiate(this.goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 goThru01.transform.position = tunnel01_03.transform.position;
-                Vector3 myTransform01 = goThru01.transform.position;
-                myTransform01.z =  -1.0f;
-                goThru01.transform.position = myTransform01;      
+                Vector3 position = goThru01.transform.position;
+                position.z =  -1.0f;
+                goThru01.transform.position = position;      
             } else if (this.gControl.roomsCounter == 34 && barricades[3] != '0') {
                 print("muzes jit tunelem 4");
                 GameObject goThru01 = Instantiate(this.goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 goThru01.transform.position = tunnel01_04.transform.position;
-                Vector3 myTransform01 = goThru01.transform.position;
-                myTransform01.z =  -1.0f;
-                goThru01.transform.position = myTransform01;
+                Vector3 position = goThru01.transform.position;
+                position.z =  -1.0f;
+                goThru01.transform.position = position;
             } else if (this.gControl.roomsCounter == 42 && barricades[4] != '0') {
                 print("muzes jit tunelem 5");
                 GameObject goThru01 = Instantiate(this.goThru, GameObject.FindGameObjectWithTag("dungeonmap").transform);
                 goThru01.transform.position = tunnel01_05.transform.position;
                 goThru01.transform.position = tunnel01_05.transform.position;
-                Vector3 myTransform01 = goThru01.transform.position;
-                myTransform01.z =  -1.0f;
-                goThru01.transform.position = myTransform01;
+                Vector3 position = goThru01.transform.position;
+                position.z =  -1.0f;
+                goThru01.transform.position = position;
             }
         }
     }
@@ -541,41 +539,41 @@ public class Rooms : MonoBehaviour {
 
             digEffect01.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_01.transform.position;
 
-            Vector3 myTransform01 = digEffect01.transform.position;
-            myTransform01.z =  -1.0f;
-            digEffect01.transform.position = myTransform01;
+            Vector3 position = digEffect01.transform.position;
+            position.z =  -1.0f;
+            digEffect01.transform.position = position;
         } else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 24) {
             whichTunnel = 1;
             GameObject digEffect01 = Instantiate(this.digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             digEffect01.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_02.transform.position;
 
-            Vector3 myTransform01 = digEffect01.transform.position;
-            myTransform01.z =  -1.0f;
-            digEffect01.transform.position = myTransform01;
+            Vector3 position = digEffect01.transform.position;
+            position.z =  -1.0f;
+            digEffect01.transform.position = position;
         } else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 34) {
             whichTunnel = 2;
             GameObject digEffect01 = Instantiate(this.digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             digEffect01.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_03.transform.position;
 
-            Vector3 myTransform01 = digEffect01.transform.position;
-            myTransform01.z =  -1.0f;
-            digEffect01.transform.position = myTransform01;
+            Vector3 position = digEffect01.transform.position;
+            position.z =  -1.0f;
+            digEffect01.transform.position = position;
         } else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 42) {
             whichTunnel = 3;
             GameObject digEffect01 = Instantiate(this.digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             digEffect01.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_04.transform.position;
 
-            Vector3 myTransform01 = digEffect01.transform.position;
-            myTransform01.z =  -1.0f;
-            digEffect01.transform.position = myTransform01;
+            Vector3 position = digEffect01.transform.position;
+            position.z =  -1.0f;
+            digEffect01.transform.position = position;
         } else if (GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter == 48) {
             whichTunnel = 4;
             GameObject digEffect01 = Instantiate(this.digEffect, GameObject.FindGameObjectWithTag("dungeonmap").transform);
             digEffect01.transform.position = GameObject.Find("Game Controller").GetComponent<Game_Controller>().rooms.GetComponent<Rooms>().tunnel01_05.transform.position;
 
-            Vector3 myTransform01 = digEffect01.transform.position;
-            myTransform01.z =  -1.0f;
-            digEffect01.transform.position = myTransform01;            
+            Vector3 position = digEffect01.transform.position;
+            position.z =  -1.0f;
+            digEffect01.transform.position = position;            
         }
 
         string barricades = PlayerPrefs.GetString("tunnels01");
@@ -653,11 +651,11 @@ public class Rooms : MonoBehaviour {
 
         for (int i = 0; i < segments.Length; i++)
         {
-            int x = Convert.ToInt32(segments[i]) - 48;
+            int baseRoom = Convert.ToInt32(segments[i]) - 48;
 
             // Compares against the counter after the jump, so a base at the landing room triggers
             // the shrine.
-            if (x == GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter)
+            if (baseRoom == GameObject.Find("Game Controller").GetComponent<Game_Controller>().roomsCounter)
             {
                 print("Svatyne BUDE! " + PlayerPrefs.GetString("Dungeon"));
                 GameObject.Find("Game Controller").GetComponent<Game_Controller>().buildShrine = true;
@@ -684,14 +682,14 @@ public class Rooms : MonoBehaviour {
         GameObject mark = Instantiate(roomBase, windows[activeRoom].transform);            
         mark.transform.rotation = mapBackground.transform.localRotation;
 
-        Vector3 markTransform = mark.transform.localScale;
+        Vector3 markScale = mark.transform.localScale;
 
         // The stamp starts ten times its size and shrinks by 4 per second back to normal size.
         mark.transform.localScale *= 10;
 
         float timer = 0;
 
-        while (markTransform.x < mark.transform.localScale.x)
+        while (markScale.x < mark.transform.localScale.x)
         {
             timer += Time.deltaTime;
             mark.transform.localScale -= new Vector3(1, 1, 1) * Time.deltaTime * 4f;
@@ -703,14 +701,14 @@ public class Rooms : MonoBehaviour {
         Instantiate(stampStain, windows[activeRoom].transform); 
 
         // Then bounces up to 1.5 times its size and settles back, after the splat sound and stain.
-        while ((markTransform.x*1.5f) > mark.transform.localScale.x)
+        while ((markScale.x*1.5f) > mark.transform.localScale.x)
         {
             timer += Time.deltaTime;
             mark.transform.localScale += new Vector3(1, 1, 1) * Time.deltaTime * 2.25f;
             yield return null;
         }
 
-        while ((markTransform.x < mark.transform.localScale.x))
+        while ((markScale.x < mark.transform.localScale.x))
         {
             timer += Time.deltaTime;
             mark.transform.localScale -= new Vector3(1, 1, 1) * Time.deltaTime * 2.5f;
