@@ -399,7 +399,7 @@ public class Game_Controller : MonoBehaviour {
 			tile.keepItID = tile.itemsID;
 			if (Random.Range(0, 2) == 0) {
 				GameObject tp = Instantiate(tilePower, tiles[i].transform);
-				tp.name = Tilepowers_manager.colours[Random.Range(0, 4)];
+				tp.name = Tilepowers_manager.colours[Random.Range(0, Tilepowers_manager.colours.Length)];
 				tp.tag = "tilepower";
 				tp.SetActive(true);
 				tpInRoom++;
