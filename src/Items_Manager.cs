@@ -71,7 +71,7 @@ public class Items_Manager : MonoBehaviour
 			GameObject boss = Instantiate(bossIcon, room.roomArrayV[buttNr].transform);
 			// The lambda captures buttNr and the new icon, so each key button acts on its own tile
 			// even after the loop or method has moved on.
-			boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNr); });
+			boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNr); });
 		}
 
 		//Dvere
@@ -98,7 +98,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 3)
 		{
 			GameObject chest = Instantiate(chestIcon, room.roomArrayV[buttNr].transform);
-			chest.GetComponentInChildren<Button>().onClick.AddListener(() => { Chest(chest.gameObject, buttNr); });
+			chest.GetComponentInChildren<Button>().onClick.AddListener(() => { Chest(chest, buttNr); });
 		}
 
 		//Past
@@ -110,28 +110,28 @@ public class Items_Manager : MonoBehaviour
 			// same.
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
 			GameObject trap = Instantiate(trap01Icon, room.roomArrayV[buttNr].transform);
-			trap.GetComponentInChildren<Button>().onClick.AddListener(() => { Trap(trap.gameObject, buttNr); });
+			trap.GetComponentInChildren<Button>().onClick.AddListener(() => { Trap(trap, buttNr); });
 		}
 
 		//Stit
 		if (id == 5)
 		{
 			GameObject shield = Instantiate(shield01Icon, room.roomArrayV[buttNr].transform);
-			shield.GetComponentInChildren<Button>().onClick.AddListener(() => { Shield(shield.gameObject, buttNr); });
+			shield.GetComponentInChildren<Button>().onClick.AddListener(() => { Shield(shield, buttNr); });
 		}
 
 		//Mec
 		if (id == 6)
 		{
 			GameObject sword = Instantiate(sword01Icon, room.roomArrayV[buttNr].transform);
-			sword.GetComponentInChildren<Button>().onClick.AddListener(() => { Sword(sword.gameObject, buttNr); });
+			sword.GetComponentInChildren<Button>().onClick.AddListener(() => { Sword(sword, buttNr); });
 		}
 
 		//Lektvar
 		if (id == 7)
 		{
 			GameObject hPotion = Instantiate(potionH01Button, room.roomArrayV[buttNr].transform);
-			hPotion.GetComponentInChildren<Button>().onClick.AddListener(() => { HealthPotion(hPotion.gameObject, buttNr); });
+			hPotion.GetComponentInChildren<Button>().onClick.AddListener(() => { HealthPotion(hPotion, buttNr); });
 		}
 
 		//Otrava
@@ -149,7 +149,7 @@ public class Items_Manager : MonoBehaviour
 
 			Instantiate(gControl.poisoning, room.roomArrayV[buttNr].transform);
 
-			poison.GetComponentInChildren<Button>().onClick.AddListener(() => { Poison(poison.gameObject, buttNr); });
+			poison.GetComponentInChildren<Button>().onClick.AddListener(() => { Poison(poison, buttNr); });
 		}
 
 		//Magnet
@@ -198,7 +198,7 @@ public class Items_Manager : MonoBehaviour
 
 
 			GameObject magnet = Instantiate(magnet01Icon, room.roomArrayV[buttNr].transform);
-			magnet.GetComponentInChildren<Button>().onClick.AddListener(() => { Magnet(magnet.gameObject, buttNr); });
+			magnet.GetComponentInChildren<Button>().onClick.AddListener(() => { Magnet(magnet, buttNr); });
 
 
 		}
@@ -207,7 +207,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 10)
 		{
 			GameObject bomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
-			bomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(bomb.gameObject, buttNr); });
+			bomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(bomb, buttNr); });
 			// Item info matching looks for "bomb" in the object name, so this rename is what makes
 			// the bomb description appear.
 			bomb.name = "bomb";
@@ -220,7 +220,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 11)
 		{
 			GameObject cocon = Instantiate(coconIcon, room.roomArrayV[buttNr].transform);
-			cocon.GetComponentInChildren<Button>().onClick.AddListener(() => { Cocon(cocon.gameObject, buttNr); });
+			cocon.GetComponentInChildren<Button>().onClick.AddListener(() => { Cocon(cocon, buttNr); });
 		}
 
 		//Sit
@@ -231,7 +231,7 @@ public class Items_Manager : MonoBehaviour
 			gControl.pParalyzed += Random.Range(2, 5);
 			gControl.paralyzedCounterText.text = "" + gControl.pParalyzed;
 			GameObject web = Instantiate(webIcon, room.roomArrayV[buttNr].transform);
-			web.GetComponentInChildren<Button>().onClick.AddListener(() => { Web(web.gameObject, buttNr); });
+			web.GetComponentInChildren<Button>().onClick.AddListener(() => { Web(web, buttNr); });
 			// Only the visual is rotated, at a random angle in degrees; the web has no other state
 			// tied to its angle.
 			web.transform.Rotate(0, 0, Random.Range(-180.0f, 180.0f));
@@ -247,7 +247,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 13)
 		{
 			GameObject purse = Instantiate(purseIcon, room.roomArrayV[buttNr].transform);
-			purse.GetComponentInChildren<Button>().onClick.AddListener(() => { Purse(purse.gameObject, buttNr); });
+			purse.GetComponentInChildren<Button>().onClick.AddListener(() => { Purse(purse, buttNr); });
 		}
 
 		//Karticka
@@ -320,21 +320,21 @@ public class Items_Manager : MonoBehaviour
 			gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Unblock();
 
 			GameObject nest = Instantiate(minion01Icon, room.roomArrayV[buttNr].transform);
-			nest.GetComponentInChildren<Button>().onClick.AddListener(() => { Minion(nest.gameObject, buttNr); });
+			nest.GetComponentInChildren<Button>().onClick.AddListener(() => { Minion(nest, buttNr); });
 		}
 
 		//Steroidy
 		if (id == 16)
 		{
 			GameObject itemIcon = Instantiate(steroidsIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Steroids(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Steroids(itemIcon, buttNr); });
 		}
 
 		//Duha
 		if (id == 17)
 		{
 			GameObject itemIcon = Instantiate(holeIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { RHole(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { RHole(itemIcon, buttNr); });
 
 			SoundsFX.Instance.Play("minus01");
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
@@ -423,7 +423,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 18)
 		{
 			GameObject itemIcon = Instantiate(thiefIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			GameObject[] itemsInRoom;
 			itemsInRoom = GameObject.FindGameObjectsWithTag("item");
 			// The first pass only counts items that can be stolen, to size the position array.
@@ -470,14 +470,14 @@ public class Items_Manager : MonoBehaviour
 		if (id == 19)
 		{
 			GameObject itemIcon = Instantiate(moonstoneIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Moonstone(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Moonstone(itemIcon, buttNr); });
 		}
 
 		//Panenka
 		if (id == 20)
 		{
 			GameObject itemIcon = Instantiate(woodooIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Woodoo(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Woodoo(itemIcon, buttNr); });
 		}
 
 		//Koren
@@ -497,7 +497,7 @@ public class Items_Manager : MonoBehaviour
 				Destroy(door);
 			}
 			GameObject itemIcon = Instantiate(rootIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			SoundsFX.Instance.Play("magic01");
 			for (int buttu = 0; buttu < room.roomArrayV.Length; buttu++)
 			{
@@ -549,14 +549,14 @@ public class Items_Manager : MonoBehaviour
 		if (id == 22)
 		{
 			GameObject itemIcon = Instantiate(loteryIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Lotery(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Lotery(itemIcon, buttNr); });
 		}
 
 		//Ostny
 		if (id == 23)
 		{
 			GameObject itemIcon = Instantiate(wireIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			cardManager.NextCardDiscard(0f, "freeze");
 			SoundsFX.Instance.Play("incantation01");
 		}
@@ -565,7 +565,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 24)
 		{
 			GameObject itemIcon = Instantiate(hornIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			// The horn is drawn in front during the toot and goes back to order 0 with the idle
 			// loop when the animation completes.
 			itemIcon.GetComponentInChildren<MeshRenderer>().sortingOrder = 2;
@@ -607,7 +607,7 @@ public class Items_Manager : MonoBehaviour
 						GameObject boss = Instantiate(bossIcon, room.roomArrayV[item].transform);
 						room.roomArrayV[item].GetComponent<Tile_script>().itemsID = 0;
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
-						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
+						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNrInA); });
 					}
 					else if (hiddenID == 1 && gControl.monsterDead == true && gControl.key == false)
 					{
@@ -615,7 +615,7 @@ public class Items_Manager : MonoBehaviour
 						GameObject boss = Instantiate(bossIcon, room.roomArrayV[item].transform);
 						room.roomArrayV[item].GetComponent<Tile_script>().itemsID = 0;
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
-						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
+						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNrInA); });
 					}
 					else if (hiddenID == 15)
 					{
@@ -625,7 +625,7 @@ public class Items_Manager : MonoBehaviour
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
 						// A horn-revealed nest hires the minion here, so its icon only clears the
 						// tile and gives no reward roll.
-						nest.GetComponentInChildren<Button>().onClick.AddListener(() => { DeleteWithEffect(nest.gameObject); });
+						nest.GetComponentInChildren<Button>().onClick.AddListener(() => { DeleteWithEffect(nest); });
 					}
 				}
 			}
@@ -635,7 +635,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 25)
 		{
 			GameObject itemIcon = Instantiate(idolIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { EvilIdol(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { EvilIdol(itemIcon, buttNr); });
 
 			// The idol buffs only what is on the field: the minion if present, and the boss if it
 			// is alive and visible.
@@ -668,7 +668,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 26)
 		{
 			GameObject itemIcon = Instantiate(mirrorIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 
 			// Attack and defense are swapped by direct field writes, so the player's attack can
 			// become 0 if defense was 0.
@@ -692,7 +692,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 27)
 		{
 			GameObject itemIcon = Instantiate(fireIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			// Fire discards the whole hand the moment it is revealed.
 			cardManager.DiscardHand();
 		}
@@ -701,7 +701,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 28)
 		{
 			GameObject itemIcon = Instantiate(switchIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			SoundsFX.Instance.Play("clocktic01");
 			// The reflect effect goes to the minion if one exists and is not already reflecting;
 			// otherwise to the living boss. A minion that already reflects blocks the boss.
@@ -1293,7 +1293,7 @@ public class Items_Manager : MonoBehaviour
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
 				// A defused bomb is handed to Bonus, which removes it and rolls a reward;
 				// odecitani stays false, so no blast.
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 10 && rndChance < 51)
 			{
@@ -1317,7 +1317,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 50 && rndChance < 61)
 			{
@@ -1343,7 +1343,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 25 && rndChance < 76)
 			{
@@ -1367,7 +1367,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 30 && rndChance < 51)
 			{
