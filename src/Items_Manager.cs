@@ -806,14 +806,14 @@ public class Items_Manager : MonoBehaviour
 
 	public void EvilIdol(GameObject item, int buttNr)
 	{
-		Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+		Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 		// Each click uses one counter charge; at 0 the idol breaks and gives nothing more.
 		if (item.GetComponent<Counter>().counter01 > 0)
 		{
 			item.GetComponent<Counter>().counter01 -= 1;
 			item.GetComponent<Counter>().ChangeByCounter();
 			SoundsFX.Instance.Play("sword01");
-			Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+			Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
 			// A roll of 1 to 6: half the time the player loses 1 life, and otherwise coins, one
 			// gem, or one point of a random colour.
@@ -883,7 +883,7 @@ public class Items_Manager : MonoBehaviour
 		else
 		{
 			DeleteItem(item);
-			Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+			Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 			SoundsFX.Instance.Play("wreckshuffle01");
 		}
 	}
@@ -1927,7 +1927,7 @@ public class Items_Manager : MonoBehaviour
 				// before that so it cannot stab twice.
 				item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Doll Stab", false).Complete += delegate
 				{
-					Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+					Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 					DeleteItem(item);
 				};
 			}
@@ -2144,14 +2144,14 @@ public class Items_Manager : MonoBehaviour
 
 	public void DeleteTilePower(int buttNr)
 	{
-		Transform par = room.roomArrayV[buttNr].transform;
+		Transform tile = room.roomArrayV[buttNr].transform;
 		GameObject tp = null;
 		// When several children have the tag, the last one wins; if none has it, tp stays null.
-		for (int gamIt = 0; gamIt < par.childCount; gamIt++)
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (par.GetChild(gamIt).gameObject.tag == "tilepower")
+			if (tile.GetChild(i).gameObject.tag == "tilepower")
 			{
-				tp = par.GetChild(gamIt).gameObject;
+				tp = tile.GetChild(i).gameObject;
 
 			}
 		}
@@ -2161,13 +2161,13 @@ public class Items_Manager : MonoBehaviour
 
 	public void DeleteTileGlow(int buttNr)
 	{
-		Transform par = room.roomArrayV[buttNr].transform;
+		Transform tile = room.roomArrayV[buttNr].transform;
 		GameObject glow = null;
-		for (int gamIt = 0; gamIt < par.childCount; gamIt++)
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (par.GetChild(gamIt).gameObject.tag == "tileglow")
+			if (tile.GetChild(i).gameObject.tag == "tileglow")
 			{
-				glow = par.GetChild(gamIt).gameObject;
+				glow = tile.GetChild(i).gameObject;
 
 			}
 		}
@@ -2640,13 +2640,13 @@ public class Items_Manager : MonoBehaviour
 
 	public IEnumerator ItemShake(int buttNr)
 	{
-		Transform tr = room.roomArrayV[buttNr].transform;
+		Transform tile = room.roomArrayV[buttNr].transform;
 		GameObject item = null;
-		for (int gamIt = 0; gamIt < tr.childCount; gamIt++)
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (tr.GetChild(gamIt).gameObject.tag == "item")
+			if (tile.GetChild(i).gameObject.tag == "item")
 			{
-				item = tr.GetChild(gamIt).gameObject;
+				item = tile.GetChild(i).gameObject;
 
 			}
 		}
