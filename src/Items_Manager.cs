@@ -499,34 +499,34 @@ public class Items_Manager : MonoBehaviour
 			GameObject itemIcon = Instantiate(rootIcon, room.roomArrayV[buttNr].transform);
 			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			SoundsFX.Instance.Play("magic01");
-			for (int buttu = 0; buttu < room.roomArrayV.Length; buttu++)
+			for (int tileNr = 0; tileNr < room.roomArrayV.Length; tileNr++)
 			{
-				if (buttu != buttNr)
+				if (tileNr != buttNr)
 				{
 					// Every other tile is made clickable again and gets its starting colours back,
 					// so revealed tiles can be opened a second time.
-					room.roomArrayV[buttu].GetComponent<Button>().interactable = true;
-					room.roomArrayV[buttu].GetComponent<Tile_script>().tilenow.GetComponent<SpriteRenderer>().color = room.roomArrayV[buttu].GetComponent<Tile_script>().initTileSpriteColor;
-					room.roomArrayV[buttu].GetComponent<Tile_script>().tilenow.GetComponent<Image>().color = room.roomArrayV[buttu].GetComponent<Tile_script>().initTileImageColor;
+					room.roomArrayV[tileNr].GetComponent<Button>().interactable = true;
+					room.roomArrayV[tileNr].GetComponent<Tile_script>().tilenow.GetComponent<SpriteRenderer>().color = room.roomArrayV[tileNr].GetComponent<Tile_script>().initTileSpriteColor;
+					room.roomArrayV[tileNr].GetComponent<Tile_script>().tilenow.GetComponent<Image>().color = room.roomArrayV[tileNr].GetComponent<Tile_script>().initTileImageColor;
 
 					// Only tiles that were already revealed, so their ID is 0, and that once held
 					// something get a new item. Tiles never revealed keep their own ID.
-					if (room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID == 0 && room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID != 0)
+					if (room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID == 0 && room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID != 0)
 					{
-						Instantiate(magicCloud, room.roomArrayV[buttu].transform);
-						int keepIt = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+						Instantiate(magicCloud, room.roomArrayV[tileNr].transform);
+						int keepIt = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 
 						// A re-armed tile gets one of these hostile IDs with equal chance;
 						// Range(0, 5) yields indexes 0 to 4.
 						int[] randomEnemieArr = { 4, 8, 9, 10, 12 };
 						if (keepIt != 0 && keepIt != 1 && keepIt != 2)
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = randomEnemieArr[Random.Range(0, 5)];
-							room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID = room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = randomEnemieArr[Random.Range(0, 5)];
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID = room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID;
 						}
 						else if (keepIt == 1 && gControl.key)
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = 0;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = 0;
 
 						}
 						else if (keepIt == 2)
@@ -534,11 +534,11 @@ public class Items_Manager : MonoBehaviour
 							// The door flag is cleared so that revealing the door tile again goes
 							// through the door branch once more.
 							gControl.doorsDiscovered = false;
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 						}
 						else
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 						}
 					}
 				}
@@ -1948,10 +1948,10 @@ public class Items_Manager : MonoBehaviour
 
 	public void Lotery(GameObject item, int buttNr)
 	{
-		int Coins = PlayerPrefs.GetInt("coins");
+		int coins = PlayerPrefs.GetInt("coins");
 		// Each spin costs 10 coins from the saved total; it needs at least 10 coins and rounds
 		// left.
-		if (Coins >= 10 && loteryRounds > 0)
+		if (coins >= 10 && loteryRounds > 0)
 		{
 			gControl.CoinsCalc(-10);
 			Instantiate(magicCloud, room.roomArrayV[buttNr].transform);			
