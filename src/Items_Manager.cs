@@ -2481,29 +2481,29 @@ public class Items_Manager : MonoBehaviour
 		Destroy(signal);
 		SoundsFX.Instance.Play("card01");
 		Destroy(Instantiate(dustCloud, GameObject.Find("Game UI").transform), 2f);
-		GameObject ShowRightCard = Instantiate(newCardShow, GameObject.Find("Cards Manager").transform);
-		ShowRightCard.transform.position = new Vector3(0, 0, 0);
-		ShowRightCard.tag = "previewObject";
-		ShowRightCard.GetComponent<Image>().raycastTarget = false;
-		ShowRightCard.GetComponent<Button>().enabled = false;
-		Vector2 rightCardScale = ShowRightCard.transform.localScale;
+		GameObject rightCard = Instantiate(newCardShow, GameObject.Find("Cards Manager").transform);
+		rightCard.transform.position = new Vector3(0, 0, 0);
+		rightCard.tag = "previewObject";
+		rightCard.GetComponent<Image>().raycastTarget = false;
+		rightCard.GetComponent<Button>().enabled = false;
+		Vector2 rightCardScale = rightCard.transform.localScale;
 		// The preview card is shown 20% larger and shrinks back to its prefab scale while it flies
 		// into the hideout.
-		ShowRightCard.transform.localScale = ShowRightCard.transform.localScale * 1.2f;
+		rightCard.transform.localScale = rightCard.transform.localScale * 1.2f;
 		yield return new WaitForSeconds(0.75f);
 		where = GameObject.Find("Cards Hideout").transform.position;
 		t = 0;
 		do
 		{
-			if (ShowRightCard)
+			if (rightCard)
 			{
-				ShowRightCard.transform.position = Vector2.Lerp(ShowRightCard.transform.position, where, t);
-				ShowRightCard.transform.localScale = Vector2.Lerp(ShowRightCard.transform.localScale, rightCardScale, t);
+				rightCard.transform.position = Vector2.Lerp(rightCard.transform.position, where, t);
+				rightCard.transform.localScale = Vector2.Lerp(rightCard.transform.localScale, rightCardScale, t);
 			}
 			t += Time.deltaTime / 0.5f;
 			yield return null;
 		} while (t < 1f);
-		Destroy(ShowRightCard);
+		Destroy(rightCard);
 		SoundsFX.Instance.Play("shuffle01");
 
 
