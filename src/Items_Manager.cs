@@ -71,7 +71,7 @@ public class Items_Manager : MonoBehaviour
 			GameObject boss = Instantiate(bossIcon, room.roomArrayV[buttNr].transform);
 			// The lambda captures buttNr and the new icon, so each key button acts on its own tile
 			// even after the loop or method has moved on.
-			boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNr); });
+			boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNr); });
 		}
 
 		//Dvere
@@ -98,7 +98,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 3)
 		{
 			GameObject chest = Instantiate(chestIcon, room.roomArrayV[buttNr].transform);
-			chest.GetComponentInChildren<Button>().onClick.AddListener(() => { Chest(chest.gameObject, buttNr); });
+			chest.GetComponentInChildren<Button>().onClick.AddListener(() => { Chest(chest, buttNr); });
 		}
 
 		//Past
@@ -110,28 +110,28 @@ public class Items_Manager : MonoBehaviour
 			// same.
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
 			GameObject trap = Instantiate(trap01Icon, room.roomArrayV[buttNr].transform);
-			trap.GetComponentInChildren<Button>().onClick.AddListener(() => { Trap(trap.gameObject, buttNr); });
+			trap.GetComponentInChildren<Button>().onClick.AddListener(() => { Trap(trap, buttNr); });
 		}
 
 		//Stit
 		if (id == 5)
 		{
 			GameObject shield = Instantiate(shield01Icon, room.roomArrayV[buttNr].transform);
-			shield.GetComponentInChildren<Button>().onClick.AddListener(() => { Shield(shield.gameObject, buttNr); });
+			shield.GetComponentInChildren<Button>().onClick.AddListener(() => { Shield(shield, buttNr); });
 		}
 
 		//Mec
 		if (id == 6)
 		{
 			GameObject sword = Instantiate(sword01Icon, room.roomArrayV[buttNr].transform);
-			sword.GetComponentInChildren<Button>().onClick.AddListener(() => { Sword(sword.gameObject, buttNr); });
+			sword.GetComponentInChildren<Button>().onClick.AddListener(() => { Sword(sword, buttNr); });
 		}
 
 		//Lektvar
 		if (id == 7)
 		{
 			GameObject hPotion = Instantiate(potionH01Button, room.roomArrayV[buttNr].transform);
-			hPotion.GetComponentInChildren<Button>().onClick.AddListener(() => { HealthPotion(hPotion.gameObject, buttNr); });
+			hPotion.GetComponentInChildren<Button>().onClick.AddListener(() => { HealthPotion(hPotion, buttNr); });
 		}
 
 		//Otrava
@@ -149,15 +149,15 @@ public class Items_Manager : MonoBehaviour
 
 			Instantiate(gControl.poisoning, room.roomArrayV[buttNr].transform);
 
-			poison.GetComponentInChildren<Button>().onClick.AddListener(() => { Poison(poison.gameObject, buttNr); });
+			poison.GetComponentInChildren<Button>().onClick.AddListener(() => { Poison(poison, buttNr); });
 		}
 
 		//Magnet
 		if (id == 9)
 		{
 			Transform hide = room.roomArrayV[buttNr].transform;
-			bool szm = false;
-			bool szs = false;
+			bool shieldTaken = false;
+			bool swordTaken = false;
 			// One fifth of attack, truncated and at least 1. For example, attack 7 gives 1 and
 			// attack 12 gives 2.
 			int pmec = (int)(gControl.pAValue * 0.2f);
@@ -176,7 +176,7 @@ public class Items_Manager : MonoBehaviour
 			// below 1 by this check alone. With attack 2 and pmec 1 it ends at 1.
 			if (gControl.pAValue > 1)
 			{
-				szs = true;
+				swordTaken = true;
 				gControl.UpdatePlayerAttack(-pmec);
 				gControl.UpdateBossAttack(pmec);
 				SoundsFX.Instance.Play("magic01");
@@ -185,20 +185,20 @@ public class Items_Manager : MonoBehaviour
 			// pstit 1 it ends at 0.
 			if (gControl.pDValue > 0)
 			{
-				szm = true;
+				shieldTaken = true;
 				gControl.UpdatePlayerDeffense(-pstit);
 				gControl.UpdateBossDeffense(pstit);
 				SoundsFX.Instance.Play("magic01");
 			}
 			// The flight animation runs only if something was actually moved to the boss.
-			if (szm || szs)
+			if (shieldTaken || swordTaken)
 			{
-				StartCoroutine(sfxManager.MagnetVisual(szm, szs, "boss", hide.transform.position));
+				StartCoroutine(sfxManager.MagnetVisual(shieldTaken, swordTaken, "boss", hide.transform.position));
 			}
 
 
 			GameObject magnet = Instantiate(magnet01Icon, room.roomArrayV[buttNr].transform);
-			magnet.GetComponentInChildren<Button>().onClick.AddListener(() => { Magnet(magnet.gameObject, buttNr); });
+			magnet.GetComponentInChildren<Button>().onClick.AddListener(() => { Magnet(magnet, buttNr); });
 
 
 		}
@@ -206,21 +206,21 @@ public class Items_Manager : MonoBehaviour
 		//Bomba
 		if (id == 10)
 		{
-			GameObject boomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
-			boomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(boomb.gameObject, buttNr); });
+			GameObject bomb = Instantiate(bomb01Icon, room.roomArrayV[buttNr].transform);
+			bomb.GetComponentInChildren<Button>().onClick.AddListener(() => { Bomb(bomb, buttNr); });
 			// Item info matching looks for "bomb" in the object name, so this rename is what makes
 			// the bomb description appear.
-			boomb.name = "bomb";
+			bomb.name = "bomb";
 			// Integer range excludes 6, so a fresh bomb starts with a countdown of 3 to 5.
-			boomb.GetComponent<BombItem>().countdown = Random.Range(3, 6);
-			boomb.GetComponentInChildren<Text>().text = "" + boomb.GetComponent<BombItem>().countdown;
+			bomb.GetComponent<BombItem>().countdown = Random.Range(3, 6);
+			bomb.GetComponentInChildren<Text>().text = "" + bomb.GetComponent<BombItem>().countdown;
 		}
 
 		//Kokon
 		if (id == 11)
 		{
 			GameObject cocon = Instantiate(coconIcon, room.roomArrayV[buttNr].transform);
-			cocon.GetComponentInChildren<Button>().onClick.AddListener(() => { Cocon(cocon.gameObject, buttNr); });
+			cocon.GetComponentInChildren<Button>().onClick.AddListener(() => { Cocon(cocon, buttNr); });
 		}
 
 		//Sit
@@ -231,7 +231,7 @@ public class Items_Manager : MonoBehaviour
 			gControl.pParalyzed += Random.Range(2, 5);
 			gControl.paralyzedCounterText.text = "" + gControl.pParalyzed;
 			GameObject web = Instantiate(webIcon, room.roomArrayV[buttNr].transform);
-			web.GetComponentInChildren<Button>().onClick.AddListener(() => { Web(web.gameObject, buttNr); });
+			web.GetComponentInChildren<Button>().onClick.AddListener(() => { Web(web, buttNr); });
 			// Only the visual is rotated, at a random angle in degrees; the web has no other state
 			// tied to its angle.
 			web.transform.Rotate(0, 0, Random.Range(-180.0f, 180.0f));
@@ -247,7 +247,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 13)
 		{
 			GameObject purse = Instantiate(purseIcon, room.roomArrayV[buttNr].transform);
-			purse.GetComponentInChildren<Button>().onClick.AddListener(() => { Purse(purse.gameObject, buttNr); });
+			purse.GetComponentInChildren<Button>().onClick.AddListener(() => { Purse(purse, buttNr); });
 		}
 
 		//Karticka
@@ -320,21 +320,21 @@ public class Items_Manager : MonoBehaviour
 			gControl.blockingCanvas.GetComponent<Blocking_Canvas_Script>().Unblock();
 
 			GameObject nest = Instantiate(minion01Icon, room.roomArrayV[buttNr].transform);
-			nest.GetComponentInChildren<Button>().onClick.AddListener(() => { Minion(nest.gameObject, buttNr); });
+			nest.GetComponentInChildren<Button>().onClick.AddListener(() => { Minion(nest, buttNr); });
 		}
 
 		//Steroidy
 		if (id == 16)
 		{
 			GameObject itemIcon = Instantiate(steroidsIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Steroids(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Steroids(itemIcon, buttNr); });
 		}
 
 		//Duha
 		if (id == 17)
 		{
 			GameObject itemIcon = Instantiate(holeIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { RHole(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { RHole(itemIcon, buttNr); });
 
 			SoundsFX.Instance.Play("minus01");
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
@@ -379,41 +379,41 @@ public class Items_Manager : MonoBehaviour
 
 
 			// An even coin flip chooses whether the hole takes coins or gems.
-			int coins = Random.Range(0, 2);
-			if (coins == 0)
+			int coinFlip = Random.Range(0, 2);
+			if (coinFlip == 0)
 			{
-				int Coins = PlayerPrefs.GetInt("coins");
+				int coinLoss = PlayerPrefs.GetInt("coins");
 				// The coin loss is a truncated fifth of the saved total; with fewer than 5 coins
 				// nothing is taken. For example, 23 coins lose 4 and leave 19.
-				Coins = (int)(Coins * 0.2f);
-				if (Coins > 0)
+				coinLoss = (int)(coinLoss * 0.2f);
+				if (coinLoss > 0)
 				{
-					int AllCoins = PlayerPrefs.GetInt("coins") - Coins;
-					PlayerPrefs.SetInt("coins", AllCoins);
+					int coinsLeft = PlayerPrefs.GetInt("coins") - coinLoss;
+					PlayerPrefs.SetInt("coins", coinsLeft);
 					gControl.UpdateCoins();
 
-					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + Coins, GameObject.Find("Coins Text").transform.position);
-					StartCoroutine(sfxManager.CGdownEffects("C", Coins, room.roomArrayV[buttNr].transform.position));
+					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + coinLoss, GameObject.Find("Coins Text").transform.position);
+					StartCoroutine(sfxManager.CGdownEffects("C", coinLoss, room.roomArrayV[buttNr].transform.position));
 				}
 			}
 			else
 			{
-				int gems = PlayerPrefs.GetInt("gems");
+				int gemLoss = PlayerPrefs.GetInt("gems");
 				// The gem loss is a truncated tenth but at least 1 whenever the player has any
 				// gems. For example, 7 gems lose 1 and 25 gems lose 2.
-				gems = (int)(gems * 0.1f);
-				if (gems < 1 && PlayerPrefs.GetInt("gems") > 0)
+				gemLoss = (int)(gemLoss * 0.1f);
+				if (gemLoss < 1 && PlayerPrefs.GetInt("gems") > 0)
 				{
-					gems = 1;
+					gemLoss = 1;
 				}
-				if (gems > 0)
+				if (gemLoss > 0)
 				{
-					int AllCoins = PlayerPrefs.GetInt("gems") - gems;
-					PlayerPrefs.SetInt("gems", AllCoins);
+					int gemsLeft = PlayerPrefs.GetInt("gems") - gemLoss;
+					PlayerPrefs.SetInt("gems", gemsLeft);
 					gControl.UpdateGems();
 
-					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + gems, GameObject.Find("Gems Text").transform.position);
-					StartCoroutine(sfxManager.CGdownEffects("G", gems, room.roomArrayV[buttNr].transform.position));
+					BattlefieldInfoManager.Instance.CreateTopRowMinusText("-" + gemLoss, GameObject.Find("Gems Text").transform.position);
+					StartCoroutine(sfxManager.CGdownEffects("G", gemLoss, room.roomArrayV[buttNr].transform.position));
 				}
 			}
 		}
@@ -423,7 +423,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 18)
 		{
 			GameObject itemIcon = Instantiate(thiefIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			GameObject[] itemsInRoom;
 			itemsInRoom = GameObject.FindGameObjectsWithTag("item");
 			// The first pass only counts items that can be stolen, to size the position array.
@@ -470,14 +470,14 @@ public class Items_Manager : MonoBehaviour
 		if (id == 19)
 		{
 			GameObject itemIcon = Instantiate(moonstoneIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Moonstone(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Moonstone(itemIcon, buttNr); });
 		}
 
 		//Panenka
 		if (id == 20)
 		{
 			GameObject itemIcon = Instantiate(woodooIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Woodoo(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Woodoo(itemIcon, buttNr); });
 		}
 
 		//Koren
@@ -497,36 +497,36 @@ public class Items_Manager : MonoBehaviour
 				Destroy(door);
 			}
 			GameObject itemIcon = Instantiate(rootIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			SoundsFX.Instance.Play("magic01");
-			for (int buttu = 0; buttu < room.roomArrayV.Length; buttu++)
+			for (int tileNr = 0; tileNr < room.roomArrayV.Length; tileNr++)
 			{
-				if (buttu != buttNr)
+				if (tileNr != buttNr)
 				{
 					// Every other tile is made clickable again and gets its starting colours back,
 					// so revealed tiles can be opened a second time.
-					room.roomArrayV[buttu].GetComponent<Button>().interactable = true;
-					room.roomArrayV[buttu].GetComponent<Tile_script>().tilenow.GetComponent<SpriteRenderer>().color = room.roomArrayV[buttu].GetComponent<Tile_script>().initTileSpriteColor;
-					room.roomArrayV[buttu].GetComponent<Tile_script>().tilenow.GetComponent<Image>().color = room.roomArrayV[buttu].GetComponent<Tile_script>().initTileImageColor;
+					room.roomArrayV[tileNr].GetComponent<Button>().interactable = true;
+					room.roomArrayV[tileNr].GetComponent<Tile_script>().tilenow.GetComponent<SpriteRenderer>().color = room.roomArrayV[tileNr].GetComponent<Tile_script>().initTileSpriteColor;
+					room.roomArrayV[tileNr].GetComponent<Tile_script>().tilenow.GetComponent<Image>().color = room.roomArrayV[tileNr].GetComponent<Tile_script>().initTileImageColor;
 
 					// Only tiles that were already revealed, so their ID is 0, and that once held
 					// something get a new item. Tiles never revealed keep their own ID.
-					if (room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID == 0 && room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID != 0)
+					if (room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID == 0 && room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID != 0)
 					{
-						Instantiate(magicCloud, room.roomArrayV[buttu].transform);
-						int keepIt = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+						Instantiate(magicCloud, room.roomArrayV[tileNr].transform);
+						int keepIt = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 
 						// A re-armed tile gets one of these hostile IDs with equal chance;
 						// Range(0, 5) yields indexes 0 to 4.
 						int[] randomEnemieArr = { 4, 8, 9, 10, 12 };
 						if (keepIt != 0 && keepIt != 1 && keepIt != 2)
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = randomEnemieArr[Random.Range(0, 5)];
-							room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID = room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = randomEnemieArr[Random.Range(0, 5)];
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID = room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID;
 						}
 						else if (keepIt == 1 && gControl.key)
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = 0;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = 0;
 
 						}
 						else if (keepIt == 2)
@@ -534,11 +534,11 @@ public class Items_Manager : MonoBehaviour
 							// The door flag is cleared so that revealing the door tile again goes
 							// through the door branch once more.
 							gControl.doorsDiscovered = false;
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 						}
 						else
 						{
-							room.roomArrayV[buttu].GetComponent<Tile_script>().itemsID = room.roomArrayV[buttu].GetComponent<Tile_script>().keepItID;
+							room.roomArrayV[tileNr].GetComponent<Tile_script>().itemsID = room.roomArrayV[tileNr].GetComponent<Tile_script>().keepItID;
 						}
 					}
 				}
@@ -549,14 +549,14 @@ public class Items_Manager : MonoBehaviour
 		if (id == 22)
 		{
 			GameObject itemIcon = Instantiate(loteryIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Lotery(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Lotery(itemIcon, buttNr); });
 		}
 
 		//Ostny
 		if (id == 23)
 		{
 			GameObject itemIcon = Instantiate(wireIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			cardManager.NextCardDiscard(0f, "freeze");
 			SoundsFX.Instance.Play("incantation01");
 		}
@@ -565,7 +565,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 24)
 		{
 			GameObject itemIcon = Instantiate(hornIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			// The horn is drawn in front during the toot and goes back to order 0 with the idle
 			// loop when the animation completes.
 			itemIcon.GetComponentInChildren<MeshRenderer>().sortingOrder = 2;
@@ -578,8 +578,8 @@ public class Items_Manager : MonoBehaviour
 			{
 				// The horn reveals every key and nest tile in the room at once, whether or not it
 				// was opened.
-				int sit = room.roomArrayV[item].GetComponent<Tile_script>().itemsID;
-				if (sit == 1 || sit == 15)
+				int hiddenID = room.roomArrayV[item].GetComponent<Tile_script>().itemsID;
+				if (hiddenID == 1 || hiddenID == 15)
 				{
 
 					// ThisButtPress reveals the tile, and the ID is then cleared here so the
@@ -589,7 +589,7 @@ public class Items_Manager : MonoBehaviour
 					SoundsFX.Instance.Play("minus01");
 					// A living boss is woken and brought forward, and its attempt counter is reset
 					// to 0.
-					if (sit == 1 && gControl.monsterDead == false)
+					if (hiddenID == 1 && gControl.monsterDead == false)
 					{
 						gControl.monsterSleep = false;
 						gControl.monsterHidden = false;
@@ -607,17 +607,17 @@ public class Items_Manager : MonoBehaviour
 						GameObject boss = Instantiate(bossIcon, room.roomArrayV[item].transform);
 						room.roomArrayV[item].GetComponent<Tile_script>().itemsID = 0;
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
-						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
+						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNrInA); });
 					}
-					else if (sit == 1 && gControl.monsterDead == true && gControl.key == false)
+					else if (hiddenID == 1 && gControl.monsterDead == true && gControl.key == false)
 					{
 						int buttNrInA = item;
 						GameObject boss = Instantiate(bossIcon, room.roomArrayV[item].transform);
 						room.roomArrayV[item].GetComponent<Tile_script>().itemsID = 0;
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
-						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss.gameObject, buttNrInA); });
+						boss.GetComponentInChildren<Button>().onClick.AddListener(() => { Key(boss, buttNrInA); });
 					}
-					else if (sit == 15)
+					else if (hiddenID == 15)
 					{
 						gControl.MinionControl("hire");
 						GameObject nest = Instantiate(minion01Icon, room.roomArrayV[item].transform);
@@ -625,7 +625,7 @@ public class Items_Manager : MonoBehaviour
 						Instantiate(magicCloud, room.roomArrayV[item].transform);
 						// A horn-revealed nest hires the minion here, so its icon only clears the
 						// tile and gives no reward roll.
-						nest.GetComponentInChildren<Button>().onClick.AddListener(() => { DeleteWithEffect(nest.gameObject); });
+						nest.GetComponentInChildren<Button>().onClick.AddListener(() => { DeleteWithEffect(nest); });
 					}
 				}
 			}
@@ -635,7 +635,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 25)
 		{
 			GameObject itemIcon = Instantiate(idolIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { EvilIdol(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { EvilIdol(itemIcon, buttNr); });
 
 			// The idol buffs only what is on the field: the minion if present, and the boss if it
 			// is alive and visible.
@@ -668,7 +668,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 26)
 		{
 			GameObject itemIcon = Instantiate(mirrorIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 
 			// Attack and defense are swapped by direct field writes, so the player's attack can
 			// become 0 if defense was 0.
@@ -692,7 +692,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 27)
 		{
 			GameObject itemIcon = Instantiate(fireIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			// Fire discards the whole hand the moment it is revealed.
 			cardManager.DiscardHand();
 		}
@@ -701,7 +701,7 @@ public class Items_Manager : MonoBehaviour
 		if (id == 28)
 		{
 			GameObject itemIcon = Instantiate(switchIcon, room.roomArrayV[buttNr].transform);
-			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon.gameObject, buttNr); });
+			itemIcon.GetComponentInChildren<Button>().onClick.AddListener(() => { Bonus(itemIcon, buttNr); });
 			SoundsFX.Instance.Play("clocktic01");
 			// The reflect effect goes to the minion if one exists and is not already reflecting;
 			// otherwise to the living boss. A minion that already reflects blocks the boss.
@@ -806,14 +806,14 @@ public class Items_Manager : MonoBehaviour
 
 	public void EvilIdol(GameObject item, int buttNr)
 	{
-		Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+		Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 		// Each click uses one counter charge; at 0 the idol breaks and gives nothing more.
 		if (item.GetComponent<Counter>().counter01 > 0)
 		{
 			item.GetComponent<Counter>().counter01 -= 1;
 			item.GetComponent<Counter>().ChangeByCounter();
 			SoundsFX.Instance.Play("sword01");
-			Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+			Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 			GameObject.Find("Game Controller").GetComponent<CameraShake>().Shake(0.015f, 0.15f, 0.1f);
 			// A roll of 1 to 6: half the time the player loses 1 life, and otherwise coins, one
 			// gem, or one point of a random colour.
@@ -883,7 +883,7 @@ public class Items_Manager : MonoBehaviour
 		else
 		{
 			DeleteItem(item);
-			Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+			Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 			SoundsFX.Instance.Play("wreckshuffle01");
 		}
 	}
@@ -1094,27 +1094,27 @@ public class Items_Manager : MonoBehaviour
 		int rndNr = Random.Range(1, 9);
 		if (rndNr == 1)
 		{
-			bool szm = false;
-			bool szs = false;
+			bool shieldTaken = false;
+			bool swordTaken = false;
 			// A 1 takes a single point each of attack and defense, with the same floors as on
 			// reveal: attack stays at least 1 and defense stays at least 0.
 			if (gControl.pAValue > 1)
 			{
-				szs = true;
+				swordTaken = true;
 				gControl.UpdatePlayerAttack(-1);
 				gControl.UpdateBossAttack(1);
 				SoundsFX.Instance.Play("shield01");
 			}
 			if (gControl.pDValue > 0)
 			{
-				szm = true;
+				shieldTaken = true;
 				gControl.UpdatePlayerDeffense(-1);
 				gControl.UpdateBossDeffense(1);
 				SoundsFX.Instance.Play("shield01");
 			}
-			if (szm || szs)
+			if (shieldTaken || swordTaken)
 			{
-				StartCoroutine(sfxManager.MagnetVisual(szm, szs, "boss", item.transform.position));
+				StartCoroutine(sfxManager.MagnetVisual(shieldTaken, swordTaken, "boss", item.transform.position));
 			}
 			else
 			{
@@ -1293,7 +1293,7 @@ public class Items_Manager : MonoBehaviour
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
 				// A defused bomb is handed to Bonus, which removes it and rolls a reward;
 				// odecitani stays false, so no blast.
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 10 && rndChance < 51)
 			{
@@ -1317,7 +1317,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 50 && rndChance < 61)
 			{
@@ -1343,7 +1343,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 25 && rndChance < 76)
 			{
@@ -1367,7 +1367,7 @@ public class Items_Manager : MonoBehaviour
 				SoundsFX.Instance.Play("clocktic01");
 				item.GetComponent<BombItem>().countdown = 0;
 				item.GetComponentInChildren<Text>().text = "" + item.GetComponent<BombItem>().countdown;
-				Bonus(item.gameObject, buttNr);
+				Bonus(item, buttNr);
 			}
 			else if (rndChance > 30 && rndChance < 51)
 			{
@@ -1413,9 +1413,8 @@ public class Items_Manager : MonoBehaviour
 			}
 
 			odecitani = false;
-			Transform bmb = item.transform.parent;
 			SoundsFX.Instance.Play("explosion01");
-			Instantiate(gControl.detonation, bmb);
+			Instantiate(gControl.detonation, item.transform.parent);
 			gControl.GetComponent<CameraShake>().Shake(0.02f, 0.2f, 2f);
 			// The bomb is destroyed directly, so its tile is not marked drained as DeleteItem
 			// would do.
@@ -1899,7 +1898,7 @@ public class Items_Manager : MonoBehaviour
 		gControl.gameLoot += 1;
 		if (gControl.monsterHidden == false && gControl.monsterDead == false || gControl.minion)
 		{
-			bool ws = false;
+			bool stabbed = false;
 			if (gControl.bossLifeAmount > 0 && gControl.monsterHidden == false)
 			{
 				item.GetComponent<Button>().interactable = false;
@@ -1908,27 +1907,27 @@ public class Items_Manager : MonoBehaviour
 				// The boss takes damage equal to its own attack, and the minion to its own attack
 				// value.
 				gControl.ChangeBossLife(-gControl.bAValue, "");
-				ws = true;
+				stabbed = true;
 			}
 			if (gControl.minionLifeAmount > 0 && gControl.minion)
 			{
-				if (!ws)
+				if (!stabbed)
 				{
 					item.GetComponent<Button>().interactable = false;
 					item.GetComponent<Image>().raycastTarget = false;
 				}
 				gControl.ChangeMinionLife(-gControl.minionAValue, "");
 				Instantiate(magicCloud, room.roomArrayV[buttNr].transform);
-				ws = true;
+				stabbed = true;
 			}
-			if (ws)
+			if (stabbed)
 			{
 				SoundsFX.Instance.Play("roar01");
 				// The doll is removed only when the stab animation ends; clicks are disabled
 				// before that so it cannot stab twice.
 				item.GetComponentInChildren<SkeletonAnimation>().state.SetAnimation(0, "Doll Stab", false).Complete += delegate
 				{
-					Instantiate(sfxManager.GetComponent<SFX_Manager>().dust01, room.roomArrayV[buttNr].transform);
+					Instantiate(sfxManager.dust01, room.roomArrayV[buttNr].transform);
 					DeleteItem(item);
 				};
 			}
@@ -1949,10 +1948,10 @@ public class Items_Manager : MonoBehaviour
 
 	public void Lotery(GameObject item, int buttNr)
 	{
-		int Coins = PlayerPrefs.GetInt("coins");
+		int coins = PlayerPrefs.GetInt("coins");
 		// Each spin costs 10 coins from the saved total; it needs at least 10 coins and rounds
 		// left.
-		if (Coins >= 10 && loteryRounds > 0)
+		if (coins >= 10 && loteryRounds > 0)
 		{
 			gControl.CoinsCalc(-10);
 			Instantiate(magicCloud, room.roomArrayV[buttNr].transform);			
@@ -2145,14 +2144,14 @@ public class Items_Manager : MonoBehaviour
 
 	public void DeleteTilePower(int buttNr)
 	{
-		Transform par = room.roomArrayV[buttNr].transform;
+		Transform tile = room.roomArrayV[buttNr].transform;
 		GameObject tp = null;
 		// When several children have the tag, the last one wins; if none has it, tp stays null.
-		for (int gamIt = 0; gamIt < par.childCount; gamIt++)
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (par.GetChild(gamIt).gameObject.tag == "tilepower")
+			if (tile.GetChild(i).gameObject.tag == "tilepower")
 			{
-				tp = par.GetChild(gamIt).gameObject;
+				tp = tile.GetChild(i).gameObject;
 
 			}
 		}
@@ -2162,18 +2161,18 @@ public class Items_Manager : MonoBehaviour
 
 	public void DeleteTileGlow(int buttNr)
 	{
-		Transform par = room.roomArrayV[buttNr].transform;
-		GameObject tp = null;
-		for (int gamIt = 0; gamIt < par.childCount; gamIt++)
+		Transform tile = room.roomArrayV[buttNr].transform;
+		GameObject glow = null;
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (par.GetChild(gamIt).gameObject.tag == "tileglow")
+			if (tile.GetChild(i).gameObject.tag == "tileglow")
 			{
-				tp = par.GetChild(gamIt).gameObject;
+				glow = tile.GetChild(i).gameObject;
 
 			}
 		}
 		room.roomArrayV[buttNr].GetComponent<Tile_script>().drained = true;
-		Destroy(tp);
+		Destroy(glow);
 	}
 
 	//Unici predmet i s efektem
@@ -2213,23 +2212,23 @@ public class Items_Manager : MonoBehaviour
 
 	//Animace gemu ze donu
 
-	public IEnumerator GemsUp(int coins, int nr)
+	public IEnumerator GemsUp(int gems, int nr)
 	{
-		int allCoins = PlayerPrefs.GetInt("gems", 0);
-		allCoins += coins;
+		int allGems = PlayerPrefs.GetInt("gems", 0);
+		allGems += gems;
 		// Gems are added to gameTeeth, the run counter this method uses for gems.
-		gControl.gameTeeth += coins;
-		PlayerPrefs.SetInt("gems", allCoins);
+		gControl.gameTeeth += gems;
+		PlayerPrefs.SetInt("gems", allGems);
 		gControl.UpdateGems();
 		SoundsFX.Instance.Play("magic01");
 
-		BattlefieldInfoManager.Instance.CreateSmallText("+" + coins, GameObject.Find(room.roomArrayV[nr].name).transform.position);
+		BattlefieldInfoManager.Instance.CreateSmallText("+" + gems, GameObject.Find(room.roomArrayV[nr].name).transform.position);
 
-		if (coins > 3)
+		if (gems > 3)
 		{
-			coins = 3;
+			gems = 3;
 		}
-		for (int i = 1; i <= coins; i += 1)
+		for (int i = 1; i <= gems; i += 1)
 		{
 			Instantiate(gem, GameObject.Find(room.roomArrayV[nr].name).transform);
 			Instantiate(magicCloud, GameObject.Find("GemsIco").transform);
@@ -2370,8 +2369,8 @@ public class Items_Manager : MonoBehaviour
 		signal.GetComponent<Button>().interactable = false;
 		signal.tag = "Untagged";
 		signal.transform.SetAsLastSibling();
-		GameObject dra = Instantiate(sfxManager.detected, button.transform);
-		Destroy(dra, 3f);
+		GameObject detectedEffect = Instantiate(sfxManager.detected, button.transform);
+		Destroy(detectedEffect, 3f);
 		Instantiate(magicCloud, button.transform);
 		SoundsFX.Instance.Play("goat01");
 		yield return new WaitForSeconds(0.5f);
@@ -2482,29 +2481,29 @@ public class Items_Manager : MonoBehaviour
 		Destroy(signal);
 		SoundsFX.Instance.Play("card01");
 		Destroy(Instantiate(dustCloud, GameObject.Find("Game UI").transform), 2f);
-		GameObject ShowRightCard = Instantiate(newCardShow, GameObject.Find("Cards Manager").transform);
-		ShowRightCard.transform.position = new Vector3(0, 0, 0);
-		ShowRightCard.tag = "previewObject";
-		ShowRightCard.GetComponent<Image>().raycastTarget = false;
-		ShowRightCard.GetComponent<Button>().enabled = false;
-		Vector2 rightCardScale = ShowRightCard.transform.localScale;
+		GameObject rightCard = Instantiate(newCardShow, GameObject.Find("Cards Manager").transform);
+		rightCard.transform.position = new Vector3(0, 0, 0);
+		rightCard.tag = "previewObject";
+		rightCard.GetComponent<Image>().raycastTarget = false;
+		rightCard.GetComponent<Button>().enabled = false;
+		Vector2 rightCardScale = rightCard.transform.localScale;
 		// The preview card is shown 20% larger and shrinks back to its prefab scale while it flies
 		// into the hideout.
-		ShowRightCard.transform.localScale = ShowRightCard.transform.localScale * 1.2f;
+		rightCard.transform.localScale = rightCard.transform.localScale * 1.2f;
 		yield return new WaitForSeconds(0.75f);
 		where = GameObject.Find("Cards Hideout").transform.position;
 		t = 0;
 		do
 		{
-			if (ShowRightCard)
+			if (rightCard)
 			{
-				ShowRightCard.transform.position = Vector2.Lerp(ShowRightCard.transform.position, where, t);
-				ShowRightCard.transform.localScale = Vector2.Lerp(ShowRightCard.transform.localScale, rightCardScale, t);
+				rightCard.transform.position = Vector2.Lerp(rightCard.transform.position, where, t);
+				rightCard.transform.localScale = Vector2.Lerp(rightCard.transform.localScale, rightCardScale, t);
 			}
 			t += Time.deltaTime / 0.5f;
 			yield return null;
 		} while (t < 1f);
-		Destroy(ShowRightCard);
+		Destroy(rightCard);
 		SoundsFX.Instance.Play("shuffle01");
 
 
@@ -2641,13 +2640,13 @@ public class Items_Manager : MonoBehaviour
 
 	public IEnumerator ItemShake(int buttNr)
 	{
-		Transform tr = room.roomArrayV[buttNr].transform;
+		Transform tile = room.roomArrayV[buttNr].transform;
 		GameObject item = null;
-		for (int gamIt = 0; gamIt < tr.childCount; gamIt++)
+		for (int i = 0; i < tile.childCount; i++)
 		{
-			if (tr.GetChild(gamIt).gameObject.tag == "item")
+			if (tile.GetChild(i).gameObject.tag == "item")
 			{
-				item = tr.GetChild(gamIt).gameObject;
+				item = tile.GetChild(i).gameObject;
 
 			}
 		}
